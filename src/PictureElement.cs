@@ -1,0 +1,378 @@
+using System.Xml;
+
+using System.Drawing;
+using System.Drawing.Imaging;
+
+namespace A
+{
+    /// <summary>
+    /// A picture/video element. It draws an image from Mediathek, or a red placeholder when
+    /// Mediathek is empty.
+    /// </summary>
+    public class PictureElement : NF
+    {
+        #region Приватные поля класса
+        /// <summary>
+        /// Название изображения для элемента типа picture/video.
+        /// </summary>
+        private string stubImageName;
+        /// <summary>
+        /// Название события для нажатия элемента типа picture/video.
+        /// </summary>
+        private string eventName;
+        /// <summary>
+        /// Параметр для события.
+        /// </summary>
+        private string eventParameter;
+        /// <summary>
+        /// Значение параметра mediathek.
+        /// </summary>
+        private string mediathek;
+        /// <summary>
+        /// Значение параметра mediethek.
+        /// </summary>
+        private string mediethek;
+        /// <summary>
+        /// Значение параметра delimiter.
+        /// </summary>
+        private string delimiter;
+        /// <summary>
+        /// Значение параметра my.
+        /// </summary>
+        private string myValue;
+        /// <summary>
+        /// Путь к каталогу.
+        /// </summary>
+        private string directoryPath;
+        /// <summary>
+        /// Картинка.
+        /// </summary>
+        private Image image;
+        #endregion
+
+        #region Конструкторы и деструкторы платформы
+        /// <summary>
+        /// Инициализирует объект класса Picture и устанавливает заголовок объекта.
+        /// </summary>
+        public PictureElement()
+            : base(YF.AZ, TX.AZ(662))
+        {
+            // Устанавливаем положение картинки и размеры 20 х 20 пикселей.
+            ((AX)this).SZ.b_ = 100;
+            ((AX)this).SZ.ZZ = 100;
+            // SZ and GZ are the width and height, 20 by 20. The position is set to (100, 100)
+            // above.
+            this.SZ = 20;
+            this.GZ = 20;
+            // The string fields start empty, not null, because the drawing code compares Mediathek
+            // with string.Empty to choose between image and placeholder.
+            mediathek = string.Empty;
+            eventName = string.Empty;
+            stubImageName = string.Empty;
+            eventParameter = string.Empty;
+            directoryPath = string.Empty;
+            delimiter = string.Empty;
+            mediethek = string.Empty;
+            myValue = string.Empty;
+        }
+        #endregion
+
+        #region Публичные свойства и открытые члены класса
+        /// <summary>
+        /// Возвращает или устанавливает название изображения на случай использовнаия заглушки.
+        /// </summary>
+        public string StubImageName
+        {
+            get
+            {
+                return stubImageName;
+            }
+            set
+            {
+                stubImageName = value;
+            }
+        }
+
+        /// <summary>
+        /// Возвращает или устанавливает название события.
+        /// </summary>
+        public string EventName
+        {
+            get
+            {
+                return eventName;
+            }
+            set
+            {
+                eventName = value;
+            }
+        }
+
+        /// <summary>
+        /// Возвращает или устанавливает параметр события.
+        /// </summary>
+        public string EventParameter
+        {
+            get
+            {
+                return eventParameter;
+            }
+            set
+            {
+                eventParameter = value;
+            }
+        }
+
+        /// <summary>
+        /// Возвращает или устанавливает значение параметра mediathek.
+        /// </summary>
+        public string Mediathek
+        {
+            get
+            {
+                return mediathek;
+            }
+            set
+            {
+                mediathek = value;
+            }
+        }
+
+        /// <summary>
+        /// Возвращает или устанавливает значение параметра mediethek.
+        /// </summary>
+        public string Mediethek
+        {
+            get
+            {
+                return mediethek;
+            }
+            set
+            {
+                mediethek = value;
+            }
+        }
+
+        /// <summary>
+        /// Возвращает или устанавливает значение параметра delimiter.
+        /// </summary>
+        public string Delimiter
+        {
+            get
+            {
+                return delimiter;
+            }
+            set
+            {
+                delimiter = value;
+            }
+        }
+
+        /// <summary>
+        /// Возвращает или устанавливает значение параметра my.
+        /// </summary>
+        public string My
+        {
+            get
+            {
+                return myValue;
+            }
+            set
+            {
+                myValue = value;
+            }
+        }
+
+        /// <summary>
+        /// Возвращает или устанавливает путь к каталогу.
+        /// </summary>
+        public string DirectoryPath
+        {
+            get
+            {
+                return directoryPath;
+            }
+            set
+            {
+                directoryPath = value;
+            }
+        }
+        #endregion
+
+        #region Переопределенные (override) методы класса
+        /// <summary>
+        /// Отобразить элемент типа picture/video.
+        /// </summary>
+        /// <param name="graphics">Графический интерфейс.</param>
+        /// <param name="offset">Смещение области отображения.</param>
+        public override void AZ(Graphics graphics, Point offset)
+        {
+            int x = offset.X + ((AX)this).SZ.b_;
+            int y = offset.Y + ((AX)this).SZ.ZZ;
+
+            // An existing file path is loaded directly; otherwise the name is looked up through
+            // at.AZ as a stream. The image is loaded again on every draw.
+            if (Mediathek != string.Empty)
+            {
+                if (!System.IO.File.Exists(Mediathek))
+                {
+                    System.IO.MemoryStream mstreamImage = at.AZ(Mediathek);
+                    image = new Bitmap(mstreamImage);
+                }
+                else
+                {
+                    image = new Bitmap(Mediathek);
+                }
+
+                if (image != null)
+                {
+                    graphics.DrawImage(image, x, y, SZ, GZ);
+                }
+            }
+            else
+            {
+                // The red rectangle marks a picture that has no media assigned.
+                graphics.FillRectangle(Brushes.Red, x, y, SZ, GZ);
+            }
+        }
+
+        /// <summary>
+        /// Обновить состояние рисуемого объекта.
+        /// </summary>
+        public override void ZZ()
+        {
+            // The hit path is rebuilt from scratch each time, so it never keeps shapes from an
+            // earlier position or image.
+            this.az = new System.Drawing.Drawing2D.GraphicsPath();
+
+            int x = ((AX)this).SZ.b_;
+            int y = ((AX)this).SZ.ZZ;
+
+            RectangleF rectf = RectangleF.Empty;
+            if (Mediathek != string.Empty)
+            {
+                if (!System.IO.File.Exists(Mediathek))
+                {
+                    System.IO.MemoryStream mstreamImage = at.AZ(Mediathek);
+                    image = new Bitmap(mstreamImage);
+                }
+                else
+                {
+                    image = new Bitmap(Mediathek);
+                }
+
+                az = new System.Drawing.Drawing2D.GraphicsPath();
+                GraphicsUnit graphUnit = GraphicsUnit.Display;
+                // With an image, the hit area takes the image's own size, not SZ by GZ. For
+                // example, a 32x24 image at (100, 100) gives the rectangle from (100, 100) to
+                // (132, 124).
+                rectf = image.GetBounds(ref graphUnit);
+            }
+            else
+            {
+                rectf = new RectangleF(0, 0, (float)this.SZ, (float)this.GZ);
+            }
+
+            rectf.Offset(x, y);
+
+            az.AddRectangle(rectf);
+        }
+
+        /// <summary>
+        /// Установить координаты элемента в пиксели. Этой функцией устанавливается центр элемента.
+        /// </summary>
+        /// <param name="x">Координата по x (Лево).</param>
+        /// <param name="y">Координата по y (Верх).</param>
+        public override void FZ(int x, int y)
+        {
+            ((AX)this).SZ.b_ = x - this.SZ / 2 + ElementConstants.ElementOffset;
+            ((AX)this).SZ.ZZ = y - this.GZ / 2 + ElementConstants.ElementOffset;
+            // FZ centres the element on (x, y) and then shifts it by ElementOffset. With SZ = 20,
+            // x = 50 and an offset of 10, the left edge is 50 - 10 + 10 = 50. ZZ is then called so
+            // the hit path follows the move.
+            ZZ();
+        }
+
+        /// <summary>
+        /// Сериализировать данные элемента в XML.
+        /// </summary>
+        /// <param name="document"></param>
+        /// <param name="parent"></param>
+        /// <param name="options"></param>
+        public override void XZ(XmlDocument document, XmlNode parent, UXZ options)
+        {
+            // Base fields are written first. The keys used here are the same ones Deserialize
+            // reads, so any key change must be made in both places.
+            base.XZ(document, parent, options);
+            OX.AZ(document, parent, TX.AZ(414), Mediathek, options);
+            OX.AZ(document, parent, TX.AZ(437), EventParameter, options);
+            OX.AZ(document, parent, TX.AZ(458), EventName, options);
+            OX.AZ(document, parent, TX.AZ(483), StubImageName, options);
+            OX.AZ(document, parent, TX.AZ(510), DirectoryPath, options);
+            OX.AZ(document, parent, TX.AZ(547), My, options);
+            OX.AZ(document, parent, TX.AZ(582), Delimiter, options);
+            OX.AZ(document, parent, TX.AZ(621), Mediethek, options);
+        }
+
+        /// <summary>
+        /// Десириализировать данные элемента из XML.
+        /// </summary>
+        /// <param name="node"></param>
+        public override void RZ(XmlNode node, EXZ resources)
+        {
+            base.RZ(node, resources);
+            // Resource-based loading has no directory, so an empty string is passed as the file
+            // path.
+            Deserialize(node, string.Empty);
+        }
+
+        /// <summary>
+        /// Десириализировать данные элемента из XML.
+        /// </summary>
+        /// <param name="node">XML строка, которую необходимо десириализовать.</param>
+        public override void RZ(XmlNode node, string directory)
+        {
+            base.RZ(node, directory);
+            Deserialize(node, directory);
+        }
+
+        /// <summary>
+        /// Десериализация элемента.
+        /// </summary>
+        /// <param name="node"></param>
+        /// <param name="filePath"></param>
+        private void Deserialize(XmlNode node, string filePath)
+        {
+            Mediathek = OX.AZ(node, TX.AZ(414), filePath);
+            EventParameter = OX.AZ(node, TX.AZ(437), filePath);
+            EventName = OX.AZ(node, TX.AZ(458), filePath);
+            StubImageName = OX.AZ(node, TX.AZ(483), filePath);
+            DirectoryPath = OX.AZ(node, TX.AZ(510), filePath);
+            My = OX.AZ(node, TX.AZ(547), filePath);
+            Delimiter = OX.AZ(node, TX.AZ(582), filePath);
+            Mediethek = OX.AZ(node, TX.AZ(621), filePath);
+        }
+
+        /// <summary>
+        /// Добавить копию объекта.
+        /// </summary>
+        /// <returns>Копия объекта.</returns>
+        public override AX HZ()
+        {
+            // LZ copies the base state. The loaded image is not copied; the copy loads its own
+            // image on the next ZZ or AZ call.
+            PictureElement block = new PictureElement();
+            LZ(block);
+            block.StubImageName = stubImageName;
+            block.EventName = eventName;
+            block.EventParameter = eventParameter;
+            block.Mediathek = mediathek;
+            block.Mediethek = mediethek;
+            block.Delimiter = delimiter;
+            block.My = myValue;
+            block.DirectoryPath = directoryPath;
+            return block;
+        }
+        #endregion
+    }
+}

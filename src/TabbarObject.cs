@@ -1,0 +1,209 @@
+using System;
+using System.IO;
+using System.Xml;
+using System.Collections;
+namespace A
+{
+	/// <summary>
+	/// Tab bar preview: a background image or fill, with title strings laid out left to right. It
+	/// starts with three default titles.
+	/// </summary>
+	public class TabbarObject:ControlObject
+	{
+		private ArrayList titles;
+		private System.Drawing.Color backColor;
+		private System.Drawing.Font font;
+		private System.Drawing.Color foreColor;
+		private string backgroundImage;
+		private System.Drawing.Color highlightColor;
+		private System.Drawing.Color inactiveColor;
+		public TabbarObject():base(YF.LZ, StringTable.Get(662))
+		{
+			base.Position.X = 10;
+			base.Position.Y = 10;
+			base.Width = 350;
+			base.Height = 20;
+			this.font = new System.Drawing.Font(System.Drawing.SystemFonts.DefaultFont.FontFamily, 9F);
+			this.foreColor = System.Drawing.Color.Black;
+			this.backColor = System.Drawing.SystemColors.Control;
+			// Alpha 100, so the highlight is partly transparent over whatever lies beneath it.
+			this.highlightColor = System.Drawing.Color.FromArgb(100, 100, 200, 255);
+			this.inactiveColor = System.Drawing.Color.FromArgb(128, 128, 128);
+			this.titles = new ArrayList();
+			int d_res = this.titles.Add(StringTable.Get(1521));
+			d_res = this.titles.Add(StringTable.Get(1530));
+			d_res = this.titles.Add(StringTable.Get(1541));
+			this.backgroundImage = "";
+		}
+		public System.Drawing.Color BackColor
+		{
+			get
+			{
+				return this.backColor;
+			}
+			set
+			{
+				this.backColor = value;
+			}
+		}
+		public System.Drawing.Font Font
+		{
+			get
+			{
+				return this.font;
+			}
+			set
+			{
+				this.font = value;
+			}
+		}
+		public System.Drawing.Color ForeColor
+		{
+			get
+			{
+				return this.foreColor;
+			}
+			set
+			{
+				this.foreColor = value;
+			}
+		}
+		public string BackgroundImage
+		{
+			get
+			{
+				return this.backgroundImage;
+			}
+			set
+			{
+				this.backgroundImage = value;
+			}
+		}
+		public System.Drawing.Color HighlightColor
+		{
+			get
+			{
+				return this.highlightColor;
+			}
+			set
+			{
+				this.highlightColor = value;
+			}
+		}
+		public System.Drawing.Color InactiveColor
+		{
+			get
+			{
+				return this.inactiveColor;
+			}
+			set
+			{
+				this.inactiveColor = value;
+			}
+		}
+		public override void Draw(System.Drawing.Graphics g, System.Drawing.Point o)
+		{
+			int x = o.X + base.Position.X;
+			int y = o.Y + base.Position.Y;
+			// The background image is stretched to Width by Height. If no image can be loaded, no
+			// background is drawn at all.
+			if (this.backgroundImage != "")
+			{
+				System.Drawing.Image img = null;
+				if (System.IO.File.Exists(this.backgroundImage))
+				{
+					img = new System.Drawing.Bitmap(this.backgroundImage);
+				}
+				else
+				{
+					if (this.model != null)
+					{
+						System.IO.Stream stream = this.model.AZ(this.backgroundImage);
+						img = new System.Drawing.Bitmap(stream);
+					}
+				}
+				if (img != null)
+				{
+					g.DrawImage(img, x, y, base.Width, base.Height);
+				}
+			}
+			else
+			{
+				g.FillRectangle(new System.Drawing.SolidBrush(this.backColor), x, y, base.Width, base.Height);
+			}
+			// Titles start 3 px in, and each one advances by its measured width plus 3, truncated.
+			// For example, a width of 40.6 gives s_x = 3 + 43 = 46. Titles are not clipped at
+			// Width.
+			int s_x = 3;
+			System.Drawing.Brush fontBrush = new System.Drawing.SolidBrush(this.foreColor);
+			foreach (string titleName in this.titles)
+			{
+				g.DrawString(titleName, this.font, fontBrush, x + s_x, y + 3);
+				System.Drawing.SizeF size = g.MeasureString(titleName, this.Font);
+				s_x += (int)(size.Width + 3);
+			}
+		}
+		public override void UpdateOutline()
+		{
+			base.Outline = new System.Drawing.Drawing2D.GraphicsPath();
+			int x = base.Position.X;
+			int y = base.Position.Y;
+			System.Drawing.RectangleF r = new System.Drawing.RectangleF(0, 0, base.Width, base.Height);
+			r.Offset(x, y);
+			base.Outline.AddRectangle(r);
+		}
+		public override void MoveTo(int iptX, int iptY)
+		{
+			base.Position.X = iptX - base.Width / 2 + BF.AZ;
+			base.Position.Y = iptY - base.Height / 2 + BF.AZ;
+			this.UpdateOutline();
+		}
+		public override void Save(XmlDocument doc, XmlNode node, UXZ vector)
+		{
+			XmlNode node2 = node;
+			base.Save(doc, node2, vector);
+			OX.AZ(doc, node2, StringTable.Get(1093), this.BackColor);
+			// The font uses key 1028 here, while TextObject uses 1410. Load reads the same key
+			// back, so the round trip matches.
+			OX.AZ(doc, node2, StringTable.Get(1028), this.Font);
+			OX.AZ(doc, node2, StringTable.Get(1037), this.ForeColor);
+			OX.AZ(doc, node2, StringTable.Get(1452), this.BackgroundImage, vector);
+			OX.AZ(doc, node2, StringTable.Get(1471), this.HighlightColor);
+			OX.AZ(doc, node2, StringTable.Get(1500), this.InactiveColor);
+		}
+		public override void Load(XmlNode node, EXZ xgdbModel)
+		{
+			base.Load(node, xgdbModel);
+			this.LoadProperties(node, string.Empty);
+		}
+		public override void Load(XmlNode node, string filePath)
+		{
+			base.Load(node, filePath);
+			this.LoadProperties(node, filePath);
+		}
+		private void LoadProperties(XmlNode node, string filePath)
+		{
+			this.BackColor = OX.dl(node, StringTable.Get(1093));
+			this.Font = OX.dk(node, StringTable.Get(1028));
+			this.ForeColor = OX.dl(node, StringTable.Get(1037));
+			this.BackgroundImage = OX.AZ(node, StringTable.Get(1452), filePath);
+			this.HighlightColor = OX.dl(node, StringTable.Get(1471));
+			this.InactiveColor = OX.dl(node, StringTable.Get(1500));
+		}
+		/// <summary>
+		/// Titles are not copied; the new instance keeps its constructor defaults.
+		/// </summary>
+		public override BaseOleObject Clone()
+		{
+			TabbarObject TabbarObj = new TabbarObject();
+			base.CopyTo(TabbarObj);
+			TabbarObj.BackColor = this.backColor;
+			TabbarObj.Font = (this.font.Clone() as System.Drawing.Font);
+			TabbarObj.ForeColor = this.foreColor;
+			TabbarObj.BackgroundImage = this.backgroundImage;
+			TabbarObj.HighlightColor = this.highlightColor;
+			TabbarObj.InactiveColor = this.inactiveColor;
+			return TabbarObj;
+		}
+	}
+}

@@ -1,0 +1,899 @@
+using System.Xml;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+using AppExecutionSystem;
+using PandaLib;
+using PandaEditor;
+
+
+namespace A
+{
+    /// <summary>
+    /// 图形(单图片)
+    /// </summary>
+    public class mCharacter : NF
+    {
+        /// <summary>
+        /// Side column width in pixels. ZZ recalculates it from the model and bar images, and AZ
+        /// uses it to place the column, the mask and the type band. It stays 0 until ZZ has run at
+        /// least once.
+        /// </summary>
+        private Color backgroundColor;
+        private string backgroundImage;
+        private string maskImage;
+        private Font nameFont;
+        private Font typeFont;
+        private Color nameColor;
+        private Color typeColor;
+        private Color typeBackColor;
+        private string typeText;
+        private string nameText;
+        private string skill1;
+        private string skill2;
+        private string headModel3D;
+        private string bodyModel3D;
+        private string lowerModel3D;
+        private string sideModel3D;
+        private int modeSize;
+        private string headModel;
+        private string bodyModel;
+        private string sideModel;
+        private string lowerModel;
+        private string role1;
+        private string role2;
+        private string columnImage;
+        private string columnTopImage;
+        private string columnBottomImage;
+        private string purpleBarImage;
+        private string borderImage;
+        private string borderColor;
+        private int columnWidth;
+
+        /// <summary>
+        /// Defaults: the card sits at 50,50 in a 200 by 300 box. It has a white background, 9 pt
+        /// fonts in the default system font family, and a translucent blue type band with alpha
+        /// 100. Every image or model path starts as an empty string, which AZ and ZZ read as "no
+        /// image".
+        /// </summary>
+        public mCharacter()
+            : base(YF.SZ, TX.AZ(662))
+        {
+            ((AX)this).SZ.b_ = 50;
+            ((AX)this).SZ.ZZ = 50;
+            base.SZ = 200;
+            base.GZ = 300;
+            this.columnWidth = 0;
+
+            backgroundColor = Color.White;
+            backgroundImage = string.Empty;
+            maskImage = string.Empty;
+            // Each card gets its own Font instances, so the cards do not share a font.
+            nameFont = new Font(SystemFonts.DefaultFont.FontFamily,9);
+            nameColor = Color.Black;
+            typeFont = new Font(SystemFonts.DefaultFont.FontFamily, 9);
+            typeColor = Color.Black;
+            typeBackColor = Color.FromArgb(100, 100, 200, 255);
+            typeText = string.Empty;
+            nameText = string.Empty;
+            skill1 = string.Empty;
+            skill2 = string.Empty;
+            headModel3D = string.Empty;
+            bodyModel3D = string.Empty;
+            lowerModel3D = string.Empty;
+            sideModel3D = string.Empty;
+            modeSize = 10;
+            headModel = string.Empty;
+            bodyModel = string.Empty;
+            sideModel = string.Empty;
+            lowerModel = string.Empty;
+            role2 = string.Empty;
+            role1 = string.Empty;
+            purpleBarImage = string.Empty;
+            borderImage = string.Empty;
+            borderColor = string.Empty;
+            columnImage = string.Empty;
+            columnTopImage = string.Empty;
+            columnBottomImage = string.Empty;
+        }
+
+        #region 属性
+        /// <summary>
+        /// 背景颜色
+        /// </summary>
+        public Color BackgroundColor
+        {
+            get { return this.backgroundColor; }
+            set { this.backgroundColor = value; }
+        }
+
+        /// <summary>
+        /// 背景图片
+        /// </summary>
+        public string BackgroundImage
+        {
+            get { return this.backgroundImage; }
+            set { this.backgroundImage = value; }
+        }
+        /// <summary>
+        /// 蒙版图片
+        /// </summary>
+        public string MaskImage
+        {
+            get { return this.maskImage; }
+            set { this.maskImage = value; }
+        }
+
+        /// <summary>
+        /// 名称字体
+        /// </summary>
+        public Font NameFont
+        {
+            get { return this.nameFont; }
+            set { this.nameFont = value; }
+        }
+        /// <summary>
+        /// 类型字体
+        /// </summary>
+        public Font TypeFont
+        {
+            get { return this.typeFont; }
+            set { this.typeFont = value; }
+        }
+
+        /// <summary>
+        /// 名称字颜色
+        /// </summary>
+        public Color NameColor
+        {
+            get { return this.nameColor; }
+            set { this.nameColor = value; }
+        }
+
+        /// <summary>
+        /// 类型字颜色
+        /// </summary>
+        public Color TypeColor
+        {
+            get { return this.typeColor; }
+            set { this.typeColor = value; }
+        }
+
+        /// <summary>
+        /// 类型框背景色
+        /// </summary>
+        public Color TypeBackColor
+        {
+            get { return this.typeBackColor; }
+            set { this.typeBackColor = value; }
+        }
+
+
+        /// <summary>
+        /// 类型文字
+        /// </summary>
+        public string TypeText
+        {
+            get { return this.typeText; }
+            set { this.typeText = value; }
+        }
+
+        /// <summary>
+        /// 名称文字
+        /// </summary>
+        public string NameText
+        {
+            get { return this.nameText; }
+            set { this.nameText = value; }
+        }
+
+        /// <summary>
+        /// 技能1
+        /// </summary>
+        public string Skill1
+        {
+            get { return this.skill1; }
+            set { this.skill1 = value; }
+        }
+        /// <summary>
+        /// 技能2
+        /// </summary>
+        public string Skill2
+        {
+            get { return this.skill2; }
+            set { this.skill2 = value; }
+        }
+
+        /// <summary>
+        /// 3D头顶模型
+        /// </summary>
+        public string HeadModel3D
+        {
+            // A null value is ignored, so reading XML with no value for this key keeps the
+            // previous path.
+            get { return this.headModel3D; }
+            set 
+            {
+                if (value != null)
+                {
+                    this.headModel3D = value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// 3D身体模型
+        /// </summary>
+        public string BodyModel3D
+        {
+            // A null value is ignored, just as in HeadModel3D.
+            get { return this.bodyModel3D; }
+            set 
+            {
+                if (value != null)
+                {
+                    this.bodyModel3D = value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// 3D下部模型
+        /// </summary>
+        public string LowerModel3D
+        {
+            get { return this.lowerModel3D; }
+            set { this.lowerModel3D = value; }
+        }
+
+        /// <summary>
+        /// 3D左右模型
+        /// </summary>
+        public string SideModel3D
+        {
+            get { return this.sideModel3D; }
+            set { this.sideModel3D = value; }
+        }
+
+        /// <summary>
+        /// 模式大小
+        /// </summary>
+        public int ModeSize
+        {
+            get { return this.modeSize; }
+            set { this.modeSize = value; }
+        }
+
+        /// <summary>
+        /// 头顶模型
+        /// </summary>
+        public string HeadModel
+        {
+            get { return this.headModel; }
+            set { this.headModel = value; }
+        }
+
+        /// <summary>
+        /// 身体模型
+        /// </summary>
+        public string BodyModel
+        {
+            get { return this.bodyModel; }
+            set { this.bodyModel = value; }
+        }
+
+        /// <summary>
+        /// 左右模型
+        /// </summary>
+        public string SideModel
+        {
+            get { return this.sideModel; }
+            set { this.sideModel = value; }
+        }
+
+        /// <summary>
+        /// 下部模型
+        /// </summary>
+        public string LowerModel
+        {
+            get { return this.lowerModel; }
+            set { this.lowerModel = value; }
+        }
+        /// <summary>
+        /// 角色1
+        /// </summary>
+        public string Role1
+        {
+            get { return this.role1; }
+            set { this.role1 = value; }
+        }
+        /// <summary>
+        /// 角色2
+        /// </summary>
+        public string Role2
+        {
+            get { return this.role2; }
+            set { this.role2 = value; }
+        }
+
+        /// <summary>
+        /// 竖条中部图片
+        /// </summary>
+        public string ColumnImage
+        {
+            get { return this.columnImage; }
+            set { this.columnImage = value; }
+        }
+
+        /// <summary>
+        /// 竖条顶部图片
+        /// </summary>
+        public string ColumnTopImage
+        {
+            get { return this.columnTopImage; }
+            set { this.columnTopImage = value; }
+        }
+
+        /// <summary>
+        /// 竖条底部图片
+        /// </summary>
+        public string ColumnBottomImage
+        {
+            get { return this.columnBottomImage; }
+            set { this.columnBottomImage = value; }
+        }
+        /// <summary>
+        /// 紫条图片
+        /// </summary>
+        public string PurpleBarImage
+        {
+            get { return this.purpleBarImage; }
+            set { this.purpleBarImage = value; }
+        }
+        /// <summary>
+        /// 边框图片
+        /// </summary>
+        public string BorderImage
+        {
+            get { return this.borderImage; }
+            set { this.borderImage = value; }
+        }
+
+        /// <summary>
+        /// 边框颜色
+        /// </summary>
+        public string BorderColor
+        {
+            get { return this.borderColor; }
+            set { this.borderColor = value; }
+        }
+        #endregion
+
+        /// <summary>
+        /// 绘图
+        /// </summary>
+        /// <param name="g">Graphics对象</param>
+        /// <param name="offset">偏移</param>
+        public override void AZ(Graphics g, Point offset)
+        {
+            // Draw origin is the element's own position plus the caller's offset.
+            int X = offset.X + ((AX)this).SZ.b_;
+            int Y = offset.Y + ((AX)this).SZ.ZZ;
+
+            #region 绘制背景
+            //有图
+            if (this.backgroundImage != string.Empty)
+            {
+                Image backImage = null;
+                // Each image is resolved the same way: a path that exists on disk is loaded
+                // directly, otherwise it goes through at.AZ. If at is null, the image stays null
+                // and is silently not drawn.
+                if (System.IO.File.Exists(this.backgroundImage))
+                {
+                    backImage = new Bitmap(this.backgroundImage);
+                }
+                else if (at != null)
+                {
+                    backImage = new System.Drawing.Bitmap(at.AZ(this.backgroundImage));
+                }
+                if (backImage != null)
+                {
+                    g.DrawImage(backImage, X, Y, base.SZ, base.GZ);
+                }
+            }
+            else
+            {
+                SolidBrush backBrush = new SolidBrush(this.backgroundColor);
+                g.FillRectangle(backBrush, X, Y, base.SZ, base.GZ);
+            }
+            //蒙版
+            if (this.maskImage != string.Empty)
+            {
+                Image mask = null;
+                if (System.IO.File.Exists(this.maskImage))
+                {
+                    mask = new Bitmap(this.maskImage);
+                }
+                else if (at != null)
+                {
+                    mask = new System.Drawing.Bitmap(at.AZ(this.maskImage));
+                }
+                // The mask is anchored to the bottom-right corner, just left of the side column.
+                // For example, with a 200 by 300 box, a 16 px column and a 60 by 40 mask, it is
+                // drawn at X+124, Y+260.
+                if (mask != null)
+                {
+                    g.DrawImage(mask, X+base.SZ-mask.Width-columnWidth, Y+base.GZ-mask.Height, mask.Width, mask.Height);
+                }
+            }
+            #endregion
+
+            #region 绘制文字
+            SolidBrush nameBrush = new SolidBrush(this.nameColor);
+            SolidBrush typeBrush = new SolidBrush(this.typeColor);
+
+            // Captions start 5 px in from the top-left corner. Each following line moves down by
+            // the measured height of the previous caption plus 4 px.
+            int x = 5;
+            int y = 5;
+
+            //名称
+            g.DrawString(TX.AZ(1755), this.nameFont, nameBrush, X + x, Y + y);
+            // Lines after the name are indented by ModeSize. With the default of 10, the level and
+            // type captions start at x = 15.
+            x += this.modeSize;
+            //大小
+            SizeF sz = g.MeasureString(TX.AZ(1755), this.nameFont);
+            y += (int)sz.Height + 4;
+
+            //等级
+            g.DrawString(TX.AZ(1774), this.typeFont, typeBrush, X + x, Y + y);
+            // The type band below reuses this measurement, so its height matches one line in the
+            // type font.
+            sz = g.MeasureString(TX.AZ(1774), this.typeFont);
+            y += (int)sz.Height + 4;
+
+            //类型
+            SolidBrush solidBrush = new SolidBrush(this.typeBackColor);
+            // The band spans the card width minus a 2 px margin on each side and minus the side
+            // column. With width 200 and a 16 px column, it is 180 px wide.
+            g.FillRectangle(solidBrush, 2 + X, y + Y, base.SZ - 4-columnWidth, sz.Height);
+            g.DrawString(TX.AZ(1797), this.typeFont, typeBrush, X + x, Y + y);
+            #endregion
+
+            #region 绘制模型
+
+            #region 竖条
+            // The column is drawn only when all three pieces (top, bottom, middle) resolve. If
+            // ColumnImage is set but any piece fails, nothing is drawn here and the green fallback
+            // is not used either.
+            if (columnImage != string.Empty)
+            {
+                Image img = null;
+                if (System.IO.File.Exists(columnTopImage))
+                {
+                    img = new Bitmap(columnTopImage);
+                }
+                else if (at != null)
+                {
+                    img = new Bitmap(at.AZ(columnTopImage));
+                }
+
+                Image img1 = null;
+                if (System.IO.File.Exists(columnBottomImage))
+                {
+                    img1 = new Bitmap(this.columnBottomImage);
+                }
+                else if (at != null)
+                {
+                    img1 = new Bitmap(at.AZ(this.columnBottomImage));
+                }
+
+                Image img2 = null;
+                if (System.IO.File.Exists(columnImage))
+                {
+                    img2 = new Bitmap(this.columnImage);
+                }
+                else if (at != null)
+                {
+                    img2 = new Bitmap(at.AZ(this.columnImage));
+                }
+                if (img2 != null && img != null && img1 != null)
+                {
+                    // All three pieces share the x that centres the middle image in the column.
+                    // Top and bottom images wider or narrower than the middle one stay
+                    // left-aligned to that x.
+                    int icx = X + base.SZ - columnWidth / 2 - img2.Width / 2;
+                    g.DrawImage(img, icx, Y, img.Width, img.Height);
+
+                    int icy = Y + base.GZ - img1.Height;
+                    g.DrawImage(img1, icx, icy, img1.Width, img1.Height);
+
+                    int ihy = Y + img.Height;
+                    // The middle image is stretched to fill the height left between the caps. For
+                    // example, a card height of 300 with 20 px caps gives a middle piece 260 px
+                    // tall.
+                    int yH = base.GZ - img.Height - img1.Height;
+                    g.DrawImage(img2, icx, ihy, img2.Width, yH);
+                }
+            }
+            //无图画
+            else
+            {
+                // Placeholder: a green strip filling the full column width along the right edge.
+                g.FillRectangle(Brushes.Green, base.SZ - columnWidth + X, Y, columnWidth, base.GZ);
+            }
+            #endregion
+
+
+            // Vertical limits for the purple bar. The head model pushes the top down, and the
+            // lower model sets the bottom. Both stay 0 when the matching image is absent.
+            int pointTopHeight = 0;
+            int pointDownHeight = 0;
+
+            #region 头顶模型
+            if (headModel != string.Empty)
+            {
+                Image img2 = null;
+                if (System.IO.File.Exists(headModel))
+                {
+                    img2 = new Bitmap(this.headModel);
+                }
+                else if (at != null)
+                {
+                    img2 = new Bitmap(at.AZ(headModel));
+                }
+                if (img2 != null)
+                {
+                    int icx = X + base.SZ - columnWidth / 2 - img2.Width / 2;
+                    g.DrawImage(img2, icx, Y , img2.Width, img2.Height);
+                    // The bar starts 2 px below the head image. A 40 px head gives pointTopHeight
+                    // = 42.
+                    pointTopHeight = img2.Height + 2;
+                }
+            }
+            #endregion 
+            #region 下部模型
+
+            if (lowerModel != string.Empty)
+            {
+                Image img2 = null;
+                if (System.IO.File.Exists(lowerModel))
+                {
+                    img2 = new Bitmap(this.lowerModel);
+                }
+                else if (at != null)
+                {
+                    img2 = new Bitmap(at.AZ(lowerModel));
+                }
+                if (img2 != null)
+                {
+                    int icx = X + base.SZ - columnWidth / 2 - img2.Width / 2;
+                    g.DrawImage(img2, icx, Y + base.GZ - img2.Height, img2.Width, img2.Height);
+                    // The bar ends 2 px above the lower image. A card height of 300 and a 50 px
+                    // lower image give pointDownHeight = 248.
+                    pointDownHeight = base.GZ-img2.Height-2;
+                }
+            }
+
+            #endregion 
+
+            #region 紫条
+            if (purpleBarImage != string.Empty)
+            {
+                Image img2 = null;
+                if (System.IO.File.Exists(purpleBarImage))
+                {
+                    img2 = new Bitmap(purpleBarImage);
+                }
+                else if (at != null)
+                {
+                    img2 = new Bitmap(at.AZ(purpleBarImage));
+                }
+
+                if (img2 != null)
+                {
+                    int icx = X + base.SZ - columnWidth / 2 - img2.Width / 2;
+                    // The bar image is drawn as three slices. The top 6 source rows and the bottom
+                    // 6 are copied unscaled as caps, and only the middle rows are stretched.
+                    Rectangle rect = new Rectangle(0, 0, img2.Width, 6);
+                    Rectangle d = new Rectangle(icx, Y + pointTopHeight, img2.Width, 6);
+                    g.DrawImage(img2, d, rect, GraphicsUnit.Pixel);
+
+                    rect = new Rectangle(0, img2.Height - 6, img2.Width, 6);
+                    d = new Rectangle(icx, Y + pointDownHeight - rect.Height, img2.Width, 6);
+                    g.DrawImage(img2, d, rect, GraphicsUnit.Pixel);
+
+                    rect = new Rectangle(0, 6, img2.Width, img2.Height - 12);
+                    if (rect != Rectangle.Empty)
+                    {
+                        // Stretched middle height is the gap minus both caps. With limits of 42
+                        // and 248, that is 248 - 42 - 12 = 194 px.
+                        int icw = pointDownHeight - pointTopHeight - 12;
+                        d = new Rectangle(icx, Y + pointTopHeight + 6, img2.Width, icw);
+                        g.DrawImage(img2, d, rect, GraphicsUnit.Pixel);
+                    }
+                }
+            }
+            #endregion 
+            #endregion
+        }
+
+        /// <summary>
+        /// 更新图形路径
+        /// </summary>
+        public override void ZZ()
+        {
+            base.az = new GraphicsPath();
+
+            int X = ((AX)this).SZ.b_;
+            int Y = ((AX)this).SZ.ZZ;
+
+            RectangleF rt = new RectangleF(0, 0, base.SZ, base.GZ);
+
+            rt.Offset(X, Y);
+            base.az.AddRectangle(rt);
+
+            // Reset first, so removing an image can shrink the column instead of keeping the old
+            // maximum.
+            columnWidth = 0;
+
+            #region 头顶模型
+            if (headModel != string.Empty)
+            {
+                //取得矩阵区域
+                Image img2 = null;
+                if (System.IO.File.Exists(headModel))
+                {
+                    img2 = new Bitmap(headModel);
+                }
+                else if (at != null)
+                {
+                    img2 = new Bitmap(at.AZ(headModel));
+                }
+                if (img2 != null)
+                {
+                    if (columnWidth < img2.Width)
+                    {
+                        columnWidth = img2.Width;
+                    }
+                }
+            }
+            #endregion 
+            #region 下部模型
+
+            if (lowerModel != string.Empty)
+            {
+                //取得矩阵区域
+                Image img2 = null;
+                if (System.IO.File.Exists(this.lowerModel))
+                {
+                    img2 = new Bitmap(this.lowerModel);
+                }
+                else if (at != null)
+                {
+                    img2 = new Bitmap(at.AZ(this.lowerModel));
+                }
+                if (img2 != null)
+                {
+                    if (columnWidth < img2.Width)
+                    {
+                        columnWidth = img2.Width;
+                    }
+                }
+            }
+
+            #endregion 
+            #region 紫条
+
+            if (purpleBarImage != string.Empty)
+            {
+                //取得矩阵区域
+                Image img2 = null;
+                if (System.IO.File.Exists(this.purpleBarImage))
+                {
+                    img2 = new Bitmap(this.purpleBarImage);
+                }
+                else if (at != null)
+                {
+                    img2 = new Bitmap(at.AZ(this.purpleBarImage));
+                }
+                if (img2 != null)
+                {
+                    if (columnWidth < img2.Width)
+                    {
+                        columnWidth = img2.Width;
+                    }
+                }
+            }
+
+            #endregion 
+            #region 竖条
+            if (columnImage != string.Empty)
+            {
+                //取得矩阵区域
+                Image img2 = null;
+                if (System.IO.File.Exists(this.columnImage))
+                {
+                    img2 = new Bitmap(this.columnImage);
+                }
+                else if (at != null)
+                {
+                    img2 = new Bitmap(at.AZ(this.columnImage));
+                }
+                if (img2 != null)
+                {
+                    if (columnWidth < img2.Width)
+                    {
+                        columnWidth = img2.Width;
+                    }
+                }
+
+            }
+            #endregion 
+
+            // Clamps the result to 16 to 32 px. With no usable image it uses 16. Images 20 and 40
+            // px wide give 32, and a single 24 px image gives 24.
+            if (this.columnWidth == 0)
+            {
+                this.columnWidth = 16;
+            }
+            else if (this.columnWidth > 32)
+            {
+                this.columnWidth = 32;
+            }
+
+        }
+
+        /// <summary>
+        /// 设定中心点
+        /// </summary>
+        /// <param name="xInScreen">中心点的X</param>
+        /// <param name="yInScreen">中心点的Y</param>
+        public override void FZ(int xInScreen, int yInScreen)
+        {
+            ((AX)this).SZ.b_ = xInScreen - base.SZ / 2 + BF.AZ;
+            ((AX)this).SZ.ZZ = yInScreen - base.GZ / 2 + BF.AZ;
+            this.ZZ();
+        }
+
+        /// <summary>
+        /// 在指定XML文档的内部 XML 集上附加指定元素的内部 XML
+        /// </summary>
+        /// <param name="doc">XML文档</param>
+        /// <param name="node">XML节点</param>
+        public override void XZ(System.Xml.XmlDocument doc, System.Xml.XmlNode node, UXZ pool)
+        {
+
+            base.XZ(doc, node, pool);
+            OX.AZ(doc, node, TX.AZ(1093), this.BackgroundColor);
+            OX.AZ(doc, node, TX.AZ(10), this.BackgroundImage, pool);
+            OX.AZ(doc, node, TX.AZ(1822), this.MaskImage, pool);
+            OX.AZ(doc, node, TX.AZ(1841), this.NameFont);
+            OX.AZ(doc, node, TX.AZ(1862), this.NameColor);
+            OX.AZ(doc, node, TX.AZ(1893), this.TypeFont);
+            OX.AZ(doc, node, TX.AZ(1910), this.TypeColor);
+            OX.AZ(doc, node, TX.AZ(1937), this.TypeBackColor);
+
+            OX.AZ(doc, node, TX.AZ(1966), this.TypeText, pool);
+            OX.AZ(doc, node, TX.AZ(2003), this.NameText, pool);
+            OX.AZ(doc, node, TX.AZ(2042), this.Skill1, pool);
+            OX.AZ(doc, node, TX.AZ(2059), this.Skill2, pool);
+            OX.AZ(doc, node, TX.AZ(2094), this.HeadModel3D, pool);
+            OX.AZ(doc, node, TX.AZ(2113), this.BodyModel3D, pool);
+            OX.AZ(doc, node, TX.AZ(2150), this.LowerModel3D, pool);
+            OX.AZ(doc, node, TX.AZ(2171), this.SideModel3D, pool);
+            OX.AZ(doc, node, TX.AZ(2210), this.HeadModel, pool);
+            OX.AZ(doc, node, TX.AZ(2225), this.SideModel, pool);
+            OX.AZ(doc, node, TX.AZ(2250), this.BodyModel, pool);
+            OX.AZ(doc, node, TX.AZ(2283), this.LowerModel, pool);
+            OX.AZ(doc, node, TX.AZ(2302), this.Role2, pool);
+            OX.AZ(doc, node, TX.AZ(2331), this.Role1, pool);
+            OX.AZ(doc, node, TX.AZ(2368), this.PurpleBarImage, pool);
+            OX.AZ(doc, node, TX.AZ(2379), this.BorderColor, pool);
+            OX.AZ(doc, node, TX.AZ(2400), this.BorderImage, pool);
+            OX.AZ(doc, node, TX.AZ(2429), this.ColumnImage, pool);
+            OX.AZ(doc, node, TX.AZ(2462), this.ColumnTopImage, pool);
+            OX.AZ(doc, node, TX.AZ(2501), this.ColumnBottomImage, pool);
+        }
+
+        /// <summary>
+        /// 从指定XML节点中读取属性
+        /// </summary>
+        /// <param name="node">XML节点</param>
+        public override void RZ(System.Xml.XmlNode node, EXZ context)
+        {
+            // Both overloads read the same property set. Only the base call differs: this one
+            // reads through a context, and ReadProperties gets an empty pool key.
+            base.RZ(node, context);
+            this.ReadProperties(node, string.Empty);
+        }
+
+        public override void RZ(System.Xml.XmlNode node, string poolKey)
+        {
+            base.RZ(node, poolKey);
+
+            this.ReadProperties(node, poolKey);
+        }
+
+        /// <summary>
+        /// 从指定XML节点中读取属性
+        /// </summary>
+        /// <param name="node">XML节点</param>
+        /// <param name="poolKey">常量池</param>
+        private void ReadProperties(System.Xml.XmlNode node, string poolKey)
+        {
+            this.BackgroundColor = OX.dl(node, TX.AZ(1093));
+            this.BackgroundImage =OX.AZ(node, TX.AZ(10)) as string;
+            this.MaskImage =OX.AZ(node, TX.AZ(1822)) as string;
+            this.NameFont = OX.dk(node, TX.AZ(1841));
+            this.NameColor = OX.dl(node, TX.AZ(1862));
+            this.TypeFont = OX.dk(node, TX.AZ(1893));
+            this.TypeColor = OX.dl(node, TX.AZ(1910));
+            this.TypeBackColor = OX.dl(node, TX.AZ(1937));
+
+            this.TypeText = OX.AZ(node, TX.AZ(1966)) as string;
+            this.NameText = OX.AZ(node, TX.AZ(2003)) as string;
+            this.Skill1 = OX.AZ(node, TX.AZ(2042)) as string;
+            this.Skill2 = OX.AZ(node, TX.AZ(2059)) as string;
+            this.HeadModel3D = OX.AZ(node, TX.AZ(2094)) as string;
+            this.BodyModel3D = OX.AZ(node, TX.AZ(2113)) as string;
+            this.LowerModel3D = OX.AZ(node, TX.AZ(2150)) as string;
+            this.SideModel3D = OX.AZ(node, TX.AZ(2171)) as string;
+            this.HeadModel = OX.AZ(node, TX.AZ(2210)) as string;
+            this.SideModel = OX.AZ(node, TX.AZ(2225)) as string;
+            this.BodyModel = OX.AZ(node, TX.AZ(2250)) as string;
+            this.LowerModel = OX.AZ(node, TX.AZ(2283)) as string;
+            this.Role2 = OX.AZ(node, TX.AZ(2302)) as string;
+            this.Role1 = OX.AZ(node, TX.AZ(2331)) as string;
+            this.PurpleBarImage = OX.AZ(node, TX.AZ(2368)) as string;
+            this.BorderColor = OX.AZ(node, TX.AZ(2379)) as string;
+            this.BorderImage = OX.AZ(node, TX.AZ(2400)) as string;
+            this.ColumnImage = OX.AZ(node, TX.AZ(2429)) as string;
+            this.ColumnTopImage = OX.AZ(node, TX.AZ(2462)) as string;
+            this.ColumnBottomImage = OX.AZ(node, TX.AZ(2501)) as string;
+        }
+
+        /// <summary>
+        /// 克隆
+        /// </summary>
+        /// <returns>克隆得到的AX对象</returns>
+        public override AX HZ()
+        {
+            mCharacter returnCharacter = new mCharacter();
+            base.LZ(returnCharacter);
+
+            returnCharacter.BackgroundColor = this.backgroundColor;
+            returnCharacter.BackgroundImage = this.backgroundImage;
+            returnCharacter.MaskImage = this.maskImage;
+            returnCharacter.NameFont = this.nameFont.Clone() as Font;
+            returnCharacter.TypeFont = this.typeFont.Clone() as Font;
+            returnCharacter.NameColor = this.nameColor;
+            returnCharacter.TypeColor = this.typeColor;
+            returnCharacter.TypeBackColor = this.typeBackColor;
+            returnCharacter.TypeText = this.typeText;
+            returnCharacter.NameText = this.nameText;
+            returnCharacter.Skill1 = this.skill1;
+            returnCharacter.Skill2 = this.skill2;
+            returnCharacter.HeadModel3D = this.headModel3D;
+            returnCharacter.BodyModel3D = this.bodyModel3D;
+            returnCharacter.LowerModel3D = this.lowerModel3D;
+            returnCharacter.SideModel3D = this.sideModel3D;
+            returnCharacter.ModeSize = this.modeSize;
+            returnCharacter.HeadModel = this.headModel;
+            returnCharacter.BodyModel = this.bodyModel;
+            returnCharacter.SideModel = this.sideModel;
+            returnCharacter.LowerModel = this.lowerModel;
+            returnCharacter.Role1 = this.role1;
+            returnCharacter.Role2 = this.role2;
+            returnCharacter.ColumnImage = this.columnImage;
+            returnCharacter.ColumnTopImage = this.columnTopImage;
+            returnCharacter.ColumnBottomImage = this.columnBottomImage;
+            returnCharacter.PurpleBarImage = this.purpleBarImage;
+            returnCharacter.BorderImage = this.borderImage;
+            returnCharacter.BorderColor = this.borderColor;
+            return returnCharacter;
+        }
+
+    }
+}

@@ -1,0 +1,375 @@
+using System;
+using System.Drawing;
+using System.Xml;
+using PandaLib;
+
+namespace A
+{
+    /// <summary>
+    /// 百分比封装类
+    /// </summary>
+    public class mProgressBar:NF
+    {
+        private string barImage;
+        private Color borderColor;
+        private bool isVertical;
+
+        /// <summary>
+        /// Defaults: a 200 by 40 box at 20,50, vertical split, grey outline and no bar image, so
+        /// the gradient fill is used.
+        /// </summary>
+        public mProgressBar()
+            : base(YF.HZ, TX.AZ(662))
+        {
+            #region 为控件设置默认值
+
+            ((AX)this).SZ.b_ = 20;
+            ((AX)this).SZ.ZZ = 50;
+            base.SZ = 200;
+            base.GZ = 40;
+
+            isVertical = true;
+
+            #endregion
+
+            barImage = String.Empty;
+            borderColor = Color.Gray;
+        }
+
+        /// <summary>
+        /// 进度条图片
+        /// </summary>
+        public string BarImage
+        {
+            get { return barImage; }
+            set { barImage = value; }
+        }
+
+        /// <summary>
+        /// 边框颜色
+        /// </summary>
+        public Color BorderColor
+        {
+            get { return this.borderColor; }
+            set { this.borderColor = value; }
+        }
+
+        /// <summary>
+        /// 变化方向是否垂直
+        /// </summary>
+        public bool IsVertical
+        {
+            get { return this.isVertical; }
+            set { this.isVertical = value; }
+        }
+
+        /// <summary>
+        /// 绘图
+        /// </summary>
+        /// <param name="g">Graphics对象</param>
+        /// <param name="offset">偏移</param>
+        public override void AZ(Graphics g, Point offset)
+        {
+            int X = offset.X + ((AX)this).SZ.b_;
+            int Y = offset.Y + ((AX)this).SZ.ZZ;
+            int height = 0;
+
+            // The split runs along the height when vertical and along the width otherwise. The
+            // bars stretch across the other axis.
+            if (this.isVertical)
+            {
+                height = base.GZ;
+            }
+            else
+            {
+                height = base.SZ;
+            }
+            // Each half keeps 2 px at its outer end and 2 px beside the centre. With a length of
+            // 40: the first bar covers 2 to 18 and the second covers 22 to 38, each 16 px long
+            // with a 4 px gap between them.
+            int middle = height / 2;
+            //绘制第一条
+            int beginX = 2;
+            int endX = middle - 2;
+            //绘制第二条
+            int secondBeginX = middle + 2;
+            int secondEndX = height - 2;
+
+            if (this.isVertical)
+            {
+                // Inset 3 px on both sides across the bar. In a 200 px wide box, that leaves a
+                // fill 194 px wide.
+                Rectangle rect = new Rectangle(3 + X, beginX + Y, base.SZ - 6, endX - beginX);
+
+                //有图片
+                if (this.barImage != string.Empty)
+                {
+                    Image image = null;
+                    if (System.IO.File.Exists(this.barImage))
+                    {
+                        image = new Bitmap(this.barImage);
+                    }
+                    else if (at != null)
+                    {
+                        image = new System.Drawing.Bitmap(at.AZ(this.barImage));
+                    }
+                    if (image != null)
+                    {
+                        g.DrawImage(image, rect);
+                    }
+                }
+                else
+                {
+                    // The gradient runs along the 0° direction, left to right across the bar. It
+                    // is green at the start, yellow at three quarters and red at the end. Both
+                    // Black arguments are overridden by InterpolationColors.
+                    System.Drawing.Drawing2D.LinearGradientBrush aBrush = new System.Drawing.Drawing2D.LinearGradientBrush(rect, System.Drawing.Color.Black, System.Drawing.Color.Black, 0f);
+                    System.Drawing.Drawing2D.ColorBlend myBlend = new System.Drawing.Drawing2D.ColorBlend(3);
+                    myBlend.Positions = new float[3];
+                    myBlend.Positions[0] = 0f;
+                    myBlend.Positions[1] = 3f / 4f;
+                    myBlend.Positions[2] = 1f;
+                    myBlend.Colors = new Color[3];
+                    myBlend.Colors[0] = System.Drawing.Color.Green;
+                    myBlend.Colors[1] = System.Drawing.Color.Yellow;
+                    myBlend.Colors[2] = System.Drawing.Color.Red;
+                    aBrush.InterpolationColors = myBlend;
+                    g.FillRectangle(aBrush, rect);
+                }
+
+                // The outline is grown by 1 px and moved up-left by 1 px, so it wraps the fill on
+                // every side. DrawRectangle already covers one extra pixel to the right and below.
+                Rectangle rectBorder = rect;
+                rectBorder.Width += 1;
+                rectBorder.Height += 1;
+                rectBorder.Offset(-1, -1);
+                g.DrawRectangle(new Pen(borderColor), rectBorder);
+
+                // Second bar: same width and inset as the first, placed after the centre gap.
+                Rectangle srect = new Rectangle(3 + X, secondBeginX + Y, base.SZ - 6, secondEndX - secondBeginX);
+
+                //有图片
+                if (this.barImage != string.Empty)
+                {
+                    Image image = null;
+                    if (System.IO.File.Exists(this.barImage))
+                    {
+                        image = new Bitmap(this.barImage);
+                    }
+                    else if (at != null)
+                    {
+                        image = new System.Drawing.Bitmap(at.AZ(this.barImage));
+                    }
+                    if (image != null)
+                    {
+                        g.DrawImage(image, srect);
+                    }
+                }
+                else
+                {
+                    System.Drawing.Drawing2D.LinearGradientBrush aBrush = new System.Drawing.Drawing2D.LinearGradientBrush(srect, System.Drawing.Color.Black, System.Drawing.Color.Black, 0f);
+                    System.Drawing.Drawing2D.ColorBlend myBlend = new System.Drawing.Drawing2D.ColorBlend(3);
+                    myBlend.Positions = new float[3];
+                    myBlend.Positions[0] = 0f;
+                    myBlend.Positions[1] = 3f / 4f;
+                    myBlend.Positions[2] = 1f;
+                    myBlend.Colors = new Color[3];
+                    myBlend.Colors[0] = System.Drawing.Color.Green;
+                    myBlend.Colors[1] = System.Drawing.Color.Yellow;
+                    myBlend.Colors[2] = System.Drawing.Color.Red;
+                    aBrush.InterpolationColors = myBlend;
+                    g.FillRectangle(aBrush, srect);
+                }
+
+                Rectangle srectFrame = srect;
+                srectFrame.Width += 1;
+                srectFrame.Height += 1;
+                srectFrame.Offset(-1, -1);
+                g.DrawRectangle(new Pen(borderColor), srectFrame);
+            }
+            else
+            {
+                // Here the split runs along the width, and each bar is inset 3 px from the top and
+                // bottom.
+                Rectangle rect = new Rectangle(beginX + X, 3 + Y, endX - beginX, base.GZ - 6);
+
+                //有图片
+                if (this.barImage != string.Empty)
+                {
+                    Image image = null;
+                    if (System.IO.File.Exists(this.barImage))
+                    {
+                        image = new Bitmap(this.barImage);
+                    }
+                    else if (at != null)
+                    {
+                        image = new System.Drawing.Bitmap(at.AZ(this.barImage));
+                    }
+                    if (image != null)
+                    {
+                        g.DrawImage(image, rect);
+                    }
+                }
+                else
+                {
+                    // An angle of 270° turns the same green-yellow-red ramp to run upward, so
+                    // green is at the bottom and red at the top of each bar.
+                    System.Drawing.Drawing2D.LinearGradientBrush aBrush = new System.Drawing.Drawing2D.LinearGradientBrush(rect, System.Drawing.Color.Black, System.Drawing.Color.Black, 270);
+                    System.Drawing.Drawing2D.ColorBlend myBlend = new System.Drawing.Drawing2D.ColorBlend(3);
+                    myBlend.Positions = new float[3];
+                    myBlend.Positions[0] = 0f;
+                    myBlend.Positions[1] = 3f / 4f;
+                    myBlend.Positions[2] = 1f;
+                    myBlend.Colors = new Color[3];
+                    myBlend.Colors[0] = System.Drawing.Color.Green;
+                    myBlend.Colors[1] = System.Drawing.Color.Yellow;
+                    myBlend.Colors[2] = System.Drawing.Color.Red;
+                    aBrush.InterpolationColors = myBlend;
+                    g.FillRectangle(aBrush, rect);
+                }
+
+
+                Rectangle rectBorder = rect;
+                rectBorder.Width += 1;
+                rectBorder.Height += 1;
+                rectBorder.Offset(-1, -1);
+                g.DrawRectangle(new Pen(borderColor), rectBorder);
+
+                Rectangle srect = new Rectangle(secondBeginX + X, 3 + Y, secondEndX - secondBeginX, base.GZ - 6);
+
+                //有图片
+                if (this.barImage != string.Empty)
+                {
+                    Image image = null;
+                    if (System.IO.File.Exists(this.barImage))
+                    {
+                        image = new Bitmap(this.barImage);
+                    }
+                    else if (at != null)
+                    {
+                        image = new System.Drawing.Bitmap(at.AZ(this.barImage));
+                    }
+                    if (image != null)
+                    {
+                        g.DrawImage(image, srect);
+                    }
+                }
+                else
+                {
+                    System.Drawing.Drawing2D.LinearGradientBrush aBrush = new System.Drawing.Drawing2D.LinearGradientBrush(srect, System.Drawing.Color.Black, System.Drawing.Color.Black, 270);
+                    System.Drawing.Drawing2D.ColorBlend myBlend = new System.Drawing.Drawing2D.ColorBlend(3);
+                    myBlend.Positions = new float[3];
+                    myBlend.Positions[0] = 0f;
+                    myBlend.Positions[1] = 3f / 4f;
+                    myBlend.Positions[2] = 1f;
+                    myBlend.Colors = new Color[3];
+                    myBlend.Colors[0] = System.Drawing.Color.Green;
+                    myBlend.Colors[1] = System.Drawing.Color.Yellow;
+                    myBlend.Colors[2] = System.Drawing.Color.Red;
+                    aBrush.InterpolationColors = myBlend;
+                    g.FillRectangle(aBrush, srect);
+                }
+
+                Rectangle srectFrame = srect;
+                srectFrame.Width += 1;
+                srectFrame.Height += 1;
+                srectFrame.Offset(-1, -1);
+                g.DrawRectangle(new Pen(borderColor), srectFrame);
+            }
+        }
+
+        /// <summary>
+        /// 更新图形路径
+        /// </summary>
+        public override void ZZ()
+        {
+            base.az = new System.Drawing.Drawing2D.GraphicsPath();
+
+            int X = ((AX)this).SZ.b_;
+            int Y = ((AX)this).SZ.ZZ;
+
+            //添加矩形路径  
+            System.Drawing.RectangleF rt = new System.Drawing.RectangleF(0, 0, base.SZ, base.GZ);
+            rt.Offset(X, Y);
+            base.az.AddRectangle(rt);
+        }
+
+        /// <summary>
+        /// 设定中心点
+        /// </summary>
+        /// <param name="xInScreen">中心点的X</param>
+        /// <param name="yInScreen">中心点的Y</param>
+        public override void FZ(int xInScreen, int yInScreen)
+        {
+            ((AX)this).SZ.b_ = xInScreen - base.SZ / 2 + BF.AZ;
+            ((AX)this).SZ.ZZ = yInScreen - base.GZ / 2 + BF.AZ;
+
+            this.ZZ();
+        }
+
+        /// <summary>
+        /// 在指定XML文档的内部 XML 集上附加指定元素的内部 XML
+        /// </summary>
+        /// <param name="doc">XML文档</param>
+        /// <param name="node">XML节点</param>
+        public override void XZ(XmlDocument doc, System.Xml.XmlNode node, UXZ pool)
+        {
+            base.XZ(doc, node, pool);
+
+            OX.AZ(doc, node, TX.AZ(2546), this.BarImage, pool);
+            OX.AZ(doc, node, TX.AZ(2561), this.BorderColor);
+            OX.AZ(doc, node, TX.AZ(1629), (object)this.IsVertical);
+        }
+
+        /// <summary>
+        /// 从指定XML节点中读取属性
+        /// </summary>
+        /// <param name="node">XML节点</param>
+        public override void RZ(System.Xml.XmlNode node, EXZ context)
+        {
+            base.RZ(node, context);
+
+            ReadProperties(node, string.Empty);
+        }
+
+        public override void RZ(System.Xml.XmlNode node, string poolKey)
+        {
+            base.RZ(node, poolKey);
+
+            ReadProperties(node, poolKey);
+        }
+
+        /// <summary>
+        /// 从指定XML节点中读取属性
+        /// </summary>
+        /// <param name="node">XML节点</param>
+        /// <param name="poolKey">常量池</param>
+        private void ReadProperties(System.Xml.XmlNode node, string poolKey)
+        {
+            // Only BarImage is resolved through the pool key. The other two values are read
+            // directly.
+            this.BarImage = OX.AZ(node, TX.AZ(2546), poolKey);
+            this.BorderColor = OX.dl(node, TX.AZ(2561));
+            string value = OX.AZ(node, TX.AZ(1629)) as string;
+            // bool.Parse throws when the entry is missing or is not "True"/"False" in any case, so
+            // a file saved without this key cannot be loaded.
+            this.IsVertical = bool.Parse(value);
+        }
+
+        /// <summary>
+        /// 克隆
+        /// </summary>
+        /// <returns>克隆得到的AX对象</returns>
+        public override AX HZ()
+        {
+            mProgressBar returnProgressBar = new mProgressBar();
+            base.LZ(returnProgressBar);
+
+            returnProgressBar.BarImage = this.barImage;
+            returnProgressBar.BorderColor = this.borderColor;
+            returnProgressBar.IsVertical = this.isVertical;
+
+            return returnProgressBar;
+        }
+    }
+}
