@@ -17,6 +17,7 @@ using System.Reflection;
 //      Revision
 //
 [assembly: AssemblyVersion("5.1.54.*")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("A.Tests")]
 
 namespace A
 {

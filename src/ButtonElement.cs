@@ -9,7 +9,7 @@ namespace A
     /// A button element: a background image with optional left and right icons and a text caption
     /// drawn on top.
     /// </summary>
-    public class ButtonElement : NF
+    public class ButtonElement : ControlObject
     {
         #region Приватные поля класса
         /// <summary>
@@ -84,8 +84,8 @@ namespace A
             textColor = Color.Black;
             backColor = Color.White;
             activeColor = Color.Black;
-            this.SZ = 60;
-            this.GZ = 18;
+            this.Width = 60;
+            this.Height = 18;
             textOffsetX = 0;
             textOffsetY = 0;
         }
@@ -282,10 +282,10 @@ namespace A
         /// </summary>
         /// <param name="graphics">Графический интерфейс.</param>
         /// <param name="offset">Смещение области отображения.</param>
-        public override void AZ(Graphics graphics, Point offset)
+        public override void Draw(Graphics graphics, Point offset)
         {
-            int x = offset.X + ((AX)this).SZ.b_;
-            int y = offset.Y + ((AX)this).SZ.ZZ;
+            int x = offset.X + ((BaseOleObject)this).Position.X;
+            int y = offset.Y + ((BaseOleObject)this).Position.Y;
 
             // Without a background image, the whole button is drawn as a red placeholder, and the
             // icons are ignored.
@@ -301,9 +301,9 @@ namespace A
                     {
                         left = new Bitmap(leftIcon);
                     }
-                    else if (at != null)
+                    else if (model != null)
                     {
-                        left = new Bitmap(at.AZ(leftIcon));
+                        left = new Bitmap(model.AZ(leftIcon));
                     }
                 }
 
@@ -313,13 +313,13 @@ namespace A
                     {
                         right = new Bitmap(rightIcon);
                     }
-                    else if (at != null)
+                    else if (model != null)
                     {
-                        right = new Bitmap(at.AZ(rightIcon));
+                        right = new Bitmap(model.AZ(rightIcon));
                     }
                 }
 
-                int width = this.SZ;
+                int width = this.Width;
                 int width1 = 0;
 
                 // Icons are drawn only when both are available. With just one icon, neither is
@@ -332,7 +332,7 @@ namespace A
                     width -= left.Width + right.Width;
                     width1 = left.Width;
                     graphics.DrawImage(left, x, y, left.Width, left.Height);
-                    graphics.DrawImage(right, x + this.SZ - right.Width, y, right.Width, right.Height);
+                    graphics.DrawImage(right, x + this.Width - right.Width, y, right.Width, right.Height);
                 }
 
                 if (backgroundImage != string.Empty)
@@ -342,22 +342,22 @@ namespace A
                     {
                         image = new Bitmap(backgroundImage);
                     }
-                    else if (at != null)
+                    else if (model != null)
                     {
-                        image = new Bitmap(at.AZ(backgroundImage));
+                        image = new Bitmap(model.AZ(backgroundImage));
                     }
 
                     if (image != null)
                     {
                         // The background is stretched to the remaining width and the full height
                         // GZ. Only the icons keep their own size.
-                        graphics.DrawImage(image, x + width1, y, width, this.GZ);
+                        graphics.DrawImage(image, x + width1, y, width, this.Height);
                     }
                 }
             }
             else
             {
-                graphics.FillRectangle(Brushes.Red, x, y, SZ, GZ);
+                graphics.FillRectangle(Brushes.Red, x, y, Width, Height);
             }
 
             // The caption is drawn in every case, after the images, so it lies on top of them. Its
@@ -369,19 +369,19 @@ namespace A
         /// <summary>
         /// Обновить состояние рисуемого объекта.
         /// </summary>
-        public override void ZZ()
+        public override void UpdateOutline()
         {
-            this.az = new System.Drawing.Drawing2D.GraphicsPath();
+            this.outline = new System.Drawing.Drawing2D.GraphicsPath();
 
-            int x = ((AX)this).SZ.b_;
-            int y = ((AX)this).SZ.ZZ;
+            int x = ((BaseOleObject)this).Position.X;
+            int y = ((BaseOleObject)this).Position.Y;
 
             // The hit area is always SZ by GZ at the button's position, no matter what icons or
             // images it has.
-            System.Drawing.RectangleF rectf = new RectangleF(0, 0, this.SZ, this.GZ);
+            System.Drawing.RectangleF rectf = new RectangleF(0, 0, this.Width, this.Height);
             rectf.Offset(x, y);
 
-            az.AddRectangle(rectf);
+            outline.AddRectangle(rectf);
         }
 
         /// <summary>
@@ -389,11 +389,11 @@ namespace A
         /// </summary>
         /// <param name="x">Координата по x (Лево).</param>
         /// <param name="y">Координата по y (Верх).</param>
-        public override void FZ(int x, int y)
+        public override void MoveTo(int x, int y)
         {
-            ((AX)this).SZ.b_ = x - this.SZ / 2 + ElementConstants.ElementOffset;
-            ((AX)this).SZ.ZZ = y - this.GZ / 2 + ElementConstants.ElementOffset;
-            this.ZZ();
+            ((BaseOleObject)this).Position.X = x - this.Width / 2 + ElementConstants.ElementOffset;
+            ((BaseOleObject)this).Position.Y = y - this.Height / 2 + ElementConstants.ElementOffset;
+            this.UpdateOutline();
         }
 
         /// <summary>
@@ -402,10 +402,10 @@ namespace A
         /// <param name="document"></param>
         /// <param name="parent"></param>
         /// <param name="options"></param>
-        public override void XZ(XmlDocument document, XmlNode parent, UXZ options)
+        public override void Save(XmlDocument document, XmlNode parent, UXZ options)
         {
             // Base fields are written first. Every key here must match the key Deserialize reads.
-            base.XZ(document, parent, options);
+            base.Save(document, parent, options);
             OX.AZ(document, parent, TX.AZ(710), BackgroundImage, options);
             OX.AZ(document, parent, TX.AZ(753), LeftIcon, options);
             OX.AZ(document, parent, TX.AZ(792), RightIcon, options);
@@ -427,9 +427,9 @@ namespace A
         /// Десириализировать данные элемента из XML.
         /// </summary>
         /// <param name="node"></param>
-        public override void RZ(XmlNode node, EXZ resources)
+        public override void Load(XmlNode node, EXZ resources)
         {
-            base.RZ(node, resources);
+            base.Load(node, resources);
             Deserialize(node, string.Empty);
         }
 
@@ -437,9 +437,9 @@ namespace A
         /// Десириализировать данные элемента из XML.
         /// </summary>
         /// <param name="node">XML строка, которую необходимо десириализовать.</param>
-        public override void RZ(XmlNode node, string directory)
+        public override void Load(XmlNode node, string directory)
         {
-            base.RZ(node, directory);
+            base.Load(node, directory);
             Deserialize(node, directory);
         }
         
@@ -475,11 +475,11 @@ namespace A
         /// Добавить копию объекта.
         /// </summary>
         /// <returns>Копия объекта.</returns>
-        public override AX HZ()
+        public override BaseOleObject Clone()
         {
             ButtonElement button = new ButtonElement();
             // LZ copies the base state before the button's own fields are set.
-            LZ(button);
+            CopyTo(button);
             button.BackgroundImage = backgroundImage;
             button.LeftIcon = leftIcon;
             button.RightIcon = rightIcon;

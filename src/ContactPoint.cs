@@ -4,7 +4,7 @@ using System.Xml;
 
 namespace A
 {
-	public class ContactPoint : AX
+	public class ContactPoint : BaseOleObject
 	{
 
 		private IF direction;
@@ -18,8 +18,8 @@ namespace A
 			direction = dir;
 			directConnection = directConnect;
 			shapeSize = shape;
-			View.Left = y;
-			MakeBoundary();
+			Position.X = y;
+			UpdateOutline();
 		}
 		public IF Dir
 		{
@@ -36,11 +36,11 @@ namespace A
 		{
 			get
 			{
-				return View.Left;
+				return Position.X;
 			}
 			set
 			{
-				View.Left = value;
+				Position.X = value;
 			}
 		}
 		public bool directConnect
@@ -54,7 +54,7 @@ namespace A
 				directConnection = value;
 			}
 		}
-		public override void MakeBoundary()
+		public override void UpdateOutline()
 		{
 			IF d = Dir;
 			if (d == IF.AZ)
@@ -71,42 +71,42 @@ namespace A
 		{
 			Point[] p = new Point[3];
 
-			int x = View.Left + BF.ratioRadius;
+			int x = Position.X + ElementConstants.ElementOffset;
 
 			p[0] = new Point(-5 + x, 0);
-			p[1] = new Point(x, BF.ratioRadius - 1);
+			p[1] = new Point(x, ElementConstants.ElementOffset - 1);
 			p[2] = new Point(5 + x, 0);
 
-			boundaryPath = new GraphicsPath();
-			boundaryPath.AddPolygon(p);
+			outline = new GraphicsPath();
+			outline.AddPolygon(p);
 		}
 		public void MakeRowBoundary()
 		{
 			Point[] p = new Point[3];
 
-			int x = View.Left + BF.ratioRadius;
+			int x = Position.X + ElementConstants.ElementOffset;
 
 			p[0] = new Point(0, -5 + x);
-			p[1] = new Point(BF.ratioRadius - 1, x);
+			p[1] = new Point(ElementConstants.ElementOffset - 1, x);
 			p[2] = new Point(0, 5 + x);
 
-			boundaryPath = new GraphicsPath();
-			boundaryPath.AddPolygon(p);
+			outline = new GraphicsPath();
+			outline.AddPolygon(p);
 		}
 
-		public override void DrawMeProc(Graphics g, Point ofs)
+		public override void Draw(Graphics g, Point ofs)
 		{
 			switch (Dir)
 			{
 				case IF.AZ:
 
-					DrawColumn(g, ofs, View.Left);
+					DrawColumn(g, ofs, Position.X);
 
 					break;
 
 				case IF.ZZ:
 
-					DrawRow(g, ofs, View.Left);
+					DrawRow(g, ofs, Position.X);
 
 					break;
 			}
@@ -116,13 +116,13 @@ namespace A
 			int l = ofs.X;
 			int t = ofs.Y;
 
-			GraphicsPath gb = (GraphicsPath)boundaryPath.Clone();
+			GraphicsPath gb = (GraphicsPath)outline.Clone();
 			Brush bd = new SolidBrush(Color.Yellow);
 			Pen be = new Pen(Color.FromArgb(70, 0xff, 80, 80), 1);
 
 			g.TranslateTransform(l, t);
 
-			g.DrawLine(be, View.Left + BF.ratioRadius, 0, View.Left + BF.ratioRadius, shapeSize.Height + BF.ratioRadius);
+			g.DrawLine(be, Position.X + ElementConstants.ElementOffset, 0, Position.X + ElementConstants.ElementOffset, shapeSize.Height + ElementConstants.ElementOffset);
 			g.FillPath(bd, gb);
 
 			g.ResetTransform();
@@ -132,38 +132,38 @@ namespace A
 			int l = ofs.X;
 			int t = ofs.Y;
 
-			GraphicsPath gb = (GraphicsPath)boundaryPath.Clone();
+			GraphicsPath gb = (GraphicsPath)outline.Clone();
 			Brush bd = new SolidBrush(Color.Yellow);
 			Pen be = new Pen(Color.FromArgb(70, 0xff, 80, 80), 1);
 
 			g.TranslateTransform(l, t);
 
-			g.DrawLine(be, 0, View.Left + BF.ratioRadius, shapeSize.Width + BF.ratioRadius, View.Left + BF.ratioRadius);
+			g.DrawLine(be, 0, Position.X + ElementConstants.ElementOffset, shapeSize.Width + ElementConstants.ElementOffset, Position.X + ElementConstants.ElementOffset);
 			g.FillPath(bd, gb);
 
 			g.ResetTransform();
 		}
-		public override void Adjust(int x, int y)
+		public override void MoveTo(int x, int y)
 		{
 			switch (Dir)
 			{
 				case IF.AZ:
 
-					View.Left = x;
-					MakeBoundary();
+					Position.X = x;
+					UpdateOutline();
 
 					break;
 
 				case IF.ZZ:
 
-					View.Left = y;
-					MakeBoundary();
+					Position.X = y;
+					UpdateOutline();
 
 					break;
 			}
 		}
 
-		public override void WriteXml(XmlDocument doc, XmlNode node, SaveDCxt cx)
+		public override void Save(XmlDocument doc, XmlNode node, UXZ cx)
 		{
 			XmlNode nd1 = doc.CreateElement("ContactPoint");
 			node.AppendChild(nd1);
@@ -175,38 +175,38 @@ namespace A
 			nd3.InnerText = directConnection.ToString();
 			XmlNode nd4 = nd1.AppendChild(nd3);
 			int y;
-			y = View.Left;
+			y = Position.X;
 			XmlNode nd5 = doc.CreateElement("AutoSideSetting");
 			if (direction == IF.AZ)
 			{
-				if (View.Left < shapeSize.Width / 2)
+				if (Position.X < shapeSize.Width / 2)
 					nd5.InnerText = "UpperLeft";
 				else
 				{
 					nd5.InnerText = "LowerRight";
-					y = shapeSize.Width - View.Left;
+					y = shapeSize.Width - Position.X;
 				}
 			}
-			else if (View.Left < shapeSize.Height / 2)
+			else if (Position.X < shapeSize.Height / 2)
 				nd5.InnerText = "UpperLeft";
 			else
 			{
 				nd5.InnerText = "LowerRight";
-				y = shapeSize.Height - View.Left;
+				y = shapeSize.Height - Position.X;
 			}
 			XmlNode nd6 = nd1.AppendChild(nd5);
 			XmlNode nd7 = doc.CreateElement("Distance");
 			nd7.InnerText = y.ToString();
 			XmlNode nd8 = nd1.AppendChild(nd7);
 		}
-		public override void ReadXml(XmlNode node, string dir)
+		public override void Load(XmlNode node, string dir)
 		{
 			XmlNode nd1 = node.SelectSingleNode("Dir");
-			direction = nd1.InnerText == "OutLeft" ? IF.AZ : IF.ZZ;
+			direction = nd1.InnerText == IF.AZ.ToString() ? IF.AZ : IF.ZZ;
 			XmlNode nd2 = node.SelectSingleNode("Direct");
 			directConnection = bool.Parse(nd2.InnerText);
 			int setting;
-			setting = int.Parse(node.SelectSingleNode("AutoSideSetting").InnerText);
+			setting = node.SelectSingleNode("AutoSideSetting").InnerText == "LowerRight" ? 1 : 0;
 			int y = int.Parse(node.SelectSingleNode("Distance").InnerText);
 			if (direction == IF.AZ)
 			{
@@ -216,14 +216,14 @@ namespace A
 			else
 				if (setting == 1)
 					y = shapeSize.Height - y;
-			View.Left = y;
-			MakeBoundary();
+			Position.X = y;
+			UpdateOutline();
 		}
-		public override AX Clone()
+		public override BaseOleObject Clone()
 		{
-			ContactPoint cp = new ContactPoint(direction, View.Left, shapeSize);
+			ContactPoint cp = new ContactPoint(direction, Position.X, shapeSize);
 			cp.directConnect = directConnection;
-			Copy(cp); return cp;
+			CopyTo(cp); return cp;
 		}
 	}
 }

@@ -59,7 +59,7 @@ namespace A
                 System.IO.Stream dllStream = assembly.GetManifestResourceStream(solidName);
 
                 // The resource bytes go through MX.AZ with 97 before they are loaded.
-                byte[] dll = MX.AZ(97, dllStream);
+                byte[] dll = EncryptReader.Read(97, dllStream);
                 return Assembly.Load(dll);
             }
 

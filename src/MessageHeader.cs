@@ -214,7 +214,7 @@ namespace A
 			// the order they have in the XML.
 			foreach (XmlNode item in node.SelectSingleNode(TX.AZ(153)).SelectNodes(TX.AZ(170)))
 			{
-				NF ele = null;
+				ControlObject ele = null;
 				string tag = item.SelectSingleNode(TX.AZ(185)).InnerText;
 				if (tag == TX.AZ(208))
 				{
@@ -222,7 +222,7 @@ namespace A
 				}
 				else if (tag == TX.AZ(221))
 				{
-					ele = new HX();
+					ele = new TextObject();
 				}
 				else if (tag == TX.AZ(243))
 				{
@@ -230,34 +230,34 @@ namespace A
 				}
 				else if (tag == TX.AZ(254))
 				{
-					ele = new WX();
+					ele = new PictureGadget();
 				}
 				else if (tag == TX.AZ(265))
 				{
-					ele = new ZX();
+					ele = new ScrollBarObject();
 				}
 				else if (tag == TX.AZ(276))
 				{
-					ele = new XX();
+					ele = new mProgressBar();
 				}
 				else if (tag == TX.AZ(304))
 				{
-					ele = new GX();
+					ele = new TabbarObject();
 				}
 				else if (tag == TX.AZ(321))
 				{
-					ele = new RX();
+					ele = new mCharacter();
 				}
 				else if (tag == TX.AZ(336))
 				{
-					ele = new LX();
+					ele = new RectangleImageObject();
 				}
 				if (ele != null)
 				{
 					// RZ must run before ZZ, so that the hit path is built from the position that
 					// was just loaded.
-					ele.RZ(item, resources);
-					ele.ZZ();
+					ele.Load(item, resources);
+					ele.UpdateOutline();
 					int index = elements.Add(ele);
 				}
 			}
@@ -305,14 +305,14 @@ namespace A
 				foreach (XmlNode item in node.SelectSingleNode(TX.AZ(362)).SelectNodes(TX.AZ(389)))
 				{
 					// Every container is created with the full size of the header picture.
-					SX cont = new SX(IF.AZ, 0, image.Size);
-					cont.RZ(item, directory);
+					ContactPoint cont = new ContactPoint(IF.AZ, 0, image.Size);
+					cont.Load(item, directory);
 					int index = this.ImageContainers.Add(cont);
 				}
 
 				foreach (XmlNode item in node.SelectSingleNode(TX.AZ(153)).SelectNodes(TX.AZ(170)))
 				{
-					NF ele = null;
+					ControlObject ele = null;
 					string tag = item.SelectSingleNode(TX.AZ(185)).InnerText;
 					if (tag == TX.AZ(208))
 					{
@@ -320,7 +320,7 @@ namespace A
 					}
 					else if (tag == TX.AZ(221))
 					{
-						ele = new HX();
+						ele = new TextObject();
 					}
 					else if (tag == TX.AZ(243))
 					{
@@ -328,32 +328,32 @@ namespace A
 					}
 					else if (tag == TX.AZ(254))
 					{
-						ele = new WX();
+						ele = new PictureGadget();
 					}
 					else if (tag == TX.AZ(265))
 					{
-						ele = new ZX();
+						ele = new ScrollBarObject();
 					}
 					else if (tag == TX.AZ(276))
 					{
-						ele = new XX();
+						ele = new mProgressBar();
 					}
 					else if (tag == TX.AZ(304))
 					{
-						ele = new GX();
+						ele = new TabbarObject();
 					}
 					else if (tag == TX.AZ(321))
 					{
-						ele = new RX();
+						ele = new mCharacter();
 					}
 					else if (tag == TX.AZ(336))
 					{
-						ele = new LX();
+						ele = new RectangleImageObject();
 					}
 					if (ele != null)
 					{
-						ele.RZ(item, directory);
-						ele.ZZ();
+						ele.Load(item, directory);
+						ele.UpdateOutline();
 						elements.Add(ele);
 					}
 				}
@@ -379,15 +379,15 @@ namespace A
 			// The target's lists are cleared first, then refilled with HZ copies, so the target
 			// shares no element or container objects with this header.
 			target.Elements.Clear();
-			foreach (NF ele in elements)
+			foreach (ControlObject ele in elements)
 			{
-				int index = target.Elements.Add(ele.HZ());
+				int index = target.Elements.Add(ele.Clone());
 			}
 
 			target.ImageContainers.Clear();
-			foreach (SX cont in containers)
+			foreach (ContactPoint cont in containers)
 			{
-				target.ImageContainers.Add(cont.HZ());
+				target.ImageContainers.Add(cont.Clone());
 			}
 
 			// Name is not copied; the target keeps its own name.

@@ -9,7 +9,7 @@ namespace A
     /// A picture/video element. It draws an image from Mediathek, or a red placeholder when
     /// Mediathek is empty.
     /// </summary>
-    public class PictureElement : NF
+    public class PictureElement : ControlObject
     {
         #region Приватные поля класса
         /// <summary>
@@ -58,12 +58,12 @@ namespace A
             : base(YF.AZ, TX.AZ(662))
         {
             // Устанавливаем положение картинки и размеры 20 х 20 пикселей.
-            ((AX)this).SZ.b_ = 100;
-            ((AX)this).SZ.ZZ = 100;
+            ((BaseOleObject)this).Position.X = 100;
+            ((BaseOleObject)this).Position.Y = 100;
             // SZ and GZ are the width and height, 20 by 20. The position is set to (100, 100)
             // above.
-            this.SZ = 20;
-            this.GZ = 20;
+            this.Width = 20;
+            this.Height = 20;
             // The string fields start empty, not null, because the drawing code compares Mediathek
             // with string.Empty to choose between image and placeholder.
             mediathek = string.Empty;
@@ -205,10 +205,10 @@ namespace A
         /// </summary>
         /// <param name="graphics">Графический интерфейс.</param>
         /// <param name="offset">Смещение области отображения.</param>
-        public override void AZ(Graphics graphics, Point offset)
+        public override void Draw(Graphics graphics, Point offset)
         {
-            int x = offset.X + ((AX)this).SZ.b_;
-            int y = offset.Y + ((AX)this).SZ.ZZ;
+            int x = offset.X + ((BaseOleObject)this).Position.X;
+            int y = offset.Y + ((BaseOleObject)this).Position.Y;
 
             // An existing file path is loaded directly; otherwise the name is looked up through
             // at.AZ as a stream. The image is loaded again on every draw.
@@ -216,7 +216,7 @@ namespace A
             {
                 if (!System.IO.File.Exists(Mediathek))
                 {
-                    System.IO.MemoryStream mstreamImage = at.AZ(Mediathek);
+                    System.IO.MemoryStream mstreamImage = model.AZ(Mediathek);
                     image = new Bitmap(mstreamImage);
                 }
                 else
@@ -226,34 +226,34 @@ namespace A
 
                 if (image != null)
                 {
-                    graphics.DrawImage(image, x, y, SZ, GZ);
+                    graphics.DrawImage(image, x, y, Width, Height);
                 }
             }
             else
             {
                 // The red rectangle marks a picture that has no media assigned.
-                graphics.FillRectangle(Brushes.Red, x, y, SZ, GZ);
+                graphics.FillRectangle(Brushes.Red, x, y, Width, Height);
             }
         }
 
         /// <summary>
         /// Обновить состояние рисуемого объекта.
         /// </summary>
-        public override void ZZ()
+        public override void UpdateOutline()
         {
             // The hit path is rebuilt from scratch each time, so it never keeps shapes from an
             // earlier position or image.
-            this.az = new System.Drawing.Drawing2D.GraphicsPath();
+            this.outline = new System.Drawing.Drawing2D.GraphicsPath();
 
-            int x = ((AX)this).SZ.b_;
-            int y = ((AX)this).SZ.ZZ;
+            int x = ((BaseOleObject)this).Position.X;
+            int y = ((BaseOleObject)this).Position.Y;
 
             RectangleF rectf = RectangleF.Empty;
             if (Mediathek != string.Empty)
             {
                 if (!System.IO.File.Exists(Mediathek))
                 {
-                    System.IO.MemoryStream mstreamImage = at.AZ(Mediathek);
+                    System.IO.MemoryStream mstreamImage = model.AZ(Mediathek);
                     image = new Bitmap(mstreamImage);
                 }
                 else
@@ -261,7 +261,7 @@ namespace A
                     image = new Bitmap(Mediathek);
                 }
 
-                az = new System.Drawing.Drawing2D.GraphicsPath();
+                outline = new System.Drawing.Drawing2D.GraphicsPath();
                 GraphicsUnit graphUnit = GraphicsUnit.Display;
                 // With an image, the hit area takes the image's own size, not SZ by GZ. For
                 // example, a 32x24 image at (100, 100) gives the rectangle from (100, 100) to
@@ -270,12 +270,12 @@ namespace A
             }
             else
             {
-                rectf = new RectangleF(0, 0, (float)this.SZ, (float)this.GZ);
+                rectf = new RectangleF(0, 0, (float)this.Width, (float)this.Height);
             }
 
             rectf.Offset(x, y);
 
-            az.AddRectangle(rectf);
+            outline.AddRectangle(rectf);
         }
 
         /// <summary>
@@ -283,14 +283,14 @@ namespace A
         /// </summary>
         /// <param name="x">Координата по x (Лево).</param>
         /// <param name="y">Координата по y (Верх).</param>
-        public override void FZ(int x, int y)
+        public override void MoveTo(int x, int y)
         {
-            ((AX)this).SZ.b_ = x - this.SZ / 2 + ElementConstants.ElementOffset;
-            ((AX)this).SZ.ZZ = y - this.GZ / 2 + ElementConstants.ElementOffset;
+            ((BaseOleObject)this).Position.X = x - this.Width / 2 + ElementConstants.ElementOffset;
+            ((BaseOleObject)this).Position.Y = y - this.Height / 2 + ElementConstants.ElementOffset;
             // FZ centres the element on (x, y) and then shifts it by ElementOffset. With SZ = 20,
             // x = 50 and an offset of 10, the left edge is 50 - 10 + 10 = 50. ZZ is then called so
             // the hit path follows the move.
-            ZZ();
+            UpdateOutline();
         }
 
         /// <summary>
@@ -299,11 +299,11 @@ namespace A
         /// <param name="document"></param>
         /// <param name="parent"></param>
         /// <param name="options"></param>
-        public override void XZ(XmlDocument document, XmlNode parent, UXZ options)
+        public override void Save(XmlDocument document, XmlNode parent, UXZ options)
         {
             // Base fields are written first. The keys used here are the same ones Deserialize
             // reads, so any key change must be made in both places.
-            base.XZ(document, parent, options);
+            base.Save(document, parent, options);
             OX.AZ(document, parent, TX.AZ(414), Mediathek, options);
             OX.AZ(document, parent, TX.AZ(437), EventParameter, options);
             OX.AZ(document, parent, TX.AZ(458), EventName, options);
@@ -318,9 +318,9 @@ namespace A
         /// Десириализировать данные элемента из XML.
         /// </summary>
         /// <param name="node"></param>
-        public override void RZ(XmlNode node, EXZ resources)
+        public override void Load(XmlNode node, EXZ resources)
         {
-            base.RZ(node, resources);
+            base.Load(node, resources);
             // Resource-based loading has no directory, so an empty string is passed as the file
             // path.
             Deserialize(node, string.Empty);
@@ -330,9 +330,9 @@ namespace A
         /// Десириализировать данные элемента из XML.
         /// </summary>
         /// <param name="node">XML строка, которую необходимо десириализовать.</param>
-        public override void RZ(XmlNode node, string directory)
+        public override void Load(XmlNode node, string directory)
         {
-            base.RZ(node, directory);
+            base.Load(node, directory);
             Deserialize(node, directory);
         }
 
@@ -357,12 +357,12 @@ namespace A
         /// Добавить копию объекта.
         /// </summary>
         /// <returns>Копия объекта.</returns>
-        public override AX HZ()
+        public override BaseOleObject Clone()
         {
             // LZ copies the base state. The loaded image is not copied; the copy loads its own
             // image on the next ZZ or AZ call.
             PictureElement block = new PictureElement();
-            LZ(block);
+            CopyTo(block);
             block.StubImageName = stubImageName;
             block.EventName = eventName;
             block.EventParameter = eventParameter;

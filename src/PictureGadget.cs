@@ -7,7 +7,7 @@ using System.Security.Cryptography;
 
 namespace A
 {
-	public class PictureGadget : NF
+	public class PictureGadget : ControlObject
 	{
 
 		private string pictureFileName;
@@ -17,8 +17,8 @@ namespace A
 		{
 			Width = 50;
 			Height = 50;
-			View.Left = 30;
-			View.Top = 30;
+			Position.X = 30;
+			Position.Y = 30;
 			pictureFileName = string.Empty;
 		}
 		public string PictureFileName
@@ -32,18 +32,18 @@ namespace A
 				pictureFileName = value;
 			}
 		}
-		public override void DrawMeProc(Graphics g, Point test)
+		public override void Draw(Graphics g, Point test)
 		{
-			int l = test.X + View.Left;
-			int t = test.Y + View.Top;
+			int l = test.X + Position.X;
+			int t = test.Y + Position.Y;
 
 			if (pictureFileName != string.Empty)
 			{
 				Bitmap bmp = null;
 				if (File.Exists(pictureFileName))
 					bmp = new Bitmap(pictureFileName);
-				else if (resourceArchive != null)
-					bmp = new Bitmap(resourceArchive.OpenRead(pictureFileName));
+				else if (model != null)
+					bmp = new Bitmap(model.AZ(pictureFileName));
 
 				if (bmp != null)
 				{
@@ -61,54 +61,54 @@ namespace A
 				g.DrawRectangle(Pens.Fuchsia, bp);
 			}
 		}
-		public override void MakeBoundary()
+		public override void UpdateOutline()
 		{
 			GraphicsPath gb = new GraphicsPath();
-			int l = View.Left;
-			int t = View.Top;
+			int l = Position.X;
+			int t = Position.Y;
 			int w = Width;
 			int h = Height;
 
 			RectangleF rect = new RectangleF(0, 0, w, h);
 			rect.Offset(l, t);
 			gb.AddRectangle(rect);
-			boundaryPath = gb;
+			outline = gb;
 		}
-		public override void Adjust(int x, int y)
+		public override void MoveTo(int x, int y)
 		{
 			int w = Width;
 			int h = Height;
-			View.Left = x - w / 2 + BF.ratioRadius;
-			View.Top = y - h / 2 + BF.ratioRadius;
-			MakeBoundary();
+			Position.X = x - w / 2 + ElementConstants.ElementOffset;
+			Position.Y = y - h / 2 + ElementConstants.ElementOffset;
+			UpdateOutline();
 		}
 
-		public override void WriteXml(XmlDocument doc, XmlNode node, SaveDCxt cx)
+		public override void Save(XmlDocument doc, XmlNode node, UXZ cx)
 		{
-			base.WriteXml(doc, node, cx);
+			base.Save(doc, node, cx);
 
-			OX.WriteAttribute(doc, node, "PictureFileName", pictureFileName, cx);
+			OX.AZ(doc, node, "PictureFileName", pictureFileName, cx);
 		}
-		public override void ReadXml(XmlNode node, LoadDCxt cx)
+		public override void Load(XmlNode node, EXZ cx)
 		{
-			base.ReadXml(node, cx);
+			base.Load(node, cx);
 
 			this.ReadPicture(node, "");
 		}
-		public override void ReadXml(XmlNode node, string dir)
+		public override void Load(XmlNode node, string dir)
 		{
-			base.ReadXml(node, dir);
+			base.Load(node, dir);
 
 			this.ReadPicture(node, dir);
 		}
 		void ReadPicture(XmlNode node, string dir)
 		{
-			pictureFileName = OX.GetAttribute(node, "PictureFileName", dir);
+			pictureFileName = OX.AZ(node, "PictureFileName", dir);
 		}
-		public override AX Clone()
+		public override BaseOleObject Clone()
 		{
 			PictureGadget ret = new PictureGadget();
-			Copy(ret);
+			CopyTo(ret);
 
 			ret.pictureFileName = pictureFileName;
 

@@ -97,7 +97,7 @@ namespace A {
       parent.AppendChild(element);
     }
 
-  	public static void AZ(XmlDocument document, XmlNode parent, CF value) {
+  	public static void AZ(XmlDocument document, XmlNode parent, ObjectPosition value) {
       XmlNode element = document.CreateElement(TX.AZ(1717));
       XmlAttribute typeAttribute = document.CreateAttribute(TX.AZ(2584));
 			typeAttribute.Value = value.GetType().ToString();
@@ -106,15 +106,15 @@ namespace A {
       parent.AppendChild(element);
 
       XmlNode firstNode = document.CreateElement(TX.AZ(2662));
-      firstNode.InnerText = value.b_.ToString();
+      firstNode.InnerText = value.X.ToString();
       element.AppendChild(firstNode);
 
       XmlNode secondNode = document.CreateElement(TX.AZ(2671));
-      secondNode.InnerText = value.ZZ.ToString();
+      secondNode.InnerText = value.Y.ToString();
       element.AppendChild(secondNode);
 
       XmlNode thirdNode = document.CreateElement(TX.AZ(2680));
-      thirdNode.InnerText = value.FZ.ToString();
+      thirdNode.InnerText = value.Z.ToString();
       element.AppendChild(thirdNode);
     }
     /// <summary>
@@ -151,13 +151,13 @@ namespace A {
     /// Expects the triple element directly under node; a missing element or child throws, and
     /// non-integer text fails in int.Parse.
     /// </summary>
-    public static CF AZ(XmlNode node) {
+    public static ObjectPosition AZ(XmlNode node) {
       XmlNode element = node.SelectSingleNode(TX.AZ(1717));
       int first = int.Parse(element.SelectSingleNode(TX.AZ(2662)).InnerText);
       int second = int.Parse(element.SelectSingleNode(TX.AZ(2671)).InnerText);
       int third = int.Parse(element.SelectSingleNode(TX.AZ(2680)).InnerText);
 
-      return new CF(first,second,third);
+      return new ObjectPosition(first,second,third);
     }
 
     /// <summary>

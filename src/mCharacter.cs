@@ -2,9 +2,6 @@ using System.Xml;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-using AppExecutionSystem;
-using PandaLib;
-using PandaEditor;
 
 
 namespace A
@@ -12,7 +9,7 @@ namespace A
     /// <summary>
     /// 图形(单图片)
     /// </summary>
-    public class mCharacter : NF
+    public class mCharacter : ControlObject
     {
         /// <summary>
         /// Side column width in pixels. ZZ recalculates it from the model and bar images, and AZ
@@ -59,10 +56,10 @@ namespace A
         public mCharacter()
             : base(YF.SZ, TX.AZ(662))
         {
-            ((AX)this).SZ.b_ = 50;
-            ((AX)this).SZ.ZZ = 50;
-            base.SZ = 200;
-            base.GZ = 300;
+            ((BaseOleObject)this).Position.X = 50;
+            ((BaseOleObject)this).Position.Y = 50;
+            base.Width = 200;
+            base.Height = 300;
             this.columnWidth = 0;
 
             backgroundColor = Color.White;
@@ -374,11 +371,11 @@ namespace A
         /// </summary>
         /// <param name="g">Graphics对象</param>
         /// <param name="offset">偏移</param>
-        public override void AZ(Graphics g, Point offset)
+        public override void Draw(Graphics g, Point offset)
         {
             // Draw origin is the element's own position plus the caller's offset.
-            int X = offset.X + ((AX)this).SZ.b_;
-            int Y = offset.Y + ((AX)this).SZ.ZZ;
+            int X = offset.X + ((BaseOleObject)this).Position.X;
+            int Y = offset.Y + ((BaseOleObject)this).Position.Y;
 
             #region 绘制背景
             //有图
@@ -392,19 +389,19 @@ namespace A
                 {
                     backImage = new Bitmap(this.backgroundImage);
                 }
-                else if (at != null)
+                else if (model != null)
                 {
-                    backImage = new System.Drawing.Bitmap(at.AZ(this.backgroundImage));
+                    backImage = new System.Drawing.Bitmap(model.AZ(this.backgroundImage));
                 }
                 if (backImage != null)
                 {
-                    g.DrawImage(backImage, X, Y, base.SZ, base.GZ);
+                    g.DrawImage(backImage, X, Y, base.Width, base.Height);
                 }
             }
             else
             {
                 SolidBrush backBrush = new SolidBrush(this.backgroundColor);
-                g.FillRectangle(backBrush, X, Y, base.SZ, base.GZ);
+                g.FillRectangle(backBrush, X, Y, base.Width, base.Height);
             }
             //蒙版
             if (this.maskImage != string.Empty)
@@ -414,16 +411,16 @@ namespace A
                 {
                     mask = new Bitmap(this.maskImage);
                 }
-                else if (at != null)
+                else if (model != null)
                 {
-                    mask = new System.Drawing.Bitmap(at.AZ(this.maskImage));
+                    mask = new System.Drawing.Bitmap(model.AZ(this.maskImage));
                 }
                 // The mask is anchored to the bottom-right corner, just left of the side column.
                 // For example, with a 200 by 300 box, a 16 px column and a 60 by 40 mask, it is
                 // drawn at X+124, Y+260.
                 if (mask != null)
                 {
-                    g.DrawImage(mask, X+base.SZ-mask.Width-columnWidth, Y+base.GZ-mask.Height, mask.Width, mask.Height);
+                    g.DrawImage(mask, X+base.Width-mask.Width-columnWidth, Y+base.Height-mask.Height, mask.Width, mask.Height);
                 }
             }
             #endregion
@@ -457,7 +454,7 @@ namespace A
             SolidBrush solidBrush = new SolidBrush(this.typeBackColor);
             // The band spans the card width minus a 2 px margin on each side and minus the side
             // column. With width 200 and a 16 px column, it is 180 px wide.
-            g.FillRectangle(solidBrush, 2 + X, y + Y, base.SZ - 4-columnWidth, sz.Height);
+            g.FillRectangle(solidBrush, 2 + X, y + Y, base.Width - 4-columnWidth, sz.Height);
             g.DrawString(TX.AZ(1797), this.typeFont, typeBrush, X + x, Y + y);
             #endregion
 
@@ -474,9 +471,9 @@ namespace A
                 {
                     img = new Bitmap(columnTopImage);
                 }
-                else if (at != null)
+                else if (model != null)
                 {
-                    img = new Bitmap(at.AZ(columnTopImage));
+                    img = new Bitmap(model.AZ(columnTopImage));
                 }
 
                 Image img1 = null;
@@ -484,9 +481,9 @@ namespace A
                 {
                     img1 = new Bitmap(this.columnBottomImage);
                 }
-                else if (at != null)
+                else if (model != null)
                 {
-                    img1 = new Bitmap(at.AZ(this.columnBottomImage));
+                    img1 = new Bitmap(model.AZ(this.columnBottomImage));
                 }
 
                 Image img2 = null;
@@ -494,26 +491,26 @@ namespace A
                 {
                     img2 = new Bitmap(this.columnImage);
                 }
-                else if (at != null)
+                else if (model != null)
                 {
-                    img2 = new Bitmap(at.AZ(this.columnImage));
+                    img2 = new Bitmap(model.AZ(this.columnImage));
                 }
                 if (img2 != null && img != null && img1 != null)
                 {
                     // All three pieces share the x that centres the middle image in the column.
                     // Top and bottom images wider or narrower than the middle one stay
                     // left-aligned to that x.
-                    int icx = X + base.SZ - columnWidth / 2 - img2.Width / 2;
+                    int icx = X + base.Width - columnWidth / 2 - img2.Width / 2;
                     g.DrawImage(img, icx, Y, img.Width, img.Height);
 
-                    int icy = Y + base.GZ - img1.Height;
+                    int icy = Y + base.Height - img1.Height;
                     g.DrawImage(img1, icx, icy, img1.Width, img1.Height);
 
                     int ihy = Y + img.Height;
                     // The middle image is stretched to fill the height left between the caps. For
                     // example, a card height of 300 with 20 px caps gives a middle piece 260 px
                     // tall.
-                    int yH = base.GZ - img.Height - img1.Height;
+                    int yH = base.Height - img.Height - img1.Height;
                     g.DrawImage(img2, icx, ihy, img2.Width, yH);
                 }
             }
@@ -521,7 +518,7 @@ namespace A
             else
             {
                 // Placeholder: a green strip filling the full column width along the right edge.
-                g.FillRectangle(Brushes.Green, base.SZ - columnWidth + X, Y, columnWidth, base.GZ);
+                g.FillRectangle(Brushes.Green, base.Width - columnWidth + X, Y, columnWidth, base.Height);
             }
             #endregion
 
@@ -539,13 +536,13 @@ namespace A
                 {
                     img2 = new Bitmap(this.headModel);
                 }
-                else if (at != null)
+                else if (model != null)
                 {
-                    img2 = new Bitmap(at.AZ(headModel));
+                    img2 = new Bitmap(model.AZ(headModel));
                 }
                 if (img2 != null)
                 {
-                    int icx = X + base.SZ - columnWidth / 2 - img2.Width / 2;
+                    int icx = X + base.Width - columnWidth / 2 - img2.Width / 2;
                     g.DrawImage(img2, icx, Y , img2.Width, img2.Height);
                     // The bar starts 2 px below the head image. A 40 px head gives pointTopHeight
                     // = 42.
@@ -562,17 +559,17 @@ namespace A
                 {
                     img2 = new Bitmap(this.lowerModel);
                 }
-                else if (at != null)
+                else if (model != null)
                 {
-                    img2 = new Bitmap(at.AZ(lowerModel));
+                    img2 = new Bitmap(model.AZ(lowerModel));
                 }
                 if (img2 != null)
                 {
-                    int icx = X + base.SZ - columnWidth / 2 - img2.Width / 2;
-                    g.DrawImage(img2, icx, Y + base.GZ - img2.Height, img2.Width, img2.Height);
+                    int icx = X + base.Width - columnWidth / 2 - img2.Width / 2;
+                    g.DrawImage(img2, icx, Y + base.Height - img2.Height, img2.Width, img2.Height);
                     // The bar ends 2 px above the lower image. A card height of 300 and a 50 px
                     // lower image give pointDownHeight = 248.
-                    pointDownHeight = base.GZ-img2.Height-2;
+                    pointDownHeight = base.Height-img2.Height-2;
                 }
             }
 
@@ -586,14 +583,14 @@ namespace A
                 {
                     img2 = new Bitmap(purpleBarImage);
                 }
-                else if (at != null)
+                else if (model != null)
                 {
-                    img2 = new Bitmap(at.AZ(purpleBarImage));
+                    img2 = new Bitmap(model.AZ(purpleBarImage));
                 }
 
                 if (img2 != null)
                 {
-                    int icx = X + base.SZ - columnWidth / 2 - img2.Width / 2;
+                    int icx = X + base.Width - columnWidth / 2 - img2.Width / 2;
                     // The bar image is drawn as three slices. The top 6 source rows and the bottom
                     // 6 are copied unscaled as caps, and only the middle rows are stretched.
                     Rectangle rect = new Rectangle(0, 0, img2.Width, 6);
@@ -622,17 +619,17 @@ namespace A
         /// <summary>
         /// 更新图形路径
         /// </summary>
-        public override void ZZ()
+        public override void UpdateOutline()
         {
-            base.az = new GraphicsPath();
+            base.outline = new GraphicsPath();
 
-            int X = ((AX)this).SZ.b_;
-            int Y = ((AX)this).SZ.ZZ;
+            int X = ((BaseOleObject)this).Position.X;
+            int Y = ((BaseOleObject)this).Position.Y;
 
-            RectangleF rt = new RectangleF(0, 0, base.SZ, base.GZ);
+            RectangleF rt = new RectangleF(0, 0, base.Width, base.Height);
 
             rt.Offset(X, Y);
-            base.az.AddRectangle(rt);
+            base.outline.AddRectangle(rt);
 
             // Reset first, so removing an image can shrink the column instead of keeping the old
             // maximum.
@@ -647,9 +644,9 @@ namespace A
                 {
                     img2 = new Bitmap(headModel);
                 }
-                else if (at != null)
+                else if (model != null)
                 {
-                    img2 = new Bitmap(at.AZ(headModel));
+                    img2 = new Bitmap(model.AZ(headModel));
                 }
                 if (img2 != null)
                 {
@@ -670,9 +667,9 @@ namespace A
                 {
                     img2 = new Bitmap(this.lowerModel);
                 }
-                else if (at != null)
+                else if (model != null)
                 {
-                    img2 = new Bitmap(at.AZ(this.lowerModel));
+                    img2 = new Bitmap(model.AZ(this.lowerModel));
                 }
                 if (img2 != null)
                 {
@@ -694,9 +691,9 @@ namespace A
                 {
                     img2 = new Bitmap(this.purpleBarImage);
                 }
-                else if (at != null)
+                else if (model != null)
                 {
-                    img2 = new Bitmap(at.AZ(this.purpleBarImage));
+                    img2 = new Bitmap(model.AZ(this.purpleBarImage));
                 }
                 if (img2 != null)
                 {
@@ -717,9 +714,9 @@ namespace A
                 {
                     img2 = new Bitmap(this.columnImage);
                 }
-                else if (at != null)
+                else if (model != null)
                 {
-                    img2 = new Bitmap(at.AZ(this.columnImage));
+                    img2 = new Bitmap(model.AZ(this.columnImage));
                 }
                 if (img2 != null)
                 {
@@ -750,11 +747,11 @@ namespace A
         /// </summary>
         /// <param name="xInScreen">中心点的X</param>
         /// <param name="yInScreen">中心点的Y</param>
-        public override void FZ(int xInScreen, int yInScreen)
+        public override void MoveTo(int xInScreen, int yInScreen)
         {
-            ((AX)this).SZ.b_ = xInScreen - base.SZ / 2 + BF.AZ;
-            ((AX)this).SZ.ZZ = yInScreen - base.GZ / 2 + BF.AZ;
-            this.ZZ();
+            ((BaseOleObject)this).Position.X = xInScreen - base.Width / 2 + ElementConstants.ElementOffset;
+            ((BaseOleObject)this).Position.Y = yInScreen - base.Height / 2 + ElementConstants.ElementOffset;
+            this.UpdateOutline();
         }
 
         /// <summary>
@@ -762,10 +759,10 @@ namespace A
         /// </summary>
         /// <param name="doc">XML文档</param>
         /// <param name="node">XML节点</param>
-        public override void XZ(System.Xml.XmlDocument doc, System.Xml.XmlNode node, UXZ pool)
+        public override void Save(System.Xml.XmlDocument doc, System.Xml.XmlNode node, UXZ pool)
         {
 
-            base.XZ(doc, node, pool);
+            base.Save(doc, node, pool);
             OX.AZ(doc, node, TX.AZ(1093), this.BackgroundColor);
             OX.AZ(doc, node, TX.AZ(10), this.BackgroundImage, pool);
             OX.AZ(doc, node, TX.AZ(1822), this.MaskImage, pool);
@@ -801,17 +798,17 @@ namespace A
         /// 从指定XML节点中读取属性
         /// </summary>
         /// <param name="node">XML节点</param>
-        public override void RZ(System.Xml.XmlNode node, EXZ context)
+        public override void Load(System.Xml.XmlNode node, EXZ context)
         {
             // Both overloads read the same property set. Only the base call differs: this one
             // reads through a context, and ReadProperties gets an empty pool key.
-            base.RZ(node, context);
+            base.Load(node, context);
             this.ReadProperties(node, string.Empty);
         }
 
-        public override void RZ(System.Xml.XmlNode node, string poolKey)
+        public override void Load(System.Xml.XmlNode node, string poolKey)
         {
-            base.RZ(node, poolKey);
+            base.Load(node, poolKey);
 
             this.ReadProperties(node, poolKey);
         }
@@ -858,10 +855,10 @@ namespace A
         /// 克隆
         /// </summary>
         /// <returns>克隆得到的AX对象</returns>
-        public override AX HZ()
+        public override BaseOleObject Clone()
         {
             mCharacter returnCharacter = new mCharacter();
-            base.LZ(returnCharacter);
+            base.CopyTo(returnCharacter);
 
             returnCharacter.BackgroundColor = this.backgroundColor;
             returnCharacter.BackgroundImage = this.backgroundImage;

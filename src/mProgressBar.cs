@@ -1,14 +1,13 @@
 using System;
 using System.Drawing;
 using System.Xml;
-using PandaLib;
 
 namespace A
 {
     /// <summary>
     /// 百分比封装类
     /// </summary>
-    public class mProgressBar:NF
+    public class mProgressBar:ControlObject
     {
         private string barImage;
         private Color borderColor;
@@ -23,10 +22,10 @@ namespace A
         {
             #region 为控件设置默认值
 
-            ((AX)this).SZ.b_ = 20;
-            ((AX)this).SZ.ZZ = 50;
-            base.SZ = 200;
-            base.GZ = 40;
+            ((BaseOleObject)this).Position.X = 20;
+            ((BaseOleObject)this).Position.Y = 50;
+            base.Width = 200;
+            base.Height = 40;
 
             isVertical = true;
 
@@ -68,21 +67,21 @@ namespace A
         /// </summary>
         /// <param name="g">Graphics对象</param>
         /// <param name="offset">偏移</param>
-        public override void AZ(Graphics g, Point offset)
+        public override void Draw(Graphics g, Point offset)
         {
-            int X = offset.X + ((AX)this).SZ.b_;
-            int Y = offset.Y + ((AX)this).SZ.ZZ;
+            int X = offset.X + ((BaseOleObject)this).Position.X;
+            int Y = offset.Y + ((BaseOleObject)this).Position.Y;
             int height = 0;
 
             // The split runs along the height when vertical and along the width otherwise. The
             // bars stretch across the other axis.
             if (this.isVertical)
             {
-                height = base.GZ;
+                height = base.Height;
             }
             else
             {
-                height = base.SZ;
+                height = base.Width;
             }
             // Each half keeps 2 px at its outer end and 2 px beside the centre. With a length of
             // 40: the first bar covers 2 to 18 and the second covers 22 to 38, each 16 px long
@@ -99,7 +98,7 @@ namespace A
             {
                 // Inset 3 px on both sides across the bar. In a 200 px wide box, that leaves a
                 // fill 194 px wide.
-                Rectangle rect = new Rectangle(3 + X, beginX + Y, base.SZ - 6, endX - beginX);
+                Rectangle rect = new Rectangle(3 + X, beginX + Y, base.Width - 6, endX - beginX);
 
                 //有图片
                 if (this.barImage != string.Empty)
@@ -109,9 +108,9 @@ namespace A
                     {
                         image = new Bitmap(this.barImage);
                     }
-                    else if (at != null)
+                    else if (model != null)
                     {
-                        image = new System.Drawing.Bitmap(at.AZ(this.barImage));
+                        image = new System.Drawing.Bitmap(model.AZ(this.barImage));
                     }
                     if (image != null)
                     {
@@ -146,7 +145,7 @@ namespace A
                 g.DrawRectangle(new Pen(borderColor), rectBorder);
 
                 // Second bar: same width and inset as the first, placed after the centre gap.
-                Rectangle srect = new Rectangle(3 + X, secondBeginX + Y, base.SZ - 6, secondEndX - secondBeginX);
+                Rectangle srect = new Rectangle(3 + X, secondBeginX + Y, base.Width - 6, secondEndX - secondBeginX);
 
                 //有图片
                 if (this.barImage != string.Empty)
@@ -156,9 +155,9 @@ namespace A
                     {
                         image = new Bitmap(this.barImage);
                     }
-                    else if (at != null)
+                    else if (model != null)
                     {
-                        image = new System.Drawing.Bitmap(at.AZ(this.barImage));
+                        image = new System.Drawing.Bitmap(model.AZ(this.barImage));
                     }
                     if (image != null)
                     {
@@ -191,7 +190,7 @@ namespace A
             {
                 // Here the split runs along the width, and each bar is inset 3 px from the top and
                 // bottom.
-                Rectangle rect = new Rectangle(beginX + X, 3 + Y, endX - beginX, base.GZ - 6);
+                Rectangle rect = new Rectangle(beginX + X, 3 + Y, endX - beginX, base.Height - 6);
 
                 //有图片
                 if (this.barImage != string.Empty)
@@ -201,9 +200,9 @@ namespace A
                     {
                         image = new Bitmap(this.barImage);
                     }
-                    else if (at != null)
+                    else if (model != null)
                     {
-                        image = new System.Drawing.Bitmap(at.AZ(this.barImage));
+                        image = new System.Drawing.Bitmap(model.AZ(this.barImage));
                     }
                     if (image != null)
                     {
@@ -235,7 +234,7 @@ namespace A
                 rectBorder.Offset(-1, -1);
                 g.DrawRectangle(new Pen(borderColor), rectBorder);
 
-                Rectangle srect = new Rectangle(secondBeginX + X, 3 + Y, secondEndX - secondBeginX, base.GZ - 6);
+                Rectangle srect = new Rectangle(secondBeginX + X, 3 + Y, secondEndX - secondBeginX, base.Height - 6);
 
                 //有图片
                 if (this.barImage != string.Empty)
@@ -245,9 +244,9 @@ namespace A
                     {
                         image = new Bitmap(this.barImage);
                     }
-                    else if (at != null)
+                    else if (model != null)
                     {
-                        image = new System.Drawing.Bitmap(at.AZ(this.barImage));
+                        image = new System.Drawing.Bitmap(model.AZ(this.barImage));
                     }
                     if (image != null)
                     {
@@ -281,17 +280,17 @@ namespace A
         /// <summary>
         /// 更新图形路径
         /// </summary>
-        public override void ZZ()
+        public override void UpdateOutline()
         {
-            base.az = new System.Drawing.Drawing2D.GraphicsPath();
+            base.outline = new System.Drawing.Drawing2D.GraphicsPath();
 
-            int X = ((AX)this).SZ.b_;
-            int Y = ((AX)this).SZ.ZZ;
+            int X = ((BaseOleObject)this).Position.X;
+            int Y = ((BaseOleObject)this).Position.Y;
 
             //添加矩形路径  
-            System.Drawing.RectangleF rt = new System.Drawing.RectangleF(0, 0, base.SZ, base.GZ);
+            System.Drawing.RectangleF rt = new System.Drawing.RectangleF(0, 0, base.Width, base.Height);
             rt.Offset(X, Y);
-            base.az.AddRectangle(rt);
+            base.outline.AddRectangle(rt);
         }
 
         /// <summary>
@@ -299,12 +298,12 @@ namespace A
         /// </summary>
         /// <param name="xInScreen">中心点的X</param>
         /// <param name="yInScreen">中心点的Y</param>
-        public override void FZ(int xInScreen, int yInScreen)
+        public override void MoveTo(int xInScreen, int yInScreen)
         {
-            ((AX)this).SZ.b_ = xInScreen - base.SZ / 2 + BF.AZ;
-            ((AX)this).SZ.ZZ = yInScreen - base.GZ / 2 + BF.AZ;
+            ((BaseOleObject)this).Position.X = xInScreen - base.Width / 2 + ElementConstants.ElementOffset;
+            ((BaseOleObject)this).Position.Y = yInScreen - base.Height / 2 + ElementConstants.ElementOffset;
 
-            this.ZZ();
+            this.UpdateOutline();
         }
 
         /// <summary>
@@ -312,9 +311,9 @@ namespace A
         /// </summary>
         /// <param name="doc">XML文档</param>
         /// <param name="node">XML节点</param>
-        public override void XZ(XmlDocument doc, System.Xml.XmlNode node, UXZ pool)
+        public override void Save(XmlDocument doc, System.Xml.XmlNode node, UXZ pool)
         {
-            base.XZ(doc, node, pool);
+            base.Save(doc, node, pool);
 
             OX.AZ(doc, node, TX.AZ(2546), this.BarImage, pool);
             OX.AZ(doc, node, TX.AZ(2561), this.BorderColor);
@@ -325,16 +324,16 @@ namespace A
         /// 从指定XML节点中读取属性
         /// </summary>
         /// <param name="node">XML节点</param>
-        public override void RZ(System.Xml.XmlNode node, EXZ context)
+        public override void Load(System.Xml.XmlNode node, EXZ context)
         {
-            base.RZ(node, context);
+            base.Load(node, context);
 
             ReadProperties(node, string.Empty);
         }
 
-        public override void RZ(System.Xml.XmlNode node, string poolKey)
+        public override void Load(System.Xml.XmlNode node, string poolKey)
         {
-            base.RZ(node, poolKey);
+            base.Load(node, poolKey);
 
             ReadProperties(node, poolKey);
         }
@@ -360,10 +359,10 @@ namespace A
         /// 克隆
         /// </summary>
         /// <returns>克隆得到的AX对象</returns>
-        public override AX HZ()
+        public override BaseOleObject Clone()
         {
             mProgressBar returnProgressBar = new mProgressBar();
-            base.LZ(returnProgressBar);
+            base.CopyTo(returnProgressBar);
 
             returnProgressBar.BarImage = this.barImage;
             returnProgressBar.BorderColor = this.borderColor;
