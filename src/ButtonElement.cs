@@ -334,6 +334,8 @@ namespace A
                     graphics.DrawImage(left, x, y, left.Width, left.Height);
                     graphics.DrawImage(right, x + this.Width - right.Width, y, right.Width, right.Height);
                 }
+                if (left != null) left.Dispose();
+                if (right != null) right.Dispose();
 
                 if (backgroundImage != string.Empty)
                 {
@@ -352,6 +354,7 @@ namespace A
                         // The background is stretched to the remaining width and the full height
                         // GZ. Only the icons keep their own size.
                         graphics.DrawImage(image, x + width1, y, width, this.Height);
+                        image.Dispose();
                     }
                 }
             }
@@ -364,6 +367,7 @@ namespace A
             // position is the button's top-left corner plus the text offsets.
             System.Drawing.Brush brush = new System.Drawing.SolidBrush(textColor);
             graphics.DrawString(TX.AZ(671), textFont, brush, x + this.textOffsetX, y + this.textOffsetY);
+            brush.Dispose();
     }
 
         /// <summary>

@@ -126,6 +126,9 @@ namespace A
 			g.FillPath(bd, gb);
 
 			g.ResetTransform();
+			gb.Dispose();
+			bd.Dispose();
+			be.Dispose();
 		}
 		private void DrawRow(Graphics g, Point ofs, int y)
 		{
@@ -142,6 +145,9 @@ namespace A
 			g.FillPath(bd, gb);
 
 			g.ResetTransform();
+			gb.Dispose();
+			bd.Dispose();
+			be.Dispose();
 		}
 		public override void MoveTo(int x, int y)
 		{

@@ -357,6 +357,7 @@ namespace A
 						elements.Add(ele);
 					}
 				}
+				image.Dispose();
 			}
 		}
 

@@ -227,6 +227,7 @@ namespace A
                 if (image != null)
                 {
                     graphics.DrawImage(image, x, y, Width, Height);
+                    image.Dispose();
                 }
             }
             else
@@ -267,6 +268,7 @@ namespace A
                 // example, a 32x24 image at (100, 100) gives the rectangle from (100, 100) to
                 // (132, 124).
                 rectf = image.GetBounds(ref graphUnit);
+                image.Dispose();
             }
             else
             {

@@ -51,6 +51,7 @@ namespace A
 					int h = Height;
 					Rectangle filltov = new Rectangle(l, t, w, h);
 					g.DrawImage(bmp, filltov);
+					bmp.Dispose();
 					return;
 				}
 			}

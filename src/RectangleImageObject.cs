@@ -75,6 +75,7 @@ namespace A
 					}
 					System.Drawing.Rectangle r = new System.Drawing.Rectangle(x, y, width, height);
 					g.DrawImage(bmp, r);
+					bmp.Dispose();
 				}
 			}
 			else
@@ -91,17 +92,18 @@ namespace A
 			int y = base.Position.Y;
 			int width = base.Width;
 			int height = base.Height;
-			// Only disk files are checked here. An image found through the model leaves the
-			// outline at Width by Height.
+			// An unstretched image, from disk or through the model, gives the outline its own size,
+			// as Draw does.
 			if (!this.isStretched)
 			{
 				if (this.imagePath != string.Empty)
 				{
-					if (System.IO.File.Exists(this.imagePath))
+					if (System.IO.File.Exists(this.imagePath) || this.model != null)
 					{
-						System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(this.imagePath);
+						System.Drawing.Bitmap bmp = System.IO.File.Exists(this.imagePath) ? new System.Drawing.Bitmap(this.imagePath) : new System.Drawing.Bitmap(this.model.AZ(this.imagePath));
 						width = bmp.Width;
 						height = bmp.Height;
+						bmp.Dispose();
 					}
 				}
 			}
@@ -134,6 +136,7 @@ namespace A
 					{
 						width = bmp.Width;
 						height = bmp.Height;
+						bmp.Dispose();
 					}
 				}
 			}

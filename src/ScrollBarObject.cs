@@ -98,6 +98,7 @@ namespace A
 						int newY = bSpace - img.Height / 2;
 						// The track image keeps its own height and is stretched to Width - 6.
 						g.DrawImage(img, lrSpace + x, newY + y, base.Width - 6, img.Height);
+						img.Dispose();
 					}
 				}
 				else
@@ -133,6 +134,7 @@ namespace A
 						int newX = base.Width / 2 - img.Width / 2;
 						int newY = bSpace - height / 2;
 						g.DrawImage(img, newX + x, newY + y, img.Width, height);
+						img.Dispose();
 					}
 				}
 				else
@@ -172,6 +174,7 @@ namespace A
 					{
 						int newX = lSpace - img.Width / 2;
 						g.DrawImage(img, newX + x, tbSpace + y, img.Width, base.Height - 2 * tbSpace);
+						img.Dispose();
 					}
 				}
 				else
@@ -200,15 +203,16 @@ namespace A
 					if (img != null)
 					{
 						int width = img.Width;
-						// The drawn width is clamped to Width, but the centring still uses the
-						// unclamped image width.
+						// The drawn width is clamped to Width, and the thumb is centred by that
+						// width.
 						if (width > base.Width)
 						{
 							width = base.Width;
 						}
-						int newX = lSpace - img.Width / 2;
+						int newX = lSpace - width / 2;
 						int newY = base.Height / 2 - img.Height / 2;
 						g.DrawImage(img, newX + x, newY + y, width, img.Height);
+						img.Dispose();
 					}
 				}
 				else

@@ -125,11 +125,12 @@ namespace A
 				if (img != null)
 				{
 					g.DrawImage(img, x, y, base.Width, base.Height);
+					img.Dispose();
 				}
 			}
 			else
 			{
-				g.FillRectangle(new System.Drawing.SolidBrush(this.backColor), x, y, base.Width, base.Height);
+				using (System.Drawing.Brush backBrush = new System.Drawing.SolidBrush(this.backColor)) g.FillRectangle(backBrush, x, y, base.Width, base.Height);
 			}
 			// Titles start 3 px in, and each one advances by its measured width plus 3, truncated.
 			// For example, a width of 40.6 gives s_x = 3 + 43 = 46. Titles are not clipped at
@@ -142,6 +143,7 @@ namespace A
 				System.Drawing.SizeF size = g.MeasureString(titleName, this.Font);
 				s_x += (int)(size.Width + 3);
 			}
+			fontBrush.Dispose();
 		}
 		public override void UpdateOutline()
 		{

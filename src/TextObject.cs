@@ -73,13 +73,14 @@ namespace A
 			int y = o.Y + base.Position.Y;
 			System.Drawing.Rectangle r = new System.Drawing.Rectangle(0, 0, base.Width, base.Height);
 			r.Offset(x, y);
-			g.FillRectangle(new System.Drawing.SolidBrush(this.backColor), r);
+			using (System.Drawing.Brush backBrush = new System.Drawing.SolidBrush(this.backColor)) g.FillRectangle(backBrush, r);
 			// With no text, an outline is drawn so the label stays visible and easy to pick.
 			if (base.Text.Length > 0)
 			{
 				System.Drawing.StringFormat format = new System.Drawing.StringFormat();
 				format.Alignment = this.alignment;
-				g.DrawString(base.Text, this.Font, new System.Drawing.SolidBrush(this.foreColor), r, format);
+				using (System.Drawing.Brush textBrush = new System.Drawing.SolidBrush(this.foreColor)) g.DrawString(base.Text, this.Font, textBrush, r, format);
+				format.Dispose();
 			}
 			else
 			{

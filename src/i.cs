@@ -66,8 +66,8 @@ namespace A {
 
   	/// <summary>
   	/// Writes a file name as a plain object element holding only the file's short name. A non-empty
-  	/// name is always reported to fileReport, even if the file exists; the missing flag is only set
-  	/// when the file does not exist and the report's AZ member is non-null.
+  	/// name is reported to the report's AZ member when it is non-null, even if the file exists; the
+  	/// missing flag is set when the file does not exist.
   	/// </summary>
   	public static void AZ(XmlDocument document, XmlNode parent, string elementName, string fileName, UXZ fileReport) {
       String Name = fileName;
@@ -79,7 +79,9 @@ namespace A {
 				
 				DXZ dataValue = new DXZ(Name);
 				dataValue.AZ = fileMissing;
-				fileReport.AZ(dataValue);
+				if ( (object)fileReport.AZ != null ) {
+					fileReport.AZ(dataValue);
+				}
       }
       // Trimming to the short name happens only for existing files, so a missing file keeps its
       // full path as given.

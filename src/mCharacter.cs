@@ -396,12 +396,14 @@ namespace A
                 if (backImage != null)
                 {
                     g.DrawImage(backImage, X, Y, base.Width, base.Height);
+                    backImage.Dispose();
                 }
             }
             else
             {
                 SolidBrush backBrush = new SolidBrush(this.backgroundColor);
                 g.FillRectangle(backBrush, X, Y, base.Width, base.Height);
+                backBrush.Dispose();
             }
             //蒙版
             if (this.maskImage != string.Empty)
@@ -421,6 +423,7 @@ namespace A
                 if (mask != null)
                 {
                     g.DrawImage(mask, X+base.Width-mask.Width-columnWidth, Y+base.Height-mask.Height, mask.Width, mask.Height);
+                    mask.Dispose();
                 }
             }
             #endregion
@@ -456,6 +459,9 @@ namespace A
             // column. With width 200 and a 16 px column, it is 180 px wide.
             g.FillRectangle(solidBrush, 2 + X, y + Y, base.Width - 4-columnWidth, sz.Height);
             g.DrawString(TX.AZ(1797), this.typeFont, typeBrush, X + x, Y + y);
+            nameBrush.Dispose();
+            typeBrush.Dispose();
+            solidBrush.Dispose();
             #endregion
 
             #region 绘制模型
@@ -513,6 +519,9 @@ namespace A
                     int yH = base.Height - img.Height - img1.Height;
                     g.DrawImage(img2, icx, ihy, img2.Width, yH);
                 }
+                if (img != null) img.Dispose();
+                if (img1 != null) img1.Dispose();
+                if (img2 != null) img2.Dispose();
             }
             //无图画
             else
@@ -524,9 +533,10 @@ namespace A
 
 
             // Vertical limits for the purple bar. The head model pushes the top down, and the
-            // lower model sets the bottom. Both stay 0 when the matching image is absent.
+            // lower model sets the bottom. Without the matching image, they stay at the card's top
+            // and bottom edges.
             int pointTopHeight = 0;
-            int pointDownHeight = 0;
+            int pointDownHeight = base.Height;
 
             #region 头顶模型
             if (headModel != string.Empty)
@@ -547,6 +557,7 @@ namespace A
                     // The bar starts 2 px below the head image. A 40 px head gives pointTopHeight
                     // = 42.
                     pointTopHeight = img2.Height + 2;
+                    img2.Dispose();
                 }
             }
             #endregion 
@@ -570,6 +581,7 @@ namespace A
                     // The bar ends 2 px above the lower image. A card height of 300 and a 50 px
                     // lower image give pointDownHeight = 248.
                     pointDownHeight = base.Height-img2.Height-2;
+                    img2.Dispose();
                 }
             }
 
@@ -610,6 +622,7 @@ namespace A
                         d = new Rectangle(icx, Y + pointTopHeight + 6, img2.Width, icw);
                         g.DrawImage(img2, d, rect, GraphicsUnit.Pixel);
                     }
+                    img2.Dispose();
                 }
             }
             #endregion 
@@ -654,6 +667,7 @@ namespace A
                     {
                         columnWidth = img2.Width;
                     }
+                    img2.Dispose();
                 }
             }
             #endregion 
@@ -677,6 +691,7 @@ namespace A
                     {
                         columnWidth = img2.Width;
                     }
+                    img2.Dispose();
                 }
             }
 
@@ -701,6 +716,7 @@ namespace A
                     {
                         columnWidth = img2.Width;
                     }
+                    img2.Dispose();
                 }
             }
 
@@ -724,6 +740,7 @@ namespace A
                     {
                         columnWidth = img2.Width;
                     }
+                    img2.Dispose();
                 }
 
             }

@@ -115,6 +115,7 @@ namespace A
                     if (image != null)
                     {
                         g.DrawImage(image, rect);
+                        image.Dispose();
                     }
                 }
                 else
@@ -134,6 +135,7 @@ namespace A
                     myBlend.Colors[2] = System.Drawing.Color.Red;
                     aBrush.InterpolationColors = myBlend;
                     g.FillRectangle(aBrush, rect);
+                    aBrush.Dispose();
                 }
 
                 // The outline is grown by 1 px and moved up-left by 1 px, so it wraps the fill on
@@ -142,7 +144,7 @@ namespace A
                 rectBorder.Width += 1;
                 rectBorder.Height += 1;
                 rectBorder.Offset(-1, -1);
-                g.DrawRectangle(new Pen(borderColor), rectBorder);
+                using (Pen borderPen = new Pen(borderColor)) g.DrawRectangle(borderPen, rectBorder);
 
                 // Second bar: same width and inset as the first, placed after the centre gap.
                 Rectangle srect = new Rectangle(3 + X, secondBeginX + Y, base.Width - 6, secondEndX - secondBeginX);
@@ -162,6 +164,7 @@ namespace A
                     if (image != null)
                     {
                         g.DrawImage(image, srect);
+                        image.Dispose();
                     }
                 }
                 else
@@ -178,13 +181,14 @@ namespace A
                     myBlend.Colors[2] = System.Drawing.Color.Red;
                     aBrush.InterpolationColors = myBlend;
                     g.FillRectangle(aBrush, srect);
+                    aBrush.Dispose();
                 }
 
                 Rectangle srectFrame = srect;
                 srectFrame.Width += 1;
                 srectFrame.Height += 1;
                 srectFrame.Offset(-1, -1);
-                g.DrawRectangle(new Pen(borderColor), srectFrame);
+                using (Pen borderPen = new Pen(borderColor)) g.DrawRectangle(borderPen, srectFrame);
             }
             else
             {
@@ -207,6 +211,7 @@ namespace A
                     if (image != null)
                     {
                         g.DrawImage(image, rect);
+                        image.Dispose();
                     }
                 }
                 else
@@ -225,6 +230,7 @@ namespace A
                     myBlend.Colors[2] = System.Drawing.Color.Red;
                     aBrush.InterpolationColors = myBlend;
                     g.FillRectangle(aBrush, rect);
+                    aBrush.Dispose();
                 }
 
 
@@ -232,7 +238,7 @@ namespace A
                 rectBorder.Width += 1;
                 rectBorder.Height += 1;
                 rectBorder.Offset(-1, -1);
-                g.DrawRectangle(new Pen(borderColor), rectBorder);
+                using (Pen borderPen = new Pen(borderColor)) g.DrawRectangle(borderPen, rectBorder);
 
                 Rectangle srect = new Rectangle(secondBeginX + X, 3 + Y, secondEndX - secondBeginX, base.Height - 6);
 
@@ -251,6 +257,7 @@ namespace A
                     if (image != null)
                     {
                         g.DrawImage(image, srect);
+                        image.Dispose();
                     }
                 }
                 else
@@ -267,13 +274,14 @@ namespace A
                     myBlend.Colors[2] = System.Drawing.Color.Red;
                     aBrush.InterpolationColors = myBlend;
                     g.FillRectangle(aBrush, srect);
+                    aBrush.Dispose();
                 }
 
                 Rectangle srectFrame = srect;
                 srectFrame.Width += 1;
                 srectFrame.Height += 1;
                 srectFrame.Offset(-1, -1);
-                g.DrawRectangle(new Pen(borderColor), srectFrame);
+                using (Pen borderPen = new Pen(borderColor)) g.DrawRectangle(borderPen, srectFrame);
             }
         }
 

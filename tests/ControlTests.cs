@@ -304,6 +304,11 @@ namespace A.Tests
             mCharacter copy = (mCharacter)card.Clone();
             Assert.Equal(head, copy.HeadModel);
             Assert.NotSame(card.NameFont, copy.NameFont);
+
+            card.LowerModel = string.Empty;
+            Bitmap noLower = H.Draw(card);
+            H.Pixel(Color.Purple, noLower, 238, 347);
+            Assert.NotEqual(Color.Purple.ToArgb(), noLower.GetPixel(238, 46).ToArgb());
         }
 
         [Fact]

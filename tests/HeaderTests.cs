@@ -195,6 +195,10 @@ namespace A.Tests
             Assert.Equal("pic.png", node.SelectSingleNode(TX.AZ(414)).InnerText);
             Assert.Equal(missing, node.SelectSingleNode(TX.AZ(483)).InnerText);
             Assert.Equal(string.Empty, node.SelectSingleNode(TX.AZ(458)).InnerText);
+
+            XmlNode unreported = doc.CreateElement(TX.AZ(170));
+            picture.Save(doc, unreported, new UXZ());
+            Assert.Equal("pic.png", unreported.SelectSingleNode(TX.AZ(414)).InnerText);
         }
     }
 }
