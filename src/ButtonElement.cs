@@ -68,7 +68,7 @@ namespace A
         /// Инициализирует объект класса и устанавливает заголовок объекта.
         /// </summary>
         public ButtonElement()
-            : base(YF.FZ, TX.AZ(662))
+            : base(YF.FZ, StringTable.Get(662))
         {
             // Empty strings mean "not set". AZ compares these fields with "" to decide what to
             // draw.
@@ -366,7 +366,7 @@ namespace A
             // The caption is drawn in every case, after the images, so it lies on top of them. Its
             // position is the button's top-left corner plus the text offsets.
             System.Drawing.Brush brush = new System.Drawing.SolidBrush(textColor);
-            graphics.DrawString(TX.AZ(671), textFont, brush, x + this.textOffsetX, y + this.textOffsetY);
+            graphics.DrawString(StringTable.Get(671), textFont, brush, x + this.textOffsetX, y + this.textOffsetY);
             brush.Dispose();
     }
 
@@ -410,21 +410,21 @@ namespace A
         {
             // Base fields are written first. Every key here must match the key Deserialize reads.
             base.Save(document, parent, options);
-            OX.AZ(document, parent, TX.AZ(710), BackgroundImage, options);
-            OX.AZ(document, parent, TX.AZ(753), LeftIcon, options);
-            OX.AZ(document, parent, TX.AZ(792), RightIcon, options);
-            OX.AZ(document, parent, TX.AZ(833), EventName, options);
-            OX.AZ(document, parent, TX.AZ(894), EventParameter, options);
-            OX.AZ(document, parent, TX.AZ(951), Mediathek, options);
+            OX.AZ(document, parent, StringTable.Get(710), BackgroundImage, options);
+            OX.AZ(document, parent, StringTable.Get(753), LeftIcon, options);
+            OX.AZ(document, parent, StringTable.Get(792), RightIcon, options);
+            OX.AZ(document, parent, StringTable.Get(833), EventName, options);
+            OX.AZ(document, parent, StringTable.Get(894), EventParameter, options);
+            OX.AZ(document, parent, StringTable.Get(951), Mediathek, options);
 
             // The offsets, font and colours are written through separate OX.AZ overloads that take
             // no options argument.
-            OX.AZ(document, parent, TX.AZ(1010), (object)this.TextOffsetX);
-            OX.AZ(document, parent, TX.AZ(1019), (object)this.TextOffsetY);
-            OX.AZ(document, parent, TX.AZ(1028), this.TextFont);
-            OX.AZ(document, parent, TX.AZ(1037), this.TextColor);
-            OX.AZ(document, parent, TX.AZ(1056), this.BackColor);
-            OX.AZ(document, parent, TX.AZ(1093), this.ActiveColor);
+            OX.AZ(document, parent, StringTable.Get(1010), (object)this.TextOffsetX);
+            OX.AZ(document, parent, StringTable.Get(1019), (object)this.TextOffsetY);
+            OX.AZ(document, parent, StringTable.Get(1028), this.TextFont);
+            OX.AZ(document, parent, StringTable.Get(1037), this.TextColor);
+            OX.AZ(document, parent, StringTable.Get(1056), this.BackColor);
+            OX.AZ(document, parent, StringTable.Get(1093), this.ActiveColor);
         }
 
         /// <summary>
@@ -454,25 +454,25 @@ namespace A
         /// <param name="filePath"></param>
         private void Deserialize(XmlNode node, string filePath)
         {
-            BackgroundImage = OX.AZ(node, TX.AZ(710), filePath);
-            LeftIcon = OX.AZ(node, TX.AZ(753), filePath);
-            RightIcon = OX.AZ(node, TX.AZ(792), filePath);
-            EventName = OX.AZ(node, TX.AZ(833), filePath);
-            EventParameter = OX.AZ(node, TX.AZ(894), filePath);
-            Mediathek = OX.AZ(node, TX.AZ(951), filePath);
+            BackgroundImage = OX.AZ(node, StringTable.Get(710), filePath);
+            LeftIcon = OX.AZ(node, StringTable.Get(753), filePath);
+            RightIcon = OX.AZ(node, StringTable.Get(792), filePath);
+            EventName = OX.AZ(node, StringTable.Get(833), filePath);
+            EventParameter = OX.AZ(node, StringTable.Get(894), filePath);
+            Mediathek = OX.AZ(node, StringTable.Get(951), filePath);
 
             // Both offsets are required: int.Parse throws when the value is missing or not
             // numeric.
-            string x = OX.AZ(node, TX.AZ(1010)) as string;
+            string x = OX.AZ(node, StringTable.Get(1010)) as string;
             TextOffsetX = int.Parse(x);
 
-            string y = OX.AZ(node, TX.AZ(1019)) as string;
+            string y = OX.AZ(node, StringTable.Get(1019)) as string;
             TextOffsetY = int.Parse(y);
 
-            TextFont = OX.dk(node, TX.AZ(1028));
-            TextColor = OX.dl(node, TX.AZ(1037));
-            BackColor = OX.dl(node, TX.AZ(1056));
-            ActiveColor = OX.dl(node, TX.AZ(1093));
+            TextFont = OX.dk(node, StringTable.Get(1028));
+            TextColor = OX.dl(node, StringTable.Get(1037));
+            BackColor = OX.dl(node, StringTable.Get(1056));
+            ActiveColor = OX.dl(node, StringTable.Get(1093));
         }
 
         /// <summary>

@@ -183,14 +183,14 @@ namespace A
 		{
 			// The name child must exist: SelectSingleNode returns null when it is missing, and
 			// reading InnerText then throws a NullReferenceException.
-			XmlNode noded = node.SelectSingleNode(TX.AZ(1));
+			XmlNode noded = node.SelectSingleNode(StringTable.Get(1));
 			this.Name = noded.InnerText;
 
-            this.ImagePath = OX.AZ(node, TX.AZ(10)) as string;
+            this.ImagePath = OX.AZ(node, StringTable.Get(10)) as string;
 
 			// AutoSize changes only when the attribute is present. Boolean.Parse accepts only
 			// "true" or "false" (case-insensitive) and throws FormatException on anything else.
-			string uses = OX.AZ(node, TX.AZ(41)) as string;
+			string uses = OX.AZ(node, StringTable.Get(41)) as string;
 			if (uses != null)
 			{
 				this.AutoSize = Boolean.Parse(uses);
@@ -199,56 +199,56 @@ namespace A
 			// The clip rectangle is read only when the use-image flag is present. In that case all
 			// four coordinates are required, because int.Parse throws on null or on non-numeric
 			// text.
-			string use = OX.AZ(node, TX.AZ(60)) as string;
+			string use = OX.AZ(node, StringTable.Get(60)) as string;
 			if (use != null)
 			{
 				this.UseImage = Boolean.Parse(use);
-				int x = int.Parse(OX.AZ(node, TX.AZ(81)) as string);
-				int y = int.Parse(OX.AZ(node, TX.AZ(98)) as string);
-				int width = int.Parse(OX.AZ(node, TX.AZ(113)) as string);
-				int height = int.Parse(OX.AZ(node, TX.AZ(132)) as string);
+				int x = int.Parse(OX.AZ(node, StringTable.Get(81)) as string);
+				int y = int.Parse(OX.AZ(node, StringTable.Get(98)) as string);
+				int width = int.Parse(OX.AZ(node, StringTable.Get(113)) as string);
+				int height = int.Parse(OX.AZ(node, StringTable.Get(132)) as string);
 				this.ClipRectangle = new Rectangle(x, y, width, height);
 			}
 
 			// Element tags that match none of the known kinds are skipped silently. Elements keep
 			// the order they have in the XML.
-			foreach (XmlNode item in node.SelectSingleNode(TX.AZ(153)).SelectNodes(TX.AZ(170)))
+			foreach (XmlNode item in node.SelectSingleNode(StringTable.Get(153)).SelectNodes(StringTable.Get(170)))
 			{
 				ControlObject ele = null;
-				string tag = item.SelectSingleNode(TX.AZ(185)).InnerText;
-				if (tag == TX.AZ(208))
+				string tag = item.SelectSingleNode(StringTable.Get(185)).InnerText;
+				if (tag == StringTable.Get(208))
 				{
 					ele = new PictureElement();
 				}
-				else if (tag == TX.AZ(221))
+				else if (tag == StringTable.Get(221))
 				{
 					ele = new TextObject();
 				}
-				else if (tag == TX.AZ(243))
+				else if (tag == StringTable.Get(243))
 				{
 					ele = new ButtonElement();
 				}
-				else if (tag == TX.AZ(254))
+				else if (tag == StringTable.Get(254))
 				{
 					ele = new PictureGadget();
 				}
-				else if (tag == TX.AZ(265))
+				else if (tag == StringTable.Get(265))
 				{
 					ele = new ScrollBarObject();
 				}
-				else if (tag == TX.AZ(276))
+				else if (tag == StringTable.Get(276))
 				{
 					ele = new mProgressBar();
 				}
-				else if (tag == TX.AZ(304))
+				else if (tag == StringTable.Get(304))
 				{
 					ele = new TabbarObject();
 				}
-				else if (tag == TX.AZ(321))
+				else if (tag == StringTable.Get(321))
 				{
 					ele = new mCharacter();
 				}
-				else if (tag == TX.AZ(336))
+				else if (tag == StringTable.Get(336))
 				{
 					ele = new RectangleImageObject();
 				}
@@ -273,36 +273,36 @@ namespace A
 
 			// This overload resolves files against a directory and also loads the image
 			// containers, which the resource overload does not.
-			XmlNode noded = node.SelectSingleNode(TX.AZ(1));
+			XmlNode noded = node.SelectSingleNode(StringTable.Get(1));
 			this.Name = noded.InnerText;
 
-            string fileName = OX.AZ(node, TX.AZ(10)) as string;
+            string fileName = OX.AZ(node, StringTable.Get(10)) as string;
             // The path is the directory, then a separator string, then the file name. The bitmap
             // is opened at once, so a missing file throws here, before any container or element is
             // read.
-            this.ImagePath = string.Concat(directory, TX.AZ(359), fileName);
+            this.ImagePath = string.Concat(directory, StringTable.Get(359), fileName);
             Image image = new Bitmap(this.ImagePath);
 
-			string uses = OX.AZ(node, TX.AZ(41)) as string;
+			string uses = OX.AZ(node, StringTable.Get(41)) as string;
 			if (uses != null)
 			{
 				this.AutoSize = Boolean.Parse(uses);
 			}
 
-			string use = OX.AZ(node, TX.AZ(60)) as string;
+			string use = OX.AZ(node, StringTable.Get(60)) as string;
 			if (use != null)
 			{
 				this.UseImage = Boolean.Parse(use);
-				int x = int.Parse(OX.AZ(node, TX.AZ(81)) as string);
-				int y = int.Parse(OX.AZ(node, TX.AZ(98)) as string);
-				int width = int.Parse(OX.AZ(node, TX.AZ(113)) as string);
-				int height = int.Parse(OX.AZ(node, TX.AZ(132)) as string);
+				int x = int.Parse(OX.AZ(node, StringTable.Get(81)) as string);
+				int y = int.Parse(OX.AZ(node, StringTable.Get(98)) as string);
+				int width = int.Parse(OX.AZ(node, StringTable.Get(113)) as string);
+				int height = int.Parse(OX.AZ(node, StringTable.Get(132)) as string);
 				this.ClipRectangle = new Rectangle(x, y, width, height);
 			}
 
 			if (image != null)
 			{
-				foreach (XmlNode item in node.SelectSingleNode(TX.AZ(362)).SelectNodes(TX.AZ(389)))
+				foreach (XmlNode item in node.SelectSingleNode(StringTable.Get(362)).SelectNodes(StringTable.Get(389)))
 				{
 					// Every container is created with the full size of the header picture.
 					ContactPoint cont = new ContactPoint(IF.AZ, 0, image.Size);
@@ -310,43 +310,43 @@ namespace A
 					int index = this.ImageContainers.Add(cont);
 				}
 
-				foreach (XmlNode item in node.SelectSingleNode(TX.AZ(153)).SelectNodes(TX.AZ(170)))
+				foreach (XmlNode item in node.SelectSingleNode(StringTable.Get(153)).SelectNodes(StringTable.Get(170)))
 				{
 					ControlObject ele = null;
-					string tag = item.SelectSingleNode(TX.AZ(185)).InnerText;
-					if (tag == TX.AZ(208))
+					string tag = item.SelectSingleNode(StringTable.Get(185)).InnerText;
+					if (tag == StringTable.Get(208))
 					{
 						ele = new PictureElement();
 					}
-					else if (tag == TX.AZ(221))
+					else if (tag == StringTable.Get(221))
 					{
 						ele = new TextObject();
 					}
-					else if (tag == TX.AZ(243))
+					else if (tag == StringTable.Get(243))
 					{
 						ele = new ButtonElement();
 					}
-					else if (tag == TX.AZ(254))
+					else if (tag == StringTable.Get(254))
 					{
 						ele = new PictureGadget();
 					}
-					else if (tag == TX.AZ(265))
+					else if (tag == StringTable.Get(265))
 					{
 						ele = new ScrollBarObject();
 					}
-					else if (tag == TX.AZ(276))
+					else if (tag == StringTable.Get(276))
 					{
 						ele = new mProgressBar();
 					}
-					else if (tag == TX.AZ(304))
+					else if (tag == StringTable.Get(304))
 					{
 						ele = new TabbarObject();
 					}
-					else if (tag == TX.AZ(321))
+					else if (tag == StringTable.Get(321))
 					{
 						ele = new mCharacter();
 					}
-					else if (tag == TX.AZ(336))
+					else if (tag == StringTable.Get(336))
 					{
 						ele = new RectangleImageObject();
 					}

@@ -55,7 +55,7 @@ namespace A
         /// Инициализирует объект класса Picture и устанавливает заголовок объекта.
         /// </summary>
         public PictureElement()
-            : base(YF.AZ, TX.AZ(662))
+            : base(YF.AZ, StringTable.Get(662))
         {
             // Устанавливаем положение картинки и размеры 20 х 20 пикселей.
             ((BaseOleObject)this).Position.X = 100;
@@ -306,14 +306,14 @@ namespace A
             // Base fields are written first. The keys used here are the same ones Deserialize
             // reads, so any key change must be made in both places.
             base.Save(document, parent, options);
-            OX.AZ(document, parent, TX.AZ(414), Mediathek, options);
-            OX.AZ(document, parent, TX.AZ(437), EventParameter, options);
-            OX.AZ(document, parent, TX.AZ(458), EventName, options);
-            OX.AZ(document, parent, TX.AZ(483), StubImageName, options);
-            OX.AZ(document, parent, TX.AZ(510), DirectoryPath, options);
-            OX.AZ(document, parent, TX.AZ(547), My, options);
-            OX.AZ(document, parent, TX.AZ(582), Delimiter, options);
-            OX.AZ(document, parent, TX.AZ(621), Mediethek, options);
+            OX.AZ(document, parent, StringTable.Get(414), Mediathek, options);
+            OX.AZ(document, parent, StringTable.Get(437), EventParameter, options);
+            OX.AZ(document, parent, StringTable.Get(458), EventName, options);
+            OX.AZ(document, parent, StringTable.Get(483), StubImageName, options);
+            OX.AZ(document, parent, StringTable.Get(510), DirectoryPath, options);
+            OX.AZ(document, parent, StringTable.Get(547), My, options);
+            OX.AZ(document, parent, StringTable.Get(582), Delimiter, options);
+            OX.AZ(document, parent, StringTable.Get(621), Mediethek, options);
         }
 
         /// <summary>
@@ -345,14 +345,14 @@ namespace A
         /// <param name="filePath"></param>
         private void Deserialize(XmlNode node, string filePath)
         {
-            Mediathek = OX.AZ(node, TX.AZ(414), filePath);
-            EventParameter = OX.AZ(node, TX.AZ(437), filePath);
-            EventName = OX.AZ(node, TX.AZ(458), filePath);
-            StubImageName = OX.AZ(node, TX.AZ(483), filePath);
-            DirectoryPath = OX.AZ(node, TX.AZ(510), filePath);
-            My = OX.AZ(node, TX.AZ(547), filePath);
-            Delimiter = OX.AZ(node, TX.AZ(582), filePath);
-            Mediethek = OX.AZ(node, TX.AZ(621), filePath);
+            Mediathek = OX.AZ(node, StringTable.Get(414), filePath);
+            EventParameter = OX.AZ(node, StringTable.Get(437), filePath);
+            EventName = OX.AZ(node, StringTable.Get(458), filePath);
+            StubImageName = OX.AZ(node, StringTable.Get(483), filePath);
+            DirectoryPath = OX.AZ(node, StringTable.Get(510), filePath);
+            My = OX.AZ(node, StringTable.Get(547), filePath);
+            Delimiter = OX.AZ(node, StringTable.Get(582), filePath);
+            Mediethek = OX.AZ(node, StringTable.Get(621), filePath);
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace A
 		private string backgroundImage;
 		private System.Drawing.Color highlightColor;
 		private System.Drawing.Color inactiveColor;
-		public TabbarObject():base(YF.LZ, TX.AZ(662))
+		public TabbarObject():base(YF.LZ, StringTable.Get(662))
 		{
 			base.Position.X = 10;
 			base.Position.Y = 10;
@@ -30,9 +30,9 @@ namespace A
 			this.highlightColor = System.Drawing.Color.FromArgb(100, 100, 200, 255);
 			this.inactiveColor = System.Drawing.Color.FromArgb(128, 128, 128);
 			this.titles = new ArrayList();
-			int d_res = this.titles.Add(TX.AZ(1521));
-			d_res = this.titles.Add(TX.AZ(1530));
-			d_res = this.titles.Add(TX.AZ(1541));
+			int d_res = this.titles.Add(StringTable.Get(1521));
+			d_res = this.titles.Add(StringTable.Get(1530));
+			d_res = this.titles.Add(StringTable.Get(1541));
 			this.backgroundImage = "";
 		}
 		public System.Drawing.Color BackColor
@@ -164,14 +164,14 @@ namespace A
 		{
 			XmlNode node2 = node;
 			base.Save(doc, node2, vector);
-			OX.AZ(doc, node2, TX.AZ(1093), this.BackColor);
+			OX.AZ(doc, node2, StringTable.Get(1093), this.BackColor);
 			// The font uses key 1028 here, while TextObject uses 1410. Load reads the same key
 			// back, so the round trip matches.
-			OX.AZ(doc, node2, TX.AZ(1028), this.Font);
-			OX.AZ(doc, node2, TX.AZ(1037), this.ForeColor);
-			OX.AZ(doc, node2, TX.AZ(1452), this.BackgroundImage, vector);
-			OX.AZ(doc, node2, TX.AZ(1471), this.HighlightColor);
-			OX.AZ(doc, node2, TX.AZ(1500), this.InactiveColor);
+			OX.AZ(doc, node2, StringTable.Get(1028), this.Font);
+			OX.AZ(doc, node2, StringTable.Get(1037), this.ForeColor);
+			OX.AZ(doc, node2, StringTable.Get(1452), this.BackgroundImage, vector);
+			OX.AZ(doc, node2, StringTable.Get(1471), this.HighlightColor);
+			OX.AZ(doc, node2, StringTable.Get(1500), this.InactiveColor);
 		}
 		public override void Load(XmlNode node, EXZ xgdbModel)
 		{
@@ -185,12 +185,12 @@ namespace A
 		}
 		private void LoadProperties(XmlNode node, string filePath)
 		{
-			this.BackColor = OX.dl(node, TX.AZ(1093));
-			this.Font = OX.dk(node, TX.AZ(1028));
-			this.ForeColor = OX.dl(node, TX.AZ(1037));
-			this.BackgroundImage = OX.AZ(node, TX.AZ(1452), filePath);
-			this.HighlightColor = OX.dl(node, TX.AZ(1471));
-			this.InactiveColor = OX.dl(node, TX.AZ(1500));
+			this.BackColor = OX.dl(node, StringTable.Get(1093));
+			this.Font = OX.dk(node, StringTable.Get(1028));
+			this.ForeColor = OX.dl(node, StringTable.Get(1037));
+			this.BackgroundImage = OX.AZ(node, StringTable.Get(1452), filePath);
+			this.HighlightColor = OX.dl(node, StringTable.Get(1471));
+			this.InactiveColor = OX.dl(node, StringTable.Get(1500));
 		}
 		/// <summary>
 		/// Titles are not copied; the new instance keeps its constructor defaults.

@@ -12,7 +12,7 @@ namespace A
 		private System.Drawing.Font font;
 		private System.Drawing.Color backColor;
 		private System.Drawing.StringAlignment alignment;
-		public TextObject():base(YF.WZ, TX.AZ(662))
+		public TextObject():base(YF.WZ, StringTable.Get(662))
 		{
 			this.Width = 60;
 			base.Height = 20;
@@ -108,10 +108,10 @@ namespace A
 		{
 			XmlNode node2 = node;
 			base.Save(doc, node2, vector);
-			OX.AZ(doc, node2, TX.AZ(1037), this.ForeColor);
-			OX.AZ(doc, node2, TX.AZ(1410), this.Font);
-			OX.AZ(doc, node2, TX.AZ(1093), this.BackColor);
-			OX.AZ(doc, node2, TX.AZ(1433), this.Alignment);
+			OX.AZ(doc, node2, StringTable.Get(1037), this.ForeColor);
+			OX.AZ(doc, node2, StringTable.Get(1410), this.Font);
+			OX.AZ(doc, node2, StringTable.Get(1093), this.BackColor);
+			OX.AZ(doc, node2, StringTable.Get(1433), this.Alignment);
 		}
 		public override void Load(XmlNode node, EXZ xgdbModel)
 		{
@@ -129,12 +129,12 @@ namespace A
 		/// </summary>
 		public void LoadProperties(XmlNode node, string filePath)
 		{
-			this.ForeColor = OX.dl(node, TX.AZ(1037));
-			this.Font = OX.dk(node, TX.AZ(1410));
-			this.BackColor = OX.dl(node, TX.AZ(1093));
+			this.ForeColor = OX.dl(node, StringTable.Get(1037));
+			this.Font = OX.dk(node, StringTable.Get(1410));
+			this.BackColor = OX.dl(node, StringTable.Get(1093));
 			try
 			{
-				object obj = OX.AZ(node, TX.AZ(1433));
+				object obj = OX.AZ(node, StringTable.Get(1433));
 				this.Alignment = (System.Drawing.StringAlignment)Enum.Parse(typeof(System.Drawing.StringAlignment), (string)obj, true);
 			}
 			catch

@@ -17,49 +17,49 @@ namespace A {
   	public static void AZ(XmlDocument document, XmlNode parent, string elementName, Font value) {
       IFormatProvider format = OX.CreateFormatCulture();
       XmlNode element = document.CreateElement(elementName);
-      XmlAttribute typeAttribute = document.CreateAttribute(TX.AZ(2584));
+      XmlAttribute typeAttribute = document.CreateAttribute(StringTable.Get(2584));
 			typeAttribute.Value = typeof(Font).ToString();
 			element.Attributes.Append(typeAttribute);
 
       parent.AppendChild(element);
-      XmlNode nameNode = document.CreateElement(TX.AZ(1));
+      XmlNode nameNode = document.CreateElement(StringTable.Get(1));
       nameNode.InnerText = value.Name;
       element.AppendChild(nameNode);
 
-      XmlNode sizeNode = document.CreateElement(TX.AZ(2593));
+      XmlNode sizeNode = document.CreateElement(StringTable.Get(2593));
       sizeNode.InnerText = value.Size.ToString(format);
       element.AppendChild(sizeNode);
 
-      XmlNode boldNode = document.CreateElement(TX.AZ(2602));
+      XmlNode boldNode = document.CreateElement(StringTable.Get(2602));
       boldNode.InnerText = value.Bold.ToString();
       element.AppendChild(boldNode);
 
-      XmlNode italicNode = document.CreateElement(TX.AZ(2611));
+      XmlNode italicNode = document.CreateElement(StringTable.Get(2611));
       italicNode.InnerText = value.Italic.ToString();
       element.AppendChild(italicNode);
     }
 
   	public static void AZ(XmlDocument document, XmlNode parent, string elementName, Color value) {
       XmlNode element = document.CreateElement(elementName);
-      XmlAttribute typeAttribute = document.CreateAttribute(TX.AZ(2584));
+      XmlAttribute typeAttribute = document.CreateAttribute(StringTable.Get(2584));
 			typeAttribute.Value = typeof(Color).ToString();
 			element.Attributes.Append(typeAttribute);
 
       parent.AppendChild(element);
 
-      XmlNode alphaNode = document.CreateElement(TX.AZ(2624));
+      XmlNode alphaNode = document.CreateElement(StringTable.Get(2624));
       alphaNode.InnerText = value.A.ToString();
       element.AppendChild(alphaNode);
 
-      XmlNode redNode = document.CreateElement(TX.AZ(2635));
+      XmlNode redNode = document.CreateElement(StringTable.Get(2635));
       redNode.InnerText = value.R.ToString();
       element.AppendChild(redNode);
 
-      XmlNode greenNode = document.CreateElement(TX.AZ(2642));
+      XmlNode greenNode = document.CreateElement(StringTable.Get(2642));
       greenNode.InnerText = value.G.ToString();
       element.AppendChild(greenNode);
 
-      XmlNode blueNode = document.CreateElement(TX.AZ(2653));
+      XmlNode blueNode = document.CreateElement(StringTable.Get(2653));
       blueNode.InnerText = value.B.ToString();
       element.AppendChild(blueNode);
     }
@@ -92,7 +92,7 @@ namespace A {
     }
   	public static void AZ(XmlDocument document, XmlNode parent, string elementName, object value) {
       XmlNode element = document.CreateElement(elementName);
-      XmlAttribute typeAttribute = document.CreateAttribute(TX.AZ(2584));
+      XmlAttribute typeAttribute = document.CreateAttribute(StringTable.Get(2584));
 			typeAttribute.Value = value.GetType().ToString();
 			element.Attributes.Append(typeAttribute);
       element.InnerText = value.ToString();
@@ -100,22 +100,22 @@ namespace A {
     }
 
   	public static void AZ(XmlDocument document, XmlNode parent, ObjectPosition value) {
-      XmlNode element = document.CreateElement(TX.AZ(1717));
-      XmlAttribute typeAttribute = document.CreateAttribute(TX.AZ(2584));
+      XmlNode element = document.CreateElement(StringTable.Get(1717));
+      XmlAttribute typeAttribute = document.CreateAttribute(StringTable.Get(2584));
 			typeAttribute.Value = value.GetType().ToString();
 			element.Attributes.Append(typeAttribute);
 
       parent.AppendChild(element);
 
-      XmlNode firstNode = document.CreateElement(TX.AZ(2662));
+      XmlNode firstNode = document.CreateElement(StringTable.Get(2662));
       firstNode.InnerText = value.X.ToString();
       element.AppendChild(firstNode);
 
-      XmlNode secondNode = document.CreateElement(TX.AZ(2671));
+      XmlNode secondNode = document.CreateElement(StringTable.Get(2671));
       secondNode.InnerText = value.Y.ToString();
       element.AppendChild(secondNode);
 
-      XmlNode thirdNode = document.CreateElement(TX.AZ(2680));
+      XmlNode thirdNode = document.CreateElement(StringTable.Get(2680));
       thirdNode.InnerText = value.Z.ToString();
       element.AppendChild(thirdNode);
     }
@@ -129,7 +129,7 @@ namespace A {
       if(text != null) {
         if(text.Length > 0) {
           if(prefix.Length > 0) {
-            return prefix + TX.AZ(359) + text;
+            return prefix + StringTable.Get(359) + text;
           } else {
             return text;
           }
@@ -154,10 +154,10 @@ namespace A {
     /// non-integer text fails in int.Parse.
     /// </summary>
     public static ObjectPosition AZ(XmlNode node) {
-      XmlNode element = node.SelectSingleNode(TX.AZ(1717));
-      int first = int.Parse(element.SelectSingleNode(TX.AZ(2662)).InnerText);
-      int second = int.Parse(element.SelectSingleNode(TX.AZ(2671)).InnerText);
-      int third = int.Parse(element.SelectSingleNode(TX.AZ(2680)).InnerText);
+      XmlNode element = node.SelectSingleNode(StringTable.Get(1717));
+      int first = int.Parse(element.SelectSingleNode(StringTable.Get(2662)).InnerText);
+      int second = int.Parse(element.SelectSingleNode(StringTable.Get(2671)).InnerText);
+      int third = int.Parse(element.SelectSingleNode(StringTable.Get(2680)).InnerText);
 
       return new ObjectPosition(first,second,third);
     }
@@ -168,19 +168,19 @@ namespace A {
     /// touch a shared culture.
     /// </summary>
     private static CultureInfo CreateFormatCulture() {
-      CultureInfo culture = new CultureInfo(TX.AZ(2689));
+      CultureInfo culture = new CultureInfo(StringTable.Get(2689));
 
-      culture.DateTimeFormat.DateSeparator = TX.AZ(2700);
-      culture.DateTimeFormat.TimeSeparator = TX.AZ(2703);
-      culture.DateTimeFormat.PMDesignator = TX.AZ(2706);
-      culture.DateTimeFormat.AMDesignator = TX.AZ(2711);
-      culture.DateTimeFormat.ShortDatePattern = TX.AZ(2716);
-      culture.DateTimeFormat.LongTimePattern = TX.AZ(2733);
-      culture.NumberFormat.NegativeSign = TX.AZ(2754);
-      culture.NumberFormat.NumberDecimalSeparator = TX.AZ(2757);
-      culture.NumberFormat.NumberGroupSeparator = TX.AZ(2760);
+      culture.DateTimeFormat.DateSeparator = StringTable.Get(2700);
+      culture.DateTimeFormat.TimeSeparator = StringTable.Get(2703);
+      culture.DateTimeFormat.PMDesignator = StringTable.Get(2706);
+      culture.DateTimeFormat.AMDesignator = StringTable.Get(2711);
+      culture.DateTimeFormat.ShortDatePattern = StringTable.Get(2716);
+      culture.DateTimeFormat.LongTimePattern = StringTable.Get(2733);
+      culture.NumberFormat.NegativeSign = StringTable.Get(2754);
+      culture.NumberFormat.NumberDecimalSeparator = StringTable.Get(2757);
+      culture.NumberFormat.NumberGroupSeparator = StringTable.Get(2760);
       culture.NumberFormat.NumberNegativePattern = 1;
-      culture.NumberFormat.PositiveSign = TX.AZ(2763);
+      culture.NumberFormat.PositiveSign = StringTable.Get(2763);
       // Two decimal digits only affect formats that use the default precision, such as "N";
       // Size.ToString(format) uses the general format, so it is not rounded.
       culture.NumberFormat.NumberDecimalDigits = 2;
@@ -196,10 +196,10 @@ namespace A {
 			XmlNode element = node.SelectSingleNode(path);
 			if(element != null) {
 				IFormatProvider format = OX.CreateFormatCulture();
-				System.String name = element.SelectSingleNode(TX.AZ(1)).InnerText;
-				System.Single fontSize = float.Parse(element.SelectSingleNode(TX.AZ(2593)).InnerText,format);
-				System.Boolean bold = Boolean.Parse(element.SelectSingleNode(TX.AZ(2602)).InnerText);
-				System.Boolean italic = Boolean.Parse(element.SelectSingleNode(TX.AZ(2611)).InnerText);
+				System.String name = element.SelectSingleNode(StringTable.Get(1)).InnerText;
+				System.Single fontSize = float.Parse(element.SelectSingleNode(StringTable.Get(2593)).InnerText,format);
+				System.Boolean bold = Boolean.Parse(element.SelectSingleNode(StringTable.Get(2602)).InnerText);
+				System.Boolean italic = Boolean.Parse(element.SelectSingleNode(StringTable.Get(2611)).InnerText);
 				FontStyle fontStyle = FontStyle.Regular;
 				if(bold) fontStyle |= FontStyle.Bold;
 				if(italic) fontStyle |= FontStyle.Italic;
@@ -216,10 +216,10 @@ namespace A {
 			Color result = Color.Black;
 			XmlNode element = node.SelectSingleNode(path);
 			if(element != null) {
-				System.Int32 A = Int32.Parse(element.SelectSingleNode(TX.AZ(2624)).InnerText);
-				System.Int32 R = Int32.Parse(element.SelectSingleNode(TX.AZ(2635)).InnerText);
-				System.Int32 G = Int32.Parse(element.SelectSingleNode(TX.AZ(2642)).InnerText);
-				System.Int32 B = Int32.Parse(element.SelectSingleNode(TX.AZ(2653)).InnerText);
+				System.Int32 A = Int32.Parse(element.SelectSingleNode(StringTable.Get(2624)).InnerText);
+				System.Int32 R = Int32.Parse(element.SelectSingleNode(StringTable.Get(2635)).InnerText);
+				System.Int32 G = Int32.Parse(element.SelectSingleNode(StringTable.Get(2642)).InnerText);
+				System.Int32 B = Int32.Parse(element.SelectSingleNode(StringTable.Get(2653)).InnerText);
 				result = Color.FromArgb(A,R,G,B);
 			}
 			return result;

@@ -54,7 +54,7 @@ namespace A
         /// image".
         /// </summary>
         public mCharacter()
-            : base(YF.SZ, TX.AZ(662))
+            : base(YF.SZ, StringTable.Get(662))
         {
             ((BaseOleObject)this).Position.X = 50;
             ((BaseOleObject)this).Position.Y = 50;
@@ -438,19 +438,19 @@ namespace A
             int y = 5;
 
             //名称
-            g.DrawString(TX.AZ(1755), this.nameFont, nameBrush, X + x, Y + y);
+            g.DrawString(StringTable.Get(1755), this.nameFont, nameBrush, X + x, Y + y);
             // Lines after the name are indented by ModeSize. With the default of 10, the level and
             // type captions start at x = 15.
             x += this.modeSize;
             //大小
-            SizeF sz = g.MeasureString(TX.AZ(1755), this.nameFont);
+            SizeF sz = g.MeasureString(StringTable.Get(1755), this.nameFont);
             y += (int)sz.Height + 4;
 
             //等级
-            g.DrawString(TX.AZ(1774), this.typeFont, typeBrush, X + x, Y + y);
+            g.DrawString(StringTable.Get(1774), this.typeFont, typeBrush, X + x, Y + y);
             // The type band below reuses this measurement, so its height matches one line in the
             // type font.
-            sz = g.MeasureString(TX.AZ(1774), this.typeFont);
+            sz = g.MeasureString(StringTable.Get(1774), this.typeFont);
             y += (int)sz.Height + 4;
 
             //类型
@@ -458,7 +458,7 @@ namespace A
             // The band spans the card width minus a 2 px margin on each side and minus the side
             // column. With width 200 and a 16 px column, it is 180 px wide.
             g.FillRectangle(solidBrush, 2 + X, y + Y, base.Width - 4-columnWidth, sz.Height);
-            g.DrawString(TX.AZ(1797), this.typeFont, typeBrush, X + x, Y + y);
+            g.DrawString(StringTable.Get(1797), this.typeFont, typeBrush, X + x, Y + y);
             nameBrush.Dispose();
             typeBrush.Dispose();
             solidBrush.Dispose();
@@ -780,35 +780,35 @@ namespace A
         {
 
             base.Save(doc, node, pool);
-            OX.AZ(doc, node, TX.AZ(1093), this.BackgroundColor);
-            OX.AZ(doc, node, TX.AZ(10), this.BackgroundImage, pool);
-            OX.AZ(doc, node, TX.AZ(1822), this.MaskImage, pool);
-            OX.AZ(doc, node, TX.AZ(1841), this.NameFont);
-            OX.AZ(doc, node, TX.AZ(1862), this.NameColor);
-            OX.AZ(doc, node, TX.AZ(1893), this.TypeFont);
-            OX.AZ(doc, node, TX.AZ(1910), this.TypeColor);
-            OX.AZ(doc, node, TX.AZ(1937), this.TypeBackColor);
+            OX.AZ(doc, node, StringTable.Get(1093), this.BackgroundColor);
+            OX.AZ(doc, node, StringTable.Get(10), this.BackgroundImage, pool);
+            OX.AZ(doc, node, StringTable.Get(1822), this.MaskImage, pool);
+            OX.AZ(doc, node, StringTable.Get(1841), this.NameFont);
+            OX.AZ(doc, node, StringTable.Get(1862), this.NameColor);
+            OX.AZ(doc, node, StringTable.Get(1893), this.TypeFont);
+            OX.AZ(doc, node, StringTable.Get(1910), this.TypeColor);
+            OX.AZ(doc, node, StringTable.Get(1937), this.TypeBackColor);
 
-            OX.AZ(doc, node, TX.AZ(1966), this.TypeText, pool);
-            OX.AZ(doc, node, TX.AZ(2003), this.NameText, pool);
-            OX.AZ(doc, node, TX.AZ(2042), this.Skill1, pool);
-            OX.AZ(doc, node, TX.AZ(2059), this.Skill2, pool);
-            OX.AZ(doc, node, TX.AZ(2094), this.HeadModel3D, pool);
-            OX.AZ(doc, node, TX.AZ(2113), this.BodyModel3D, pool);
-            OX.AZ(doc, node, TX.AZ(2150), this.LowerModel3D, pool);
-            OX.AZ(doc, node, TX.AZ(2171), this.SideModel3D, pool);
-            OX.AZ(doc, node, TX.AZ(2210), this.HeadModel, pool);
-            OX.AZ(doc, node, TX.AZ(2225), this.SideModel, pool);
-            OX.AZ(doc, node, TX.AZ(2250), this.BodyModel, pool);
-            OX.AZ(doc, node, TX.AZ(2283), this.LowerModel, pool);
-            OX.AZ(doc, node, TX.AZ(2302), this.Role2, pool);
-            OX.AZ(doc, node, TX.AZ(2331), this.Role1, pool);
-            OX.AZ(doc, node, TX.AZ(2368), this.PurpleBarImage, pool);
-            OX.AZ(doc, node, TX.AZ(2379), this.BorderColor, pool);
-            OX.AZ(doc, node, TX.AZ(2400), this.BorderImage, pool);
-            OX.AZ(doc, node, TX.AZ(2429), this.ColumnImage, pool);
-            OX.AZ(doc, node, TX.AZ(2462), this.ColumnTopImage, pool);
-            OX.AZ(doc, node, TX.AZ(2501), this.ColumnBottomImage, pool);
+            OX.AZ(doc, node, StringTable.Get(1966), this.TypeText, pool);
+            OX.AZ(doc, node, StringTable.Get(2003), this.NameText, pool);
+            OX.AZ(doc, node, StringTable.Get(2042), this.Skill1, pool);
+            OX.AZ(doc, node, StringTable.Get(2059), this.Skill2, pool);
+            OX.AZ(doc, node, StringTable.Get(2094), this.HeadModel3D, pool);
+            OX.AZ(doc, node, StringTable.Get(2113), this.BodyModel3D, pool);
+            OX.AZ(doc, node, StringTable.Get(2150), this.LowerModel3D, pool);
+            OX.AZ(doc, node, StringTable.Get(2171), this.SideModel3D, pool);
+            OX.AZ(doc, node, StringTable.Get(2210), this.HeadModel, pool);
+            OX.AZ(doc, node, StringTable.Get(2225), this.SideModel, pool);
+            OX.AZ(doc, node, StringTable.Get(2250), this.BodyModel, pool);
+            OX.AZ(doc, node, StringTable.Get(2283), this.LowerModel, pool);
+            OX.AZ(doc, node, StringTable.Get(2302), this.Role2, pool);
+            OX.AZ(doc, node, StringTable.Get(2331), this.Role1, pool);
+            OX.AZ(doc, node, StringTable.Get(2368), this.PurpleBarImage, pool);
+            OX.AZ(doc, node, StringTable.Get(2379), this.BorderColor, pool);
+            OX.AZ(doc, node, StringTable.Get(2400), this.BorderImage, pool);
+            OX.AZ(doc, node, StringTable.Get(2429), this.ColumnImage, pool);
+            OX.AZ(doc, node, StringTable.Get(2462), this.ColumnTopImage, pool);
+            OX.AZ(doc, node, StringTable.Get(2501), this.ColumnBottomImage, pool);
         }
 
         /// <summary>
@@ -837,35 +837,35 @@ namespace A
         /// <param name="poolKey">常量池</param>
         private void ReadProperties(System.Xml.XmlNode node, string poolKey)
         {
-            this.BackgroundColor = OX.dl(node, TX.AZ(1093));
-            this.BackgroundImage =OX.AZ(node, TX.AZ(10)) as string;
-            this.MaskImage =OX.AZ(node, TX.AZ(1822)) as string;
-            this.NameFont = OX.dk(node, TX.AZ(1841));
-            this.NameColor = OX.dl(node, TX.AZ(1862));
-            this.TypeFont = OX.dk(node, TX.AZ(1893));
-            this.TypeColor = OX.dl(node, TX.AZ(1910));
-            this.TypeBackColor = OX.dl(node, TX.AZ(1937));
+            this.BackgroundColor = OX.dl(node, StringTable.Get(1093));
+            this.BackgroundImage =OX.AZ(node, StringTable.Get(10)) as string;
+            this.MaskImage =OX.AZ(node, StringTable.Get(1822)) as string;
+            this.NameFont = OX.dk(node, StringTable.Get(1841));
+            this.NameColor = OX.dl(node, StringTable.Get(1862));
+            this.TypeFont = OX.dk(node, StringTable.Get(1893));
+            this.TypeColor = OX.dl(node, StringTable.Get(1910));
+            this.TypeBackColor = OX.dl(node, StringTable.Get(1937));
 
-            this.TypeText = OX.AZ(node, TX.AZ(1966)) as string;
-            this.NameText = OX.AZ(node, TX.AZ(2003)) as string;
-            this.Skill1 = OX.AZ(node, TX.AZ(2042)) as string;
-            this.Skill2 = OX.AZ(node, TX.AZ(2059)) as string;
-            this.HeadModel3D = OX.AZ(node, TX.AZ(2094)) as string;
-            this.BodyModel3D = OX.AZ(node, TX.AZ(2113)) as string;
-            this.LowerModel3D = OX.AZ(node, TX.AZ(2150)) as string;
-            this.SideModel3D = OX.AZ(node, TX.AZ(2171)) as string;
-            this.HeadModel = OX.AZ(node, TX.AZ(2210)) as string;
-            this.SideModel = OX.AZ(node, TX.AZ(2225)) as string;
-            this.BodyModel = OX.AZ(node, TX.AZ(2250)) as string;
-            this.LowerModel = OX.AZ(node, TX.AZ(2283)) as string;
-            this.Role2 = OX.AZ(node, TX.AZ(2302)) as string;
-            this.Role1 = OX.AZ(node, TX.AZ(2331)) as string;
-            this.PurpleBarImage = OX.AZ(node, TX.AZ(2368)) as string;
-            this.BorderColor = OX.AZ(node, TX.AZ(2379)) as string;
-            this.BorderImage = OX.AZ(node, TX.AZ(2400)) as string;
-            this.ColumnImage = OX.AZ(node, TX.AZ(2429)) as string;
-            this.ColumnTopImage = OX.AZ(node, TX.AZ(2462)) as string;
-            this.ColumnBottomImage = OX.AZ(node, TX.AZ(2501)) as string;
+            this.TypeText = OX.AZ(node, StringTable.Get(1966)) as string;
+            this.NameText = OX.AZ(node, StringTable.Get(2003)) as string;
+            this.Skill1 = OX.AZ(node, StringTable.Get(2042)) as string;
+            this.Skill2 = OX.AZ(node, StringTable.Get(2059)) as string;
+            this.HeadModel3D = OX.AZ(node, StringTable.Get(2094)) as string;
+            this.BodyModel3D = OX.AZ(node, StringTable.Get(2113)) as string;
+            this.LowerModel3D = OX.AZ(node, StringTable.Get(2150)) as string;
+            this.SideModel3D = OX.AZ(node, StringTable.Get(2171)) as string;
+            this.HeadModel = OX.AZ(node, StringTable.Get(2210)) as string;
+            this.SideModel = OX.AZ(node, StringTable.Get(2225)) as string;
+            this.BodyModel = OX.AZ(node, StringTable.Get(2250)) as string;
+            this.LowerModel = OX.AZ(node, StringTable.Get(2283)) as string;
+            this.Role2 = OX.AZ(node, StringTable.Get(2302)) as string;
+            this.Role1 = OX.AZ(node, StringTable.Get(2331)) as string;
+            this.PurpleBarImage = OX.AZ(node, StringTable.Get(2368)) as string;
+            this.BorderColor = OX.AZ(node, StringTable.Get(2379)) as string;
+            this.BorderImage = OX.AZ(node, StringTable.Get(2400)) as string;
+            this.ColumnImage = OX.AZ(node, StringTable.Get(2429)) as string;
+            this.ColumnTopImage = OX.AZ(node, StringTable.Get(2462)) as string;
+            this.ColumnBottomImage = OX.AZ(node, StringTable.Get(2501)) as string;
         }
 
         /// <summary>

@@ -116,7 +116,7 @@ namespace A.Tests
         public void TextObjectKeepsCentreWhenTheStoredAlignmentIsUnknown()
         {
             XmlNode node = H.Save(new TextObject());
-            node.SelectSingleNode(TX.AZ(1433)).InnerText = "Sideways";
+            node.SelectSingleNode(StringTable.Get(1433)).InnerText = "Sideways";
             TextObject loaded = new TextObject();
             loaded.Load(node, dir);
             Assert.Equal(StringAlignment.Center, loaded.Alignment);
@@ -381,7 +381,7 @@ namespace A.Tests
         public void LoadStopsOnABadSize()
         {
             XmlNode node = H.Save(new ScrollBarObject());
-            node.SelectSingleNode(TX.AZ(1185)).InnerText = "wide";
+            node.SelectSingleNode(StringTable.Get(1185)).InnerText = "wide";
             Assert.Throws<FormatException>(() => new ScrollBarObject().Load(node, dir));
         }
     }

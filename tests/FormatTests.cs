@@ -16,11 +16,11 @@ namespace A.Tests
         [Fact]
         public void TheStringTableNamesTheElementKindsMessageHeaderCreates()
         {
-            Assert.Equal(string.Empty, TX.AZ(0));
+            Assert.Equal(string.Empty, StringTable.Get(0));
             int[] offsets = { 208, 221, 243, 254, 265, 276, 304, 321, 336 };
             YF[] kinds = { YF.AZ, YF.WZ, YF.FZ, YF.OZ, YF.RZ, YF.HZ, YF.LZ, YF.SZ, YF.GZ };
             for (int i = 0; i < offsets.Length; i++)
-                Assert.Equal(kinds[i].ToString(), TX.AZ(offsets[i]));
+                Assert.Equal(kinds[i].ToString(), StringTable.Get(offsets[i]));
         }
 
         static byte[] Resource(byte flag, byte[] content)
@@ -108,7 +108,7 @@ namespace A.Tests
             XmlNode node = doc.AppendChild(doc.CreateElement("Values"));
             OX.AZ(doc, node, "File", (object)"pic.png");
             OX.AZ(doc, node, "Empty", (object)string.Empty);
-            Assert.Equal("dir" + TX.AZ(359) + "pic.png", OX.AZ(node, "File", "dir"));
+            Assert.Equal("dir" + StringTable.Get(359) + "pic.png", OX.AZ(node, "File", "dir"));
             Assert.Equal("pic.png", OX.AZ(node, "File", string.Empty));
             Assert.Equal(string.Empty, OX.AZ(node, "Empty", "dir"));
             Assert.Equal(string.Empty, OX.AZ(node, "None", "dir"));

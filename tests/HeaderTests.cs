@@ -29,17 +29,17 @@ namespace A.Tests
         {
             XmlDocument doc = new XmlDocument();
             XmlNode root = doc.AppendChild(doc.CreateElement("Header"));
-            OX.AZ(doc, root, TX.AZ(1), (object)"Main");
-            OX.AZ(doc, root, TX.AZ(10), image, report);
-            OX.AZ(doc, root, TX.AZ(41), (object)true);
-            OX.AZ(doc, root, TX.AZ(60), (object)true);
+            OX.AZ(doc, root, StringTable.Get(1), (object)"Main");
+            OX.AZ(doc, root, StringTable.Get(10), image, report);
+            OX.AZ(doc, root, StringTable.Get(41), (object)true);
+            OX.AZ(doc, root, StringTable.Get(60), (object)true);
             int[] clip = { 81, 98, 113, 132 };
             for (int i = 0; i < clip.Length; i++)
-                OX.AZ(doc, root, TX.AZ(clip[i]), (object)(i + 1));
-            XmlNode elements = root.AppendChild(doc.CreateElement(TX.AZ(153)));
+                OX.AZ(doc, root, StringTable.Get(clip[i]), (object)(i + 1));
+            XmlNode elements = root.AppendChild(doc.CreateElement(StringTable.Get(153)));
             foreach (BaseOleObject control in controls)
-                control.Save(doc, elements.AppendChild(doc.CreateElement(TX.AZ(170))), report);
-            XmlNode guides = root.AppendChild(doc.CreateElement(TX.AZ(362)));
+                control.Save(doc, elements.AppendChild(doc.CreateElement(StringTable.Get(170))), report);
+            XmlNode guides = root.AppendChild(doc.CreateElement(StringTable.Get(362)));
             foreach (ContactPoint point in points)
                 point.Save(doc, guides, report);
             return root;
@@ -58,8 +58,8 @@ namespace A.Tests
             ControlObject[] controls = Nine();
             XmlNode node = Header(image, controls, Guides(), H.Report());
             // An element of no known kind is skipped.
-            XmlNode unknown = node.SelectSingleNode(TX.AZ(153)).AppendChild(node.OwnerDocument.ImportNode(H.Save(new TextObject()), true));
-            unknown.SelectSingleNode(TX.AZ(185)).InnerText = "None";
+            XmlNode unknown = node.SelectSingleNode(StringTable.Get(153)).AppendChild(node.OwnerDocument.ImportNode(H.Save(new TextObject()), true));
+            unknown.SelectSingleNode(StringTable.Get(185)).InnerText = "None";
 
             Header header = new Header();
             header.Load(node, dir);
@@ -189,16 +189,16 @@ namespace A.Tests
             report.AZ = delegate (DXZ file) { reported.Add(file.Name + "=" + file.AZ); };
 
             XmlDocument doc = new XmlDocument();
-            XmlNode node = doc.AppendChild(doc.CreateElement(TX.AZ(170)));
+            XmlNode node = doc.AppendChild(doc.CreateElement(StringTable.Get(170)));
             picture.Save(doc, node, report);
             Assert.Equal(new string[] { image + "=False", missing + "=True" }, reported);
-            Assert.Equal("pic.png", node.SelectSingleNode(TX.AZ(414)).InnerText);
-            Assert.Equal(missing, node.SelectSingleNode(TX.AZ(483)).InnerText);
-            Assert.Equal(string.Empty, node.SelectSingleNode(TX.AZ(458)).InnerText);
+            Assert.Equal("pic.png", node.SelectSingleNode(StringTable.Get(414)).InnerText);
+            Assert.Equal(missing, node.SelectSingleNode(StringTable.Get(483)).InnerText);
+            Assert.Equal(string.Empty, node.SelectSingleNode(StringTable.Get(458)).InnerText);
 
-            XmlNode unreported = doc.CreateElement(TX.AZ(170));
+            XmlNode unreported = doc.CreateElement(StringTable.Get(170));
             picture.Save(doc, unreported, new UXZ());
-            Assert.Equal("pic.png", unreported.SelectSingleNode(TX.AZ(414)).InnerText);
+            Assert.Equal("pic.png", unreported.SelectSingleNode(StringTable.Get(414)).InnerText);
         }
     }
 }

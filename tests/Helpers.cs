@@ -59,7 +59,7 @@ namespace A.Tests
         public static XmlNode Save(BaseOleObject o)
         {
             XmlDocument doc = new XmlDocument();
-            XmlNode node = doc.AppendChild(doc.CreateElement(TX.AZ(170)));
+            XmlNode node = doc.AppendChild(doc.CreateElement(StringTable.Get(170)));
             o.Save(doc, node, Report());
             return node;
         }
