@@ -40,8 +40,8 @@ static class Program
         XmlNode root = doc.AppendChild(doc.CreateElement("Header"));
         UXZ report = new UXZ();
         report.AZ = delegate (DXZ file) { Console.WriteLine("saved file {0} missing={1}", file.Name, file.AZ); };
-        OX.AZ(doc, root, "Name", (object)"Example");
-        OX.AZ(doc, root, "ImagePath", a, report);
+        XmlHelper.Write(doc, root, "Name", (object)"Example");
+        XmlHelper.Write(doc, root, "ImagePath", a, report);
         XmlNode elements = root.AppendChild(doc.CreateElement("Elements"));
         foreach (ControlObject control in controls)
             control.Save(doc, elements.AppendChild(doc.CreateElement("Element")), report);

@@ -64,11 +64,11 @@ namespace A
 		}
 		public virtual void Save(XmlDocument doc, XmlNode node, UXZ vector)
 		{
-			OX.AZ(doc, node, this.position);
+			XmlHelper.Write(doc, node, this.position);
 		}
 		public virtual void Load(XmlNode node, string filePath)
 		{
-			this.position = OX.AZ(node);
+			this.position = XmlHelper.ReadPosition(node);
 		}
 		/// <summary>
 		/// The base returns null; only the concrete types produce a copy.

@@ -410,21 +410,21 @@ namespace A
         {
             // Base fields are written first. Every key here must match the key Deserialize reads.
             base.Save(document, parent, options);
-            OX.AZ(document, parent, StringTable.Get(710), BackgroundImage, options);
-            OX.AZ(document, parent, StringTable.Get(753), LeftIcon, options);
-            OX.AZ(document, parent, StringTable.Get(792), RightIcon, options);
-            OX.AZ(document, parent, StringTable.Get(833), EventName, options);
-            OX.AZ(document, parent, StringTable.Get(894), EventParameter, options);
-            OX.AZ(document, parent, StringTable.Get(951), Mediathek, options);
+            XmlHelper.Write(document, parent, StringTable.Get(710), BackgroundImage, options);
+            XmlHelper.Write(document, parent, StringTable.Get(753), LeftIcon, options);
+            XmlHelper.Write(document, parent, StringTable.Get(792), RightIcon, options);
+            XmlHelper.Write(document, parent, StringTable.Get(833), EventName, options);
+            XmlHelper.Write(document, parent, StringTable.Get(894), EventParameter, options);
+            XmlHelper.Write(document, parent, StringTable.Get(951), Mediathek, options);
 
-            // The offsets, font and colours are written through separate OX.AZ overloads that take
-            // no options argument.
-            OX.AZ(document, parent, StringTable.Get(1010), (object)this.TextOffsetX);
-            OX.AZ(document, parent, StringTable.Get(1019), (object)this.TextOffsetY);
-            OX.AZ(document, parent, StringTable.Get(1028), this.TextFont);
-            OX.AZ(document, parent, StringTable.Get(1037), this.TextColor);
-            OX.AZ(document, parent, StringTable.Get(1056), this.BackColor);
-            OX.AZ(document, parent, StringTable.Get(1093), this.ActiveColor);
+            // The offsets, font and colours are written through separate XmlHelper.Write overloads
+            // that take no options argument.
+            XmlHelper.Write(document, parent, StringTable.Get(1010), (object)this.TextOffsetX);
+            XmlHelper.Write(document, parent, StringTable.Get(1019), (object)this.TextOffsetY);
+            XmlHelper.Write(document, parent, StringTable.Get(1028), this.TextFont);
+            XmlHelper.Write(document, parent, StringTable.Get(1037), this.TextColor);
+            XmlHelper.Write(document, parent, StringTable.Get(1056), this.BackColor);
+            XmlHelper.Write(document, parent, StringTable.Get(1093), this.ActiveColor);
         }
 
         /// <summary>
@@ -454,25 +454,25 @@ namespace A
         /// <param name="filePath"></param>
         private void Deserialize(XmlNode node, string filePath)
         {
-            BackgroundImage = OX.AZ(node, StringTable.Get(710), filePath);
-            LeftIcon = OX.AZ(node, StringTable.Get(753), filePath);
-            RightIcon = OX.AZ(node, StringTable.Get(792), filePath);
-            EventName = OX.AZ(node, StringTable.Get(833), filePath);
-            EventParameter = OX.AZ(node, StringTable.Get(894), filePath);
-            Mediathek = OX.AZ(node, StringTable.Get(951), filePath);
+            BackgroundImage = XmlHelper.ReadPath(node, StringTable.Get(710), filePath);
+            LeftIcon = XmlHelper.ReadPath(node, StringTable.Get(753), filePath);
+            RightIcon = XmlHelper.ReadPath(node, StringTable.Get(792), filePath);
+            EventName = XmlHelper.ReadPath(node, StringTable.Get(833), filePath);
+            EventParameter = XmlHelper.ReadPath(node, StringTable.Get(894), filePath);
+            Mediathek = XmlHelper.ReadPath(node, StringTable.Get(951), filePath);
 
             // Both offsets are required: int.Parse throws when the value is missing or not
             // numeric.
-            string x = OX.AZ(node, StringTable.Get(1010)) as string;
+            string x = XmlHelper.Read(node, StringTable.Get(1010)) as string;
             TextOffsetX = int.Parse(x);
 
-            string y = OX.AZ(node, StringTable.Get(1019)) as string;
+            string y = XmlHelper.Read(node, StringTable.Get(1019)) as string;
             TextOffsetY = int.Parse(y);
 
-            TextFont = OX.dk(node, StringTable.Get(1028));
-            TextColor = OX.dl(node, StringTable.Get(1037));
-            BackColor = OX.dl(node, StringTable.Get(1056));
-            ActiveColor = OX.dl(node, StringTable.Get(1093));
+            TextFont = XmlHelper.ReadFont(node, StringTable.Get(1028));
+            TextColor = XmlHelper.ReadColor(node, StringTable.Get(1037));
+            BackColor = XmlHelper.ReadColor(node, StringTable.Get(1056));
+            ActiveColor = XmlHelper.ReadColor(node, StringTable.Get(1093));
         }
 
         /// <summary>

@@ -246,18 +246,18 @@ namespace A
 		{
 			XmlNode node2 = node;
 			base.Save(doc, node2, vector);
-			OX.AZ(doc, node2, StringTable.Get(185), this.ControlType);
-			OX.AZ(doc, node2, StringTable.Get(1112), this.CandidateType);
-			OX.AZ(doc, node2, StringTable.Get(1135), this.ControlName);
-			OX.AZ(doc, node2, StringTable.Get(1162), this.Text);
-			OX.AZ(doc, node2, StringTable.Get(1185), this.Width);
-			OX.AZ(doc, node2, StringTable.Get(1210), this.Height);
-			OX.AZ(doc, node2, StringTable.Get(1237), this.IsAspectRatio);
-			OX.AZ(doc, node2, StringTable.Get(1256), this.IsPicInCells);
-			OX.AZ(doc, node2, StringTable.Get(1277), this.IsImageMap);
-			OX.AZ(doc, node2, StringTable.Get(1300), this.IsHide);
-			OX.AZ(doc, node2, StringTable.Get(1325), this.BindControl, vector);
-			OX.AZ(doc, node2, StringTable.Get(1338), this.BindColumn, vector);
+			XmlHelper.Write(doc, node2, StringTable.Get(185), this.ControlType);
+			XmlHelper.Write(doc, node2, StringTable.Get(1112), this.CandidateType);
+			XmlHelper.Write(doc, node2, StringTable.Get(1135), this.ControlName);
+			XmlHelper.Write(doc, node2, StringTable.Get(1162), this.Text);
+			XmlHelper.Write(doc, node2, StringTable.Get(1185), this.Width);
+			XmlHelper.Write(doc, node2, StringTable.Get(1210), this.Height);
+			XmlHelper.Write(doc, node2, StringTable.Get(1237), this.IsAspectRatio);
+			XmlHelper.Write(doc, node2, StringTable.Get(1256), this.IsPicInCells);
+			XmlHelper.Write(doc, node2, StringTable.Get(1277), this.IsImageMap);
+			XmlHelper.Write(doc, node2, StringTable.Get(1300), this.IsHide);
+			XmlHelper.Write(doc, node2, StringTable.Get(1325), this.BindControl, vector);
+			XmlHelper.Write(doc, node2, StringTable.Get(1338), this.BindColumn, vector);
 			// A non-empty name gets a new Guid only if it has none yet, so the ID stays the same
 			// across repeated saves. An empty name clears the ID.
 			if (this.BindControl.Length > 0 == true)
@@ -282,8 +282,8 @@ namespace A
 			{
 				this.BindColumnID = System.Guid.Empty;
 			}
-			OX.AZ(doc, node2, StringTable.Get(1351), this.BindControlID.ToString());
-			OX.AZ(doc, node2, StringTable.Get(1368), this.BindColumnID.ToString());
+			XmlHelper.Write(doc, node2, StringTable.Get(1351), this.BindControlID.ToString());
+			XmlHelper.Write(doc, node2, StringTable.Get(1368), this.BindColumnID.ToString());
 		}
 		/// <summary>
 		/// The model is stored before anything is read, so later draws can resolve image names
@@ -307,40 +307,40 @@ namespace A
 		private void LoadProperties(XmlNode node, string filePath)
 		{
 			object obj = null;
-			obj = OX.AZ(node, StringTable.Get(1112));
+			obj = XmlHelper.Read(node, StringTable.Get(1112));
 			this.CandidateType = (obj as string);
-			obj = OX.AZ(node, StringTable.Get(1135));
+			obj = XmlHelper.Read(node, StringTable.Get(1135));
 			this.ControlName = (obj as string);
-			obj = OX.AZ(node, StringTable.Get(1162));
+			obj = XmlHelper.Read(node, StringTable.Get(1162));
 			this.Text = (obj as string);
-			obj = OX.AZ(node, StringTable.Get(1185));
+			obj = XmlHelper.Read(node, StringTable.Get(1185));
 			string s_Width = obj as string;
 			this.Width = int.Parse(s_Width);
-			obj = OX.AZ(node, StringTable.Get(1210));
+			obj = XmlHelper.Read(node, StringTable.Get(1210));
 			string s_Height = obj as string;
 			this.Height = int.Parse(s_Height);
-			obj = OX.AZ(node, StringTable.Get(1237));
+			obj = XmlHelper.Read(node, StringTable.Get(1237));
 			string s_IsAspectRatio = obj as string;
 			this.IsAspectRatio = bool.Parse(s_IsAspectRatio);
-			obj = OX.AZ(node, StringTable.Get(1256));
+			obj = XmlHelper.Read(node, StringTable.Get(1256));
 			string s_IsPicINCells = obj as string;
 			this.IsPicInCells = bool.Parse(s_IsPicINCells);
-			obj = OX.AZ(node, StringTable.Get(1277));
+			obj = XmlHelper.Read(node, StringTable.Get(1277));
 			string s_IsImageMap = obj as string;
 			this.IsImageMap = bool.Parse(s_IsImageMap);
-			obj = OX.AZ(node, StringTable.Get(1300));
+			obj = XmlHelper.Read(node, StringTable.Get(1300));
 			string s_IsHide = obj as string;
 			this.IsHide = bool.Parse(s_IsHide);
-			this.BindControl = OX.AZ(node, StringTable.Get(1325), filePath);
-			this.BindColumn = OX.AZ(node, StringTable.Get(1338), filePath);
+			this.BindControl = XmlHelper.ReadPath(node, StringTable.Get(1325), filePath);
+			this.BindColumn = XmlHelper.ReadPath(node, StringTable.Get(1338), filePath);
 			// A missing or unparseable ID is swallowed. The first ID may be set before the second
 			// one fails.
 			try
 			{
-				obj = OX.AZ(node, StringTable.Get(1351));
+				obj = XmlHelper.Read(node, StringTable.Get(1351));
 				string s_BindControlID = obj as string;
 				this.BindControlID = new System.Guid(s_BindControlID);
-				obj = OX.AZ(node, StringTable.Get(1368));
+				obj = XmlHelper.Read(node, StringTable.Get(1368));
 				string s_BindColumnID = obj as string;
 				this.BindColumnID = new System.Guid(s_BindColumnID);
 			}

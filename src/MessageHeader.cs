@@ -186,11 +186,11 @@ namespace A
 			XmlNode noded = node.SelectSingleNode(StringTable.Get(1));
 			this.Name = noded.InnerText;
 
-            this.ImagePath = OX.AZ(node, StringTable.Get(10)) as string;
+            this.ImagePath = XmlHelper.Read(node, StringTable.Get(10)) as string;
 
 			// AutoSize changes only when the attribute is present. Boolean.Parse accepts only
 			// "true" or "false" (case-insensitive) and throws FormatException on anything else.
-			string uses = OX.AZ(node, StringTable.Get(41)) as string;
+			string uses = XmlHelper.Read(node, StringTable.Get(41)) as string;
 			if (uses != null)
 			{
 				this.AutoSize = Boolean.Parse(uses);
@@ -199,14 +199,14 @@ namespace A
 			// The clip rectangle is read only when the use-image flag is present. In that case all
 			// four coordinates are required, because int.Parse throws on null or on non-numeric
 			// text.
-			string use = OX.AZ(node, StringTable.Get(60)) as string;
+			string use = XmlHelper.Read(node, StringTable.Get(60)) as string;
 			if (use != null)
 			{
 				this.UseImage = Boolean.Parse(use);
-				int x = int.Parse(OX.AZ(node, StringTable.Get(81)) as string);
-				int y = int.Parse(OX.AZ(node, StringTable.Get(98)) as string);
-				int width = int.Parse(OX.AZ(node, StringTable.Get(113)) as string);
-				int height = int.Parse(OX.AZ(node, StringTable.Get(132)) as string);
+				int x = int.Parse(XmlHelper.Read(node, StringTable.Get(81)) as string);
+				int y = int.Parse(XmlHelper.Read(node, StringTable.Get(98)) as string);
+				int width = int.Parse(XmlHelper.Read(node, StringTable.Get(113)) as string);
+				int height = int.Parse(XmlHelper.Read(node, StringTable.Get(132)) as string);
 				this.ClipRectangle = new Rectangle(x, y, width, height);
 			}
 
@@ -276,27 +276,27 @@ namespace A
 			XmlNode noded = node.SelectSingleNode(StringTable.Get(1));
 			this.Name = noded.InnerText;
 
-            string fileName = OX.AZ(node, StringTable.Get(10)) as string;
+            string fileName = XmlHelper.Read(node, StringTable.Get(10)) as string;
             // The path is the directory, then a separator string, then the file name. The bitmap
             // is opened at once, so a missing file throws here, before any container or element is
             // read.
             this.ImagePath = string.Concat(directory, StringTable.Get(359), fileName);
             Image image = new Bitmap(this.ImagePath);
 
-			string uses = OX.AZ(node, StringTable.Get(41)) as string;
+			string uses = XmlHelper.Read(node, StringTable.Get(41)) as string;
 			if (uses != null)
 			{
 				this.AutoSize = Boolean.Parse(uses);
 			}
 
-			string use = OX.AZ(node, StringTable.Get(60)) as string;
+			string use = XmlHelper.Read(node, StringTable.Get(60)) as string;
 			if (use != null)
 			{
 				this.UseImage = Boolean.Parse(use);
-				int x = int.Parse(OX.AZ(node, StringTable.Get(81)) as string);
-				int y = int.Parse(OX.AZ(node, StringTable.Get(98)) as string);
-				int width = int.Parse(OX.AZ(node, StringTable.Get(113)) as string);
-				int height = int.Parse(OX.AZ(node, StringTable.Get(132)) as string);
+				int x = int.Parse(XmlHelper.Read(node, StringTable.Get(81)) as string);
+				int y = int.Parse(XmlHelper.Read(node, StringTable.Get(98)) as string);
+				int width = int.Parse(XmlHelper.Read(node, StringTable.Get(113)) as string);
+				int height = int.Parse(XmlHelper.Read(node, StringTable.Get(132)) as string);
 				this.ClipRectangle = new Rectangle(x, y, width, height);
 			}
 

@@ -306,14 +306,14 @@ namespace A
             // Base fields are written first. The keys used here are the same ones Deserialize
             // reads, so any key change must be made in both places.
             base.Save(document, parent, options);
-            OX.AZ(document, parent, StringTable.Get(414), Mediathek, options);
-            OX.AZ(document, parent, StringTable.Get(437), EventParameter, options);
-            OX.AZ(document, parent, StringTable.Get(458), EventName, options);
-            OX.AZ(document, parent, StringTable.Get(483), StubImageName, options);
-            OX.AZ(document, parent, StringTable.Get(510), DirectoryPath, options);
-            OX.AZ(document, parent, StringTable.Get(547), My, options);
-            OX.AZ(document, parent, StringTable.Get(582), Delimiter, options);
-            OX.AZ(document, parent, StringTable.Get(621), Mediethek, options);
+            XmlHelper.Write(document, parent, StringTable.Get(414), Mediathek, options);
+            XmlHelper.Write(document, parent, StringTable.Get(437), EventParameter, options);
+            XmlHelper.Write(document, parent, StringTable.Get(458), EventName, options);
+            XmlHelper.Write(document, parent, StringTable.Get(483), StubImageName, options);
+            XmlHelper.Write(document, parent, StringTable.Get(510), DirectoryPath, options);
+            XmlHelper.Write(document, parent, StringTable.Get(547), My, options);
+            XmlHelper.Write(document, parent, StringTable.Get(582), Delimiter, options);
+            XmlHelper.Write(document, parent, StringTable.Get(621), Mediethek, options);
         }
 
         /// <summary>
@@ -345,14 +345,14 @@ namespace A
         /// <param name="filePath"></param>
         private void Deserialize(XmlNode node, string filePath)
         {
-            Mediathek = OX.AZ(node, StringTable.Get(414), filePath);
-            EventParameter = OX.AZ(node, StringTable.Get(437), filePath);
-            EventName = OX.AZ(node, StringTable.Get(458), filePath);
-            StubImageName = OX.AZ(node, StringTable.Get(483), filePath);
-            DirectoryPath = OX.AZ(node, StringTable.Get(510), filePath);
-            My = OX.AZ(node, StringTable.Get(547), filePath);
-            Delimiter = OX.AZ(node, StringTable.Get(582), filePath);
-            Mediethek = OX.AZ(node, StringTable.Get(621), filePath);
+            Mediathek = XmlHelper.ReadPath(node, StringTable.Get(414), filePath);
+            EventParameter = XmlHelper.ReadPath(node, StringTable.Get(437), filePath);
+            EventName = XmlHelper.ReadPath(node, StringTable.Get(458), filePath);
+            StubImageName = XmlHelper.ReadPath(node, StringTable.Get(483), filePath);
+            DirectoryPath = XmlHelper.ReadPath(node, StringTable.Get(510), filePath);
+            My = XmlHelper.ReadPath(node, StringTable.Get(547), filePath);
+            Delimiter = XmlHelper.ReadPath(node, StringTable.Get(582), filePath);
+            Mediethek = XmlHelper.ReadPath(node, StringTable.Get(621), filePath);
         }
 
         /// <summary>

@@ -88,7 +88,7 @@ namespace A
 		{
 			base.Save(doc, node, cx);
 
-			OX.AZ(doc, node, "PictureFileName", pictureFileName, cx);
+			XmlHelper.Write(doc, node, "PictureFileName", pictureFileName, cx);
 		}
 		public override void Load(XmlNode node, EXZ cx)
 		{
@@ -104,7 +104,7 @@ namespace A
 		}
 		void ReadPicture(XmlNode node, string dir)
 		{
-			pictureFileName = OX.AZ(node, "PictureFileName", dir);
+			pictureFileName = XmlHelper.ReadPath(node, "PictureFileName", dir);
 		}
 		public override BaseOleObject Clone()
 		{

@@ -150,7 +150,7 @@ namespace A
 		{
 			XmlNode node2 = node;
 			base.Save(doc, node2, vector);
-			OX.AZ(doc, node2, StringTable.Get(1385), this.ImagePath, vector);
+			XmlHelper.Write(doc, node2, StringTable.Get(1385), this.ImagePath, vector);
 		}
 		public override void Load(XmlNode node, EXZ xgdbModel)
 		{
@@ -164,7 +164,7 @@ namespace A
 		}
 		private void LoadProperties(XmlNode node, string filePath)
 		{
-			this.ImagePath = OX.AZ(node, StringTable.Get(1385), filePath);
+			this.ImagePath = XmlHelper.ReadPath(node, StringTable.Get(1385), filePath);
 		}
 		/// <summary>
 		/// The new instance starts with the constructor defaults, then the base fields and the

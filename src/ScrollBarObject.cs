@@ -247,11 +247,11 @@ namespace A
 		{
 			XmlNode node2 = node;
 			base.Save(doc, node2, vector);
-			OX.AZ(doc, node2, StringTable.Get(1550), this.TrackImage, vector);
-			OX.AZ(doc, node2, StringTable.Get(1569), this.ThumbImage, vector);
+			XmlHelper.Write(doc, node2, StringTable.Get(1550), this.TrackImage, vector);
+			XmlHelper.Write(doc, node2, StringTable.Get(1569), this.ThumbImage, vector);
 			// The arrow image is saved and loaded along with the rest, but Draw does not use it.
-			OX.AZ(doc, node2, StringTable.Get(1590), this.ArrowImage, vector);
-			OX.AZ(doc, node2, StringTable.Get(1629), this.IsVertical);
+			XmlHelper.Write(doc, node2, StringTable.Get(1590), this.ArrowImage, vector);
+			XmlHelper.Write(doc, node2, StringTable.Get(1629), this.IsVertical);
 		}
 		public override void Load(XmlNode node, EXZ xgdbModel)
 		{
@@ -265,10 +265,10 @@ namespace A
 		}
 		private void LoadProperties(XmlNode node, string filePath)
 		{
-			this.TrackImage = OX.AZ(node, StringTable.Get(1550), filePath);
-			this.ThumbImage = OX.AZ(node, StringTable.Get(1569), filePath);
-			this.ArrowImage = OX.AZ(node, StringTable.Get(1590), filePath);
-			object obj = OX.AZ(node, StringTable.Get(1629));
+			this.TrackImage = XmlHelper.ReadPath(node, StringTable.Get(1550), filePath);
+			this.ThumbImage = XmlHelper.ReadPath(node, StringTable.Get(1569), filePath);
+			this.ArrowImage = XmlHelper.ReadPath(node, StringTable.Get(1590), filePath);
+			object obj = XmlHelper.Read(node, StringTable.Get(1629));
 			string s_Vertical = obj as string;
 			// bool.Parse throws if the stored value is missing or not "True" or "False", and that
 			// aborts the load.

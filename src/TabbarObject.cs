@@ -164,14 +164,14 @@ namespace A
 		{
 			XmlNode node2 = node;
 			base.Save(doc, node2, vector);
-			OX.AZ(doc, node2, StringTable.Get(1093), this.BackColor);
+			XmlHelper.Write(doc, node2, StringTable.Get(1093), this.BackColor);
 			// The font uses key 1028 here, while TextObject uses 1410. Load reads the same key
 			// back, so the round trip matches.
-			OX.AZ(doc, node2, StringTable.Get(1028), this.Font);
-			OX.AZ(doc, node2, StringTable.Get(1037), this.ForeColor);
-			OX.AZ(doc, node2, StringTable.Get(1452), this.BackgroundImage, vector);
-			OX.AZ(doc, node2, StringTable.Get(1471), this.HighlightColor);
-			OX.AZ(doc, node2, StringTable.Get(1500), this.InactiveColor);
+			XmlHelper.Write(doc, node2, StringTable.Get(1028), this.Font);
+			XmlHelper.Write(doc, node2, StringTable.Get(1037), this.ForeColor);
+			XmlHelper.Write(doc, node2, StringTable.Get(1452), this.BackgroundImage, vector);
+			XmlHelper.Write(doc, node2, StringTable.Get(1471), this.HighlightColor);
+			XmlHelper.Write(doc, node2, StringTable.Get(1500), this.InactiveColor);
 		}
 		public override void Load(XmlNode node, EXZ xgdbModel)
 		{
@@ -185,12 +185,12 @@ namespace A
 		}
 		private void LoadProperties(XmlNode node, string filePath)
 		{
-			this.BackColor = OX.dl(node, StringTable.Get(1093));
-			this.Font = OX.dk(node, StringTable.Get(1028));
-			this.ForeColor = OX.dl(node, StringTable.Get(1037));
-			this.BackgroundImage = OX.AZ(node, StringTable.Get(1452), filePath);
-			this.HighlightColor = OX.dl(node, StringTable.Get(1471));
-			this.InactiveColor = OX.dl(node, StringTable.Get(1500));
+			this.BackColor = XmlHelper.ReadColor(node, StringTable.Get(1093));
+			this.Font = XmlHelper.ReadFont(node, StringTable.Get(1028));
+			this.ForeColor = XmlHelper.ReadColor(node, StringTable.Get(1037));
+			this.BackgroundImage = XmlHelper.ReadPath(node, StringTable.Get(1452), filePath);
+			this.HighlightColor = XmlHelper.ReadColor(node, StringTable.Get(1471));
+			this.InactiveColor = XmlHelper.ReadColor(node, StringTable.Get(1500));
 		}
 		/// <summary>
 		/// Titles are not copied; the new instance keeps its constructor defaults.

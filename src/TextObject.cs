@@ -108,10 +108,10 @@ namespace A
 		{
 			XmlNode node2 = node;
 			base.Save(doc, node2, vector);
-			OX.AZ(doc, node2, StringTable.Get(1037), this.ForeColor);
-			OX.AZ(doc, node2, StringTable.Get(1410), this.Font);
-			OX.AZ(doc, node2, StringTable.Get(1093), this.BackColor);
-			OX.AZ(doc, node2, StringTable.Get(1433), this.Alignment);
+			XmlHelper.Write(doc, node2, StringTable.Get(1037), this.ForeColor);
+			XmlHelper.Write(doc, node2, StringTable.Get(1410), this.Font);
+			XmlHelper.Write(doc, node2, StringTable.Get(1093), this.BackColor);
+			XmlHelper.Write(doc, node2, StringTable.Get(1433), this.Alignment);
 		}
 		public override void Load(XmlNode node, EXZ xgdbModel)
 		{
@@ -129,12 +129,12 @@ namespace A
 		/// </summary>
 		public void LoadProperties(XmlNode node, string filePath)
 		{
-			this.ForeColor = OX.dl(node, StringTable.Get(1037));
-			this.Font = OX.dk(node, StringTable.Get(1410));
-			this.BackColor = OX.dl(node, StringTable.Get(1093));
+			this.ForeColor = XmlHelper.ReadColor(node, StringTable.Get(1037));
+			this.Font = XmlHelper.ReadFont(node, StringTable.Get(1410));
+			this.BackColor = XmlHelper.ReadColor(node, StringTable.Get(1093));
 			try
 			{
-				object obj = OX.AZ(node, StringTable.Get(1433));
+				object obj = XmlHelper.Read(node, StringTable.Get(1433));
 				this.Alignment = (System.Drawing.StringAlignment)Enum.Parse(typeof(System.Drawing.StringAlignment), (string)obj, true);
 			}
 			catch

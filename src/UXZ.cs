@@ -2,7 +2,7 @@ using System;
 namespace A
 {
 	/// <summary>
-	/// Save report: OX.AZ hands every non-empty file name that a control saves to AZ.
+	/// Save report: XmlHelper.Write hands every non-empty file name that a control saves to AZ.
 	/// </summary>
 	public class UXZ
 	{

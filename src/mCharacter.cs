@@ -780,35 +780,35 @@ namespace A
         {
 
             base.Save(doc, node, pool);
-            OX.AZ(doc, node, StringTable.Get(1093), this.BackgroundColor);
-            OX.AZ(doc, node, StringTable.Get(10), this.BackgroundImage, pool);
-            OX.AZ(doc, node, StringTable.Get(1822), this.MaskImage, pool);
-            OX.AZ(doc, node, StringTable.Get(1841), this.NameFont);
-            OX.AZ(doc, node, StringTable.Get(1862), this.NameColor);
-            OX.AZ(doc, node, StringTable.Get(1893), this.TypeFont);
-            OX.AZ(doc, node, StringTable.Get(1910), this.TypeColor);
-            OX.AZ(doc, node, StringTable.Get(1937), this.TypeBackColor);
+            XmlHelper.Write(doc, node, StringTable.Get(1093), this.BackgroundColor);
+            XmlHelper.Write(doc, node, StringTable.Get(10), this.BackgroundImage, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(1822), this.MaskImage, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(1841), this.NameFont);
+            XmlHelper.Write(doc, node, StringTable.Get(1862), this.NameColor);
+            XmlHelper.Write(doc, node, StringTable.Get(1893), this.TypeFont);
+            XmlHelper.Write(doc, node, StringTable.Get(1910), this.TypeColor);
+            XmlHelper.Write(doc, node, StringTable.Get(1937), this.TypeBackColor);
 
-            OX.AZ(doc, node, StringTable.Get(1966), this.TypeText, pool);
-            OX.AZ(doc, node, StringTable.Get(2003), this.NameText, pool);
-            OX.AZ(doc, node, StringTable.Get(2042), this.Skill1, pool);
-            OX.AZ(doc, node, StringTable.Get(2059), this.Skill2, pool);
-            OX.AZ(doc, node, StringTable.Get(2094), this.HeadModel3D, pool);
-            OX.AZ(doc, node, StringTable.Get(2113), this.BodyModel3D, pool);
-            OX.AZ(doc, node, StringTable.Get(2150), this.LowerModel3D, pool);
-            OX.AZ(doc, node, StringTable.Get(2171), this.SideModel3D, pool);
-            OX.AZ(doc, node, StringTable.Get(2210), this.HeadModel, pool);
-            OX.AZ(doc, node, StringTable.Get(2225), this.SideModel, pool);
-            OX.AZ(doc, node, StringTable.Get(2250), this.BodyModel, pool);
-            OX.AZ(doc, node, StringTable.Get(2283), this.LowerModel, pool);
-            OX.AZ(doc, node, StringTable.Get(2302), this.Role2, pool);
-            OX.AZ(doc, node, StringTable.Get(2331), this.Role1, pool);
-            OX.AZ(doc, node, StringTable.Get(2368), this.PurpleBarImage, pool);
-            OX.AZ(doc, node, StringTable.Get(2379), this.BorderColor, pool);
-            OX.AZ(doc, node, StringTable.Get(2400), this.BorderImage, pool);
-            OX.AZ(doc, node, StringTable.Get(2429), this.ColumnImage, pool);
-            OX.AZ(doc, node, StringTable.Get(2462), this.ColumnTopImage, pool);
-            OX.AZ(doc, node, StringTable.Get(2501), this.ColumnBottomImage, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(1966), this.TypeText, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2003), this.NameText, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2042), this.Skill1, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2059), this.Skill2, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2094), this.HeadModel3D, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2113), this.BodyModel3D, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2150), this.LowerModel3D, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2171), this.SideModel3D, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2210), this.HeadModel, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2225), this.SideModel, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2250), this.BodyModel, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2283), this.LowerModel, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2302), this.Role2, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2331), this.Role1, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2368), this.PurpleBarImage, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2379), this.BorderColor, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2400), this.BorderImage, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2429), this.ColumnImage, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2462), this.ColumnTopImage, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2501), this.ColumnBottomImage, pool);
         }
 
         /// <summary>
@@ -837,35 +837,35 @@ namespace A
         /// <param name="poolKey">常量池</param>
         private void ReadProperties(System.Xml.XmlNode node, string poolKey)
         {
-            this.BackgroundColor = OX.dl(node, StringTable.Get(1093));
-            this.BackgroundImage =OX.AZ(node, StringTable.Get(10)) as string;
-            this.MaskImage =OX.AZ(node, StringTable.Get(1822)) as string;
-            this.NameFont = OX.dk(node, StringTable.Get(1841));
-            this.NameColor = OX.dl(node, StringTable.Get(1862));
-            this.TypeFont = OX.dk(node, StringTable.Get(1893));
-            this.TypeColor = OX.dl(node, StringTable.Get(1910));
-            this.TypeBackColor = OX.dl(node, StringTable.Get(1937));
+            this.BackgroundColor = XmlHelper.ReadColor(node, StringTable.Get(1093));
+            this.BackgroundImage =XmlHelper.Read(node, StringTable.Get(10)) as string;
+            this.MaskImage =XmlHelper.Read(node, StringTable.Get(1822)) as string;
+            this.NameFont = XmlHelper.ReadFont(node, StringTable.Get(1841));
+            this.NameColor = XmlHelper.ReadColor(node, StringTable.Get(1862));
+            this.TypeFont = XmlHelper.ReadFont(node, StringTable.Get(1893));
+            this.TypeColor = XmlHelper.ReadColor(node, StringTable.Get(1910));
+            this.TypeBackColor = XmlHelper.ReadColor(node, StringTable.Get(1937));
 
-            this.TypeText = OX.AZ(node, StringTable.Get(1966)) as string;
-            this.NameText = OX.AZ(node, StringTable.Get(2003)) as string;
-            this.Skill1 = OX.AZ(node, StringTable.Get(2042)) as string;
-            this.Skill2 = OX.AZ(node, StringTable.Get(2059)) as string;
-            this.HeadModel3D = OX.AZ(node, StringTable.Get(2094)) as string;
-            this.BodyModel3D = OX.AZ(node, StringTable.Get(2113)) as string;
-            this.LowerModel3D = OX.AZ(node, StringTable.Get(2150)) as string;
-            this.SideModel3D = OX.AZ(node, StringTable.Get(2171)) as string;
-            this.HeadModel = OX.AZ(node, StringTable.Get(2210)) as string;
-            this.SideModel = OX.AZ(node, StringTable.Get(2225)) as string;
-            this.BodyModel = OX.AZ(node, StringTable.Get(2250)) as string;
-            this.LowerModel = OX.AZ(node, StringTable.Get(2283)) as string;
-            this.Role2 = OX.AZ(node, StringTable.Get(2302)) as string;
-            this.Role1 = OX.AZ(node, StringTable.Get(2331)) as string;
-            this.PurpleBarImage = OX.AZ(node, StringTable.Get(2368)) as string;
-            this.BorderColor = OX.AZ(node, StringTable.Get(2379)) as string;
-            this.BorderImage = OX.AZ(node, StringTable.Get(2400)) as string;
-            this.ColumnImage = OX.AZ(node, StringTable.Get(2429)) as string;
-            this.ColumnTopImage = OX.AZ(node, StringTable.Get(2462)) as string;
-            this.ColumnBottomImage = OX.AZ(node, StringTable.Get(2501)) as string;
+            this.TypeText = XmlHelper.Read(node, StringTable.Get(1966)) as string;
+            this.NameText = XmlHelper.Read(node, StringTable.Get(2003)) as string;
+            this.Skill1 = XmlHelper.Read(node, StringTable.Get(2042)) as string;
+            this.Skill2 = XmlHelper.Read(node, StringTable.Get(2059)) as string;
+            this.HeadModel3D = XmlHelper.Read(node, StringTable.Get(2094)) as string;
+            this.BodyModel3D = XmlHelper.Read(node, StringTable.Get(2113)) as string;
+            this.LowerModel3D = XmlHelper.Read(node, StringTable.Get(2150)) as string;
+            this.SideModel3D = XmlHelper.Read(node, StringTable.Get(2171)) as string;
+            this.HeadModel = XmlHelper.Read(node, StringTable.Get(2210)) as string;
+            this.SideModel = XmlHelper.Read(node, StringTable.Get(2225)) as string;
+            this.BodyModel = XmlHelper.Read(node, StringTable.Get(2250)) as string;
+            this.LowerModel = XmlHelper.Read(node, StringTable.Get(2283)) as string;
+            this.Role2 = XmlHelper.Read(node, StringTable.Get(2302)) as string;
+            this.Role1 = XmlHelper.Read(node, StringTable.Get(2331)) as string;
+            this.PurpleBarImage = XmlHelper.Read(node, StringTable.Get(2368)) as string;
+            this.BorderColor = XmlHelper.Read(node, StringTable.Get(2379)) as string;
+            this.BorderImage = XmlHelper.Read(node, StringTable.Get(2400)) as string;
+            this.ColumnImage = XmlHelper.Read(node, StringTable.Get(2429)) as string;
+            this.ColumnTopImage = XmlHelper.Read(node, StringTable.Get(2462)) as string;
+            this.ColumnBottomImage = XmlHelper.Read(node, StringTable.Get(2501)) as string;
         }
 
         /// <summary>

@@ -323,9 +323,9 @@ namespace A
         {
             base.Save(doc, node, pool);
 
-            OX.AZ(doc, node, StringTable.Get(2546), this.BarImage, pool);
-            OX.AZ(doc, node, StringTable.Get(2561), this.BorderColor);
-            OX.AZ(doc, node, StringTable.Get(1629), (object)this.IsVertical);
+            XmlHelper.Write(doc, node, StringTable.Get(2546), this.BarImage, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2561), this.BorderColor);
+            XmlHelper.Write(doc, node, StringTable.Get(1629), (object)this.IsVertical);
         }
 
         /// <summary>
@@ -355,9 +355,9 @@ namespace A
         {
             // Only BarImage is resolved through the pool key. The other two values are read
             // directly.
-            this.BarImage = OX.AZ(node, StringTable.Get(2546), poolKey);
-            this.BorderColor = OX.dl(node, StringTable.Get(2561));
-            string value = OX.AZ(node, StringTable.Get(1629)) as string;
+            this.BarImage = XmlHelper.ReadPath(node, StringTable.Get(2546), poolKey);
+            this.BorderColor = XmlHelper.ReadColor(node, StringTable.Get(2561));
+            string value = XmlHelper.Read(node, StringTable.Get(1629)) as string;
             // bool.Parse throws when the entry is missing or is not "True"/"False" in any case, so
             // a file saved without this key cannot be loaded.
             this.IsVertical = bool.Parse(value);

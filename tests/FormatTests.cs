@@ -76,24 +76,24 @@ namespace A.Tests
                 XmlNode node = doc.AppendChild(doc.CreateElement("Values"));
                 Font font = new Font(SystemFonts.DefaultFont.FontFamily, 9.5f, FontStyle.Bold | FontStyle.Italic);
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
-                OX.AZ(doc, node, "Font", font);
-                OX.AZ(doc, node, "Color", Color.FromArgb(10, 20, 30, 40));
-                OX.AZ(doc, node, new ObjectPosition(-5, 6, 7));
-                OX.AZ(doc, node, "Plain", (object)42);
+                XmlHelper.Write(doc, node, "Font", font);
+                XmlHelper.Write(doc, node, "Color", Color.FromArgb(10, 20, 30, 40));
+                XmlHelper.Write(doc, node, new ObjectPosition(-5, 6, 7));
+                XmlHelper.Write(doc, node, "Plain", (object)42);
 
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-                Font read = OX.dk(node, "Font");
+                Font read = XmlHelper.ReadFont(node, "Font");
                 Assert.Equal(9.5f, read.Size);
                 Assert.True(read.Bold && read.Italic);
                 Assert.Equal(font.Name, read.Name);
-                Assert.Equal(Color.FromArgb(10, 20, 30, 40), OX.dl(node, "Color"));
-                ObjectPosition position = OX.AZ(node);
+                Assert.Equal(Color.FromArgb(10, 20, 30, 40), XmlHelper.ReadColor(node, "Color"));
+                ObjectPosition position = XmlHelper.ReadPosition(node);
                 Assert.Equal(new int[] { -5, 6, 7 }, new int[] { position.X, position.Y, position.Z });
-                Assert.Equal("42", OX.AZ(node, "Plain"));
+                Assert.Equal("42", XmlHelper.Read(node, "Plain"));
                 // A font written under a comma culture reads back under a point culture.
-                OX.AZ(doc, node, "Comma", font);
+                XmlHelper.Write(doc, node, "Comma", font);
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
-                Assert.Equal(9.5f, OX.dk(node, "Comma").Size);
+                Assert.Equal(9.5f, XmlHelper.ReadFont(node, "Comma").Size);
             }
             finally
             {
@@ -106,15 +106,15 @@ namespace A.Tests
         {
             XmlDocument doc = new XmlDocument();
             XmlNode node = doc.AppendChild(doc.CreateElement("Values"));
-            OX.AZ(doc, node, "File", (object)"pic.png");
-            OX.AZ(doc, node, "Empty", (object)string.Empty);
-            Assert.Equal("dir" + StringTable.Get(359) + "pic.png", OX.AZ(node, "File", "dir"));
-            Assert.Equal("pic.png", OX.AZ(node, "File", string.Empty));
-            Assert.Equal(string.Empty, OX.AZ(node, "Empty", "dir"));
-            Assert.Equal(string.Empty, OX.AZ(node, "None", "dir"));
-            Assert.Null(OX.AZ(node, "None"));
-            Assert.Null(OX.dk(node, "None"));
-            Assert.Equal(Color.Black, OX.dl(node, "None"));
+            XmlHelper.Write(doc, node, "File", (object)"pic.png");
+            XmlHelper.Write(doc, node, "Empty", (object)string.Empty);
+            Assert.Equal("dir" + StringTable.Get(359) + "pic.png", XmlHelper.ReadPath(node, "File", "dir"));
+            Assert.Equal("pic.png", XmlHelper.ReadPath(node, "File", string.Empty));
+            Assert.Equal(string.Empty, XmlHelper.ReadPath(node, "Empty", "dir"));
+            Assert.Equal(string.Empty, XmlHelper.ReadPath(node, "None", "dir"));
+            Assert.Null(XmlHelper.Read(node, "None"));
+            Assert.Null(XmlHelper.ReadFont(node, "None"));
+            Assert.Equal(Color.Black, XmlHelper.ReadColor(node, "None"));
         }
     }
 }

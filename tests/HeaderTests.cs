@@ -29,13 +29,13 @@ namespace A.Tests
         {
             XmlDocument doc = new XmlDocument();
             XmlNode root = doc.AppendChild(doc.CreateElement("Header"));
-            OX.AZ(doc, root, StringTable.Get(1), (object)"Main");
-            OX.AZ(doc, root, StringTable.Get(10), image, report);
-            OX.AZ(doc, root, StringTable.Get(41), (object)true);
-            OX.AZ(doc, root, StringTable.Get(60), (object)true);
+            XmlHelper.Write(doc, root, StringTable.Get(1), (object)"Main");
+            XmlHelper.Write(doc, root, StringTable.Get(10), image, report);
+            XmlHelper.Write(doc, root, StringTable.Get(41), (object)true);
+            XmlHelper.Write(doc, root, StringTable.Get(60), (object)true);
             int[] clip = { 81, 98, 113, 132 };
             for (int i = 0; i < clip.Length; i++)
-                OX.AZ(doc, root, StringTable.Get(clip[i]), (object)(i + 1));
+                XmlHelper.Write(doc, root, StringTable.Get(clip[i]), (object)(i + 1));
             XmlNode elements = root.AppendChild(doc.CreateElement(StringTable.Get(153)));
             foreach (BaseOleObject control in controls)
                 control.Save(doc, elements.AppendChild(doc.CreateElement(StringTable.Get(170))), report);

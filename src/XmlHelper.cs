@@ -7,15 +7,15 @@ using System.Globalization;
 namespace A {
 #region helper class to read / write XML format fonts, colors and filenames
 
-  public class OX {
-    private OX() {}
+  public class XmlHelper {
+    private XmlHelper() {}
 
   	/// <summary>
-  	/// Size goes through the fixed culture so it reads back with the same culture in dk on any
+  	/// Size goes through the fixed culture so it reads back with the same culture in ReadFont on any
   	/// machine; Bold and Italic use bool.ToString ("True"/"False"), which Boolean.Parse accepts.
   	/// </summary>
-  	public static void AZ(XmlDocument document, XmlNode parent, string elementName, Font value) {
-      IFormatProvider format = OX.CreateFormatCulture();
+  	public static void Write(XmlDocument document, XmlNode parent, string elementName, Font value) {
+      IFormatProvider format = XmlHelper.CreateFormatCulture();
       XmlNode element = document.CreateElement(elementName);
       XmlAttribute typeAttribute = document.CreateAttribute(StringTable.Get(2584));
 			typeAttribute.Value = typeof(Font).ToString();
@@ -39,7 +39,7 @@ namespace A {
       element.AppendChild(italicNode);
     }
 
-  	public static void AZ(XmlDocument document, XmlNode parent, string elementName, Color value) {
+  	public static void Write(XmlDocument document, XmlNode parent, string elementName, Color value) {
       XmlNode element = document.CreateElement(elementName);
       XmlAttribute typeAttribute = document.CreateAttribute(StringTable.Get(2584));
 			typeAttribute.Value = typeof(Color).ToString();
@@ -69,7 +69,7 @@ namespace A {
   	/// name is reported to the report's AZ member when it is non-null, even if the file exists; the
   	/// missing flag is set when the file does not exist.
   	/// </summary>
-  	public static void AZ(XmlDocument document, XmlNode parent, string elementName, string fileName, UXZ fileReport) {
+  	public static void Write(XmlDocument document, XmlNode parent, string elementName, string fileName, UXZ fileReport) {
       String Name = fileName;
       if ( Name != String.Empty ) {
 				Boolean fileMissing = false;
@@ -88,9 +88,9 @@ namespace A {
       if ( File.Exists(Name) ) {
         Name = new FileInfo(Name).Name;
       }
-      OX.AZ(document, parent, elementName, (object)Name);
+      XmlHelper.Write(document, parent, elementName, (object)Name);
     }
-  	public static void AZ(XmlDocument document, XmlNode parent, string elementName, object value) {
+  	public static void Write(XmlDocument document, XmlNode parent, string elementName, object value) {
       XmlNode element = document.CreateElement(elementName);
       XmlAttribute typeAttribute = document.CreateAttribute(StringTable.Get(2584));
 			typeAttribute.Value = value.GetType().ToString();
@@ -99,7 +99,7 @@ namespace A {
       parent.AppendChild(element);
     }
 
-  	public static void AZ(XmlDocument document, XmlNode parent, ObjectPosition value) {
+  	public static void Write(XmlDocument document, XmlNode parent, ObjectPosition value) {
       XmlNode element = document.CreateElement(StringTable.Get(1717));
       XmlAttribute typeAttribute = document.CreateAttribute(StringTable.Get(2584));
 			typeAttribute.Value = value.GetType().ToString();
@@ -124,8 +124,8 @@ namespace A {
     /// prefix is empty. A missing element or empty text gives String.Empty, never null. A null
     /// prefix throws only when text is non-empty.
     /// </summary>
-    public static String AZ(XmlNode node, String path, String prefix) {
-      String text = (String)OX.AZ(node, path);
+    public static String ReadPath(XmlNode node, String path, String prefix) {
+      String text = (String)XmlHelper.Read(node, path);
       if(text != null) {
         if(text.Length > 0) {
           if(prefix.Length > 0) {
@@ -140,7 +140,7 @@ namespace A {
     /// <summary>
     /// Returns null when path matches no node, otherwise the inner text as an object.
     /// </summary>
-    public static object AZ(XmlNode node, String path) {
+    public static object Read(XmlNode node, String path) {
       object result = null;
       XmlNode element = node.SelectSingleNode(path);
       if (element != null) {
@@ -153,7 +153,7 @@ namespace A {
     /// Expects the triple element directly under node; a missing element or child throws, and
     /// non-integer text fails in int.Parse.
     /// </summary>
-    public static ObjectPosition AZ(XmlNode node) {
+    public static ObjectPosition ReadPosition(XmlNode node) {
       XmlNode element = node.SelectSingleNode(StringTable.Get(1717));
       int first = int.Parse(element.SelectSingleNode(StringTable.Get(2662)).InnerText);
       int second = int.Parse(element.SelectSingleNode(StringTable.Get(2671)).InnerText);
@@ -191,11 +191,11 @@ namespace A {
 		/// Returns null when path matches nothing, but throws if the element lacks any of its four
 		/// children or their text will not parse.
 		/// </summary>
-		public static Font dk(XmlNode node, System.String path) {
+		public static Font ReadFont(XmlNode node, System.String path) {
 			Font result = null;
 			XmlNode element = node.SelectSingleNode(path);
 			if(element != null) {
-				IFormatProvider format = OX.CreateFormatCulture();
+				IFormatProvider format = XmlHelper.CreateFormatCulture();
 				System.String name = element.SelectSingleNode(StringTable.Get(1)).InnerText;
 				System.Single fontSize = float.Parse(element.SelectSingleNode(StringTable.Get(2593)).InnerText,format);
 				System.Boolean bold = Boolean.Parse(element.SelectSingleNode(StringTable.Get(2602)).InnerText);
@@ -212,7 +212,7 @@ namespace A {
 		/// A missing element yields black instead of null; values outside 0..255 make
 		/// Color.FromArgb throw.
 		/// </summary>
-		public static Color dl(XmlNode node, System.String path) {
+		public static Color ReadColor(XmlNode node, System.String path) {
 			Color result = Color.Black;
 			XmlNode element = node.SelectSingleNode(path);
 			if(element != null) {
