@@ -38,8 +38,8 @@ static class Program
         // Save: the header's own values, one Element node per control, two contact points.
         XmlDocument doc = new XmlDocument();
         XmlNode root = doc.AppendChild(doc.CreateElement("Header"));
-        UXZ report = new UXZ();
-        report.AZ = delegate (DXZ file) { Console.WriteLine("saved file {0} missing={1}", file.Name, file.AZ); };
+        SaveReport report = new SaveReport();
+        report.FileSaved = delegate (SavedFile file) { Console.WriteLine("saved file {0} missing={1}", file.Name, file.IsMissing); };
         XmlHelper.Write(doc, root, "Name", (object)"Example");
         XmlHelper.Write(doc, root, "ImagePath", a, report);
         XmlNode elements = root.AppendChild(doc.CreateElement("Elements"));
@@ -74,7 +74,7 @@ static class Program
                     entry.Write(File.ReadAllBytes(file), 0, (int)new FileInfo(file).Length);
         Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(dir, "empty")).FullName;
         Header fromZip = new Header();
-        fromZip.Load(loaded.DocumentElement, new EXZ(zip));
+        fromZip.Load(loaded.DocumentElement, new ResourceArchive(zip));
         Render(Path.Combine(dir, "archive.png"), (ControlObject[])fromZip.Elements.ToArray(typeof(ControlObject)), new ContactPoint[0]);
         Print(fromZip);
     }

@@ -62,7 +62,7 @@ namespace A
 		{
 			return this.outline.IsVisible(p);
 		}
-		public virtual void Save(XmlDocument doc, XmlNode node, UXZ vector)
+		public virtual void Save(XmlDocument doc, XmlNode node, SaveReport report)
 		{
 			XmlHelper.Write(doc, node, this.position);
 		}

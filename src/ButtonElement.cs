@@ -303,7 +303,7 @@ namespace A
                     }
                     else if (model != null)
                     {
-                        left = new Bitmap(model.AZ(leftIcon));
+                        left = new Bitmap(model.OpenRead(leftIcon));
                     }
                 }
 
@@ -315,7 +315,7 @@ namespace A
                     }
                     else if (model != null)
                     {
-                        right = new Bitmap(model.AZ(rightIcon));
+                        right = new Bitmap(model.OpenRead(rightIcon));
                     }
                 }
 
@@ -346,7 +346,7 @@ namespace A
                     }
                     else if (model != null)
                     {
-                        image = new Bitmap(model.AZ(backgroundImage));
+                        image = new Bitmap(model.OpenRead(backgroundImage));
                     }
 
                     if (image != null)
@@ -405,20 +405,20 @@ namespace A
         /// </summary>
         /// <param name="document"></param>
         /// <param name="parent"></param>
-        /// <param name="options"></param>
-        public override void Save(XmlDocument document, XmlNode parent, UXZ options)
+        /// <param name="report"></param>
+        public override void Save(XmlDocument document, XmlNode parent, SaveReport report)
         {
             // Base fields are written first. Every key here must match the key Deserialize reads.
-            base.Save(document, parent, options);
-            XmlHelper.Write(document, parent, StringTable.Get(710), BackgroundImage, options);
-            XmlHelper.Write(document, parent, StringTable.Get(753), LeftIcon, options);
-            XmlHelper.Write(document, parent, StringTable.Get(792), RightIcon, options);
-            XmlHelper.Write(document, parent, StringTable.Get(833), EventName, options);
-            XmlHelper.Write(document, parent, StringTable.Get(894), EventParameter, options);
-            XmlHelper.Write(document, parent, StringTable.Get(951), Mediathek, options);
+            base.Save(document, parent, report);
+            XmlHelper.Write(document, parent, StringTable.Get(710), BackgroundImage, report);
+            XmlHelper.Write(document, parent, StringTable.Get(753), LeftIcon, report);
+            XmlHelper.Write(document, parent, StringTable.Get(792), RightIcon, report);
+            XmlHelper.Write(document, parent, StringTable.Get(833), EventName, report);
+            XmlHelper.Write(document, parent, StringTable.Get(894), EventParameter, report);
+            XmlHelper.Write(document, parent, StringTable.Get(951), Mediathek, report);
 
             // The offsets, font and colours are written through separate XmlHelper.Write overloads
-            // that take no options argument.
+            // that take no report argument.
             XmlHelper.Write(document, parent, StringTable.Get(1010), (object)this.TextOffsetX);
             XmlHelper.Write(document, parent, StringTable.Get(1019), (object)this.TextOffsetY);
             XmlHelper.Write(document, parent, StringTable.Get(1028), this.TextFont);
@@ -431,7 +431,7 @@ namespace A
         /// Десириализировать данные элемента из XML.
         /// </summary>
         /// <param name="node"></param>
-        public override void Load(XmlNode node, EXZ resources)
+        public override void Load(XmlNode node, ResourceArchive resources)
         {
             base.Load(node, resources);
             Deserialize(node, string.Empty);

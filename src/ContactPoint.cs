@@ -169,7 +169,7 @@ namespace A
 			}
 		}
 
-		public override void Save(XmlDocument doc, XmlNode node, UXZ cx)
+		public override void Save(XmlDocument doc, XmlNode node, SaveReport report)
 		{
 			XmlNode nd1 = doc.CreateElement("ContactPoint");
 			node.AppendChild(nd1);

@@ -25,7 +25,7 @@ namespace A
 		private Guid bindControlID;
 		private Guid bindColumnID;
 		private bool isMarked;
-		protected EXZ model;
+		protected ResourceArchive model;
 		/// <summary>
 		/// Strings start empty and IDs start as Guid.Empty, so Save can read BindControl.Length
 		/// without a null check. Aspect ratio and pic-in-cells default to on.
@@ -47,7 +47,7 @@ namespace A
 			this.bindControlID = System.Guid.Empty;
 			this.bindColumnID = System.Guid.Empty;
 			this.isMarked = false;
-			this.model = (null as EXZ);
+			this.model = (null as ResourceArchive);
 		}
 		/// <summary>
 		/// Set only by the constructor. CopyTo leaves it alone, because each Clone builds its
@@ -207,7 +207,7 @@ namespace A
 		/// When Load is given a model, subclasses use it to read images whose path is not a file on
 		/// disk.
 		/// </summary>
-		internal EXZ Model
+		internal ResourceArchive Model
 		{
 			get
 			{
@@ -242,10 +242,10 @@ namespace A
 		/// Writes the base position first, then the control fields. Each binding ID is brought into
 		/// line with its binding name before it is written, so saving changes this object's state.
 		/// </summary>
-		public override void Save(XmlDocument doc, XmlNode node, UXZ vector)
+		public override void Save(XmlDocument doc, XmlNode node, SaveReport report)
 		{
 			XmlNode node2 = node;
-			base.Save(doc, node2, vector);
+			base.Save(doc, node2, report);
 			XmlHelper.Write(doc, node2, StringTable.Get(185), this.ControlType);
 			XmlHelper.Write(doc, node2, StringTable.Get(1112), this.CandidateType);
 			XmlHelper.Write(doc, node2, StringTable.Get(1135), this.ControlName);
@@ -256,8 +256,8 @@ namespace A
 			XmlHelper.Write(doc, node2, StringTable.Get(1256), this.IsPicInCells);
 			XmlHelper.Write(doc, node2, StringTable.Get(1277), this.IsImageMap);
 			XmlHelper.Write(doc, node2, StringTable.Get(1300), this.IsHide);
-			XmlHelper.Write(doc, node2, StringTable.Get(1325), this.BindControl, vector);
-			XmlHelper.Write(doc, node2, StringTable.Get(1338), this.BindColumn, vector);
+			XmlHelper.Write(doc, node2, StringTable.Get(1325), this.BindControl, report);
+			XmlHelper.Write(doc, node2, StringTable.Get(1338), this.BindColumn, report);
 			// A non-empty name gets a new Guid only if it has none yet, so the ID stays the same
 			// across repeated saves. An empty name clears the ID.
 			if (this.BindControl.Length > 0 == true)
@@ -289,9 +289,9 @@ namespace A
 		/// The model is stored before anything is read, so later draws can resolve image names
 		/// through it. The file path is empty, so paths are read as stored.
 		/// </summary>
-		public virtual void Load(XmlNode node, EXZ xgdbModel)
+		public virtual void Load(XmlNode node, ResourceArchive archive)
 		{
-			this.model = xgdbModel;
+			this.model = archive;
 			base.Load(node, string.Empty);
 			this.LoadProperties(node, string.Empty);
 		}

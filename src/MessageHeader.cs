@@ -179,7 +179,7 @@ namespace A
 		/// Создать объект на основа xml ноды.
 		/// </summary>
 		/// <param name="node">Xml нода.</param>
-		public void Load(XmlNode node, EXZ resources)
+		public void Load(XmlNode node, ResourceArchive resources)
 		{
 			// The name child must exist: SelectSingleNode returns null when it is missing, and
 			// reading InnerText then throws a NullReferenceException.

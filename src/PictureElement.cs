@@ -216,7 +216,7 @@ namespace A
             {
                 if (!System.IO.File.Exists(Mediathek))
                 {
-                    System.IO.MemoryStream mstreamImage = model.AZ(Mediathek);
+                    System.IO.MemoryStream mstreamImage = model.OpenRead(Mediathek);
                     image = new Bitmap(mstreamImage);
                 }
                 else
@@ -254,7 +254,7 @@ namespace A
             {
                 if (!System.IO.File.Exists(Mediathek))
                 {
-                    System.IO.MemoryStream mstreamImage = model.AZ(Mediathek);
+                    System.IO.MemoryStream mstreamImage = model.OpenRead(Mediathek);
                     image = new Bitmap(mstreamImage);
                 }
                 else
@@ -300,27 +300,27 @@ namespace A
         /// </summary>
         /// <param name="document"></param>
         /// <param name="parent"></param>
-        /// <param name="options"></param>
-        public override void Save(XmlDocument document, XmlNode parent, UXZ options)
+        /// <param name="report"></param>
+        public override void Save(XmlDocument document, XmlNode parent, SaveReport report)
         {
             // Base fields are written first. The keys used here are the same ones Deserialize
             // reads, so any key change must be made in both places.
-            base.Save(document, parent, options);
-            XmlHelper.Write(document, parent, StringTable.Get(414), Mediathek, options);
-            XmlHelper.Write(document, parent, StringTable.Get(437), EventParameter, options);
-            XmlHelper.Write(document, parent, StringTable.Get(458), EventName, options);
-            XmlHelper.Write(document, parent, StringTable.Get(483), StubImageName, options);
-            XmlHelper.Write(document, parent, StringTable.Get(510), DirectoryPath, options);
-            XmlHelper.Write(document, parent, StringTable.Get(547), My, options);
-            XmlHelper.Write(document, parent, StringTable.Get(582), Delimiter, options);
-            XmlHelper.Write(document, parent, StringTable.Get(621), Mediethek, options);
+            base.Save(document, parent, report);
+            XmlHelper.Write(document, parent, StringTable.Get(414), Mediathek, report);
+            XmlHelper.Write(document, parent, StringTable.Get(437), EventParameter, report);
+            XmlHelper.Write(document, parent, StringTable.Get(458), EventName, report);
+            XmlHelper.Write(document, parent, StringTable.Get(483), StubImageName, report);
+            XmlHelper.Write(document, parent, StringTable.Get(510), DirectoryPath, report);
+            XmlHelper.Write(document, parent, StringTable.Get(547), My, report);
+            XmlHelper.Write(document, parent, StringTable.Get(582), Delimiter, report);
+            XmlHelper.Write(document, parent, StringTable.Get(621), Mediethek, report);
         }
 
         /// <summary>
         /// Десириализировать данные элемента из XML.
         /// </summary>
         /// <param name="node"></param>
-        public override void Load(XmlNode node, EXZ resources)
+        public override void Load(XmlNode node, ResourceArchive resources)
         {
             base.Load(node, resources);
             // Resource-based loading has no directory, so an empty string is passed as the file

@@ -43,7 +43,7 @@ namespace A
 				if (File.Exists(pictureFileName))
 					bmp = new Bitmap(pictureFileName);
 				else if (model != null)
-					bmp = new Bitmap(model.AZ(pictureFileName));
+					bmp = new Bitmap(model.OpenRead(pictureFileName));
 
 				if (bmp != null)
 				{
@@ -84,15 +84,15 @@ namespace A
 			UpdateOutline();
 		}
 
-		public override void Save(XmlDocument doc, XmlNode node, UXZ cx)
+		public override void Save(XmlDocument doc, XmlNode node, SaveReport report)
 		{
-			base.Save(doc, node, cx);
+			base.Save(doc, node, report);
 
-			XmlHelper.Write(doc, node, "PictureFileName", pictureFileName, cx);
+			XmlHelper.Write(doc, node, "PictureFileName", pictureFileName, report);
 		}
-		public override void Load(XmlNode node, EXZ cx)
+		public override void Load(XmlNode node, ResourceArchive archive)
 		{
-			base.Load(node, cx);
+			base.Load(node, archive);
 
 			this.ReadPicture(node, "");
 		}

@@ -59,7 +59,7 @@ namespace A
 					// set.
 					if (this.model != null)
 					{
-						System.IO.Stream stream = this.model.AZ(this.imagePath);
+						System.IO.Stream stream = this.model.OpenRead(this.imagePath);
 						bmp = new System.Drawing.Bitmap(stream);
 					}
 				}
@@ -100,7 +100,7 @@ namespace A
 				{
 					if (System.IO.File.Exists(this.imagePath) || this.model != null)
 					{
-						System.Drawing.Bitmap bmp = System.IO.File.Exists(this.imagePath) ? new System.Drawing.Bitmap(this.imagePath) : new System.Drawing.Bitmap(this.model.AZ(this.imagePath));
+						System.Drawing.Bitmap bmp = System.IO.File.Exists(this.imagePath) ? new System.Drawing.Bitmap(this.imagePath) : new System.Drawing.Bitmap(this.model.OpenRead(this.imagePath));
 						width = bmp.Width;
 						height = bmp.Height;
 						bmp.Dispose();
@@ -128,7 +128,7 @@ namespace A
 					{
 						if (this.model != null)
 						{
-							System.IO.Stream stream = this.model.AZ(this.imagePath);
+							System.IO.Stream stream = this.model.OpenRead(this.imagePath);
 							bmp = new System.Drawing.Bitmap(stream);
 						}
 					}
@@ -146,15 +146,15 @@ namespace A
 			base.Position.Y = iptY - height / 2 + ElementConstants.ElementOffset;
 			this.UpdateOutline();
 		}
-		public override void Save(XmlDocument doc, XmlNode node, UXZ vector)
+		public override void Save(XmlDocument doc, XmlNode node, SaveReport report)
 		{
 			XmlNode node2 = node;
-			base.Save(doc, node2, vector);
-			XmlHelper.Write(doc, node2, StringTable.Get(1385), this.ImagePath, vector);
+			base.Save(doc, node2, report);
+			XmlHelper.Write(doc, node2, StringTable.Get(1385), this.ImagePath, report);
 		}
-		public override void Load(XmlNode node, EXZ xgdbModel)
+		public override void Load(XmlNode node, ResourceArchive archive)
 		{
-			base.Load(node, xgdbModel);
+			base.Load(node, archive);
 			this.LoadProperties(node, string.Empty);
 		}
 		public override void Load(XmlNode node, string filePath)

@@ -89,7 +89,7 @@ namespace A
 					{
 						if (this.model != null)
 						{
-							System.IO.Stream stream = this.model.AZ(this.trackImage);
+							System.IO.Stream stream = this.model.OpenRead(this.trackImage);
 							img = new System.Drawing.Bitmap(stream);
 						}
 					}
@@ -118,7 +118,7 @@ namespace A
 					{
 						if (this.model != null)
 						{
-							System.IO.Stream stream = this.model.AZ(this.thumbImage);
+							System.IO.Stream stream = this.model.OpenRead(this.thumbImage);
 							img = new System.Drawing.Bitmap(stream);
 						}
 					}
@@ -166,7 +166,7 @@ namespace A
 					{
 						if (this.model != null)
 						{
-							System.IO.Stream stream = this.model.AZ(this.trackImage);
+							System.IO.Stream stream = this.model.OpenRead(this.trackImage);
 							img = new System.Drawing.Bitmap(stream);
 						}
 					}
@@ -196,7 +196,7 @@ namespace A
 					{
 						if (this.model != null)
 						{
-							System.IO.Stream stream = this.model.AZ(this.thumbImage);
+							System.IO.Stream stream = this.model.OpenRead(this.thumbImage);
 							img = new System.Drawing.Bitmap(stream);
 						}
 					}
@@ -243,19 +243,19 @@ namespace A
 			base.Position.Y = iptY - base.Height / 2 + ElementConstants.ElementOffset;
 			this.UpdateOutline();
 		}
-		public override void Save(XmlDocument doc, XmlNode node, UXZ vector)
+		public override void Save(XmlDocument doc, XmlNode node, SaveReport report)
 		{
 			XmlNode node2 = node;
-			base.Save(doc, node2, vector);
-			XmlHelper.Write(doc, node2, StringTable.Get(1550), this.TrackImage, vector);
-			XmlHelper.Write(doc, node2, StringTable.Get(1569), this.ThumbImage, vector);
+			base.Save(doc, node2, report);
+			XmlHelper.Write(doc, node2, StringTable.Get(1550), this.TrackImage, report);
+			XmlHelper.Write(doc, node2, StringTable.Get(1569), this.ThumbImage, report);
 			// The arrow image is saved and loaded along with the rest, but Draw does not use it.
-			XmlHelper.Write(doc, node2, StringTable.Get(1590), this.ArrowImage, vector);
+			XmlHelper.Write(doc, node2, StringTable.Get(1590), this.ArrowImage, report);
 			XmlHelper.Write(doc, node2, StringTable.Get(1629), this.IsVertical);
 		}
-		public override void Load(XmlNode node, EXZ xgdbModel)
+		public override void Load(XmlNode node, ResourceArchive archive)
 		{
-			base.Load(node, xgdbModel);
+			base.Load(node, archive);
 			this.LoadProperties(node, string.Empty);
 		}
 		public override void Load(XmlNode node, string filePath)

@@ -118,7 +118,7 @@ namespace A
 				{
 					if (this.model != null)
 					{
-						System.IO.Stream stream = this.model.AZ(this.backgroundImage);
+						System.IO.Stream stream = this.model.OpenRead(this.backgroundImage);
 						img = new System.Drawing.Bitmap(stream);
 					}
 				}
@@ -160,22 +160,22 @@ namespace A
 			base.Position.Y = iptY - base.Height / 2 + ElementConstants.ElementOffset;
 			this.UpdateOutline();
 		}
-		public override void Save(XmlDocument doc, XmlNode node, UXZ vector)
+		public override void Save(XmlDocument doc, XmlNode node, SaveReport report)
 		{
 			XmlNode node2 = node;
-			base.Save(doc, node2, vector);
+			base.Save(doc, node2, report);
 			XmlHelper.Write(doc, node2, StringTable.Get(1093), this.BackColor);
 			// The font uses key 1028 here, while TextObject uses 1410. Load reads the same key
 			// back, so the round trip matches.
 			XmlHelper.Write(doc, node2, StringTable.Get(1028), this.Font);
 			XmlHelper.Write(doc, node2, StringTable.Get(1037), this.ForeColor);
-			XmlHelper.Write(doc, node2, StringTable.Get(1452), this.BackgroundImage, vector);
+			XmlHelper.Write(doc, node2, StringTable.Get(1452), this.BackgroundImage, report);
 			XmlHelper.Write(doc, node2, StringTable.Get(1471), this.HighlightColor);
 			XmlHelper.Write(doc, node2, StringTable.Get(1500), this.InactiveColor);
 		}
-		public override void Load(XmlNode node, EXZ xgdbModel)
+		public override void Load(XmlNode node, ResourceArchive archive)
 		{
-			base.Load(node, xgdbModel);
+			base.Load(node, archive);
 			this.LoadProperties(node, string.Empty);
 		}
 		public override void Load(XmlNode node, string filePath)

@@ -104,18 +104,18 @@ namespace A
 			base.Position.Y = iptY - base.Height / 2 + ElementConstants.ElementOffset;
 			this.UpdateOutline();
 		}
-		public override void Save(XmlDocument doc, XmlNode node, UXZ vector)
+		public override void Save(XmlDocument doc, XmlNode node, SaveReport report)
 		{
 			XmlNode node2 = node;
-			base.Save(doc, node2, vector);
+			base.Save(doc, node2, report);
 			XmlHelper.Write(doc, node2, StringTable.Get(1037), this.ForeColor);
 			XmlHelper.Write(doc, node2, StringTable.Get(1410), this.Font);
 			XmlHelper.Write(doc, node2, StringTable.Get(1093), this.BackColor);
 			XmlHelper.Write(doc, node2, StringTable.Get(1433), this.Alignment);
 		}
-		public override void Load(XmlNode node, EXZ xgdbModel)
+		public override void Load(XmlNode node, ResourceArchive archive)
 		{
-			base.Load(node, xgdbModel);
+			base.Load(node, archive);
 			this.LoadProperties(node, string.Empty);
 		}
 		public override void Load(XmlNode node, string filePath)

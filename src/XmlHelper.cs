@@ -66,21 +66,21 @@ namespace A {
 
   	/// <summary>
   	/// Writes a file name as a plain object element holding only the file's short name. A non-empty
-  	/// name is reported to the report's AZ member when it is non-null, even if the file exists; the
-  	/// missing flag is set when the file does not exist.
+  	/// name is reported to the report's FileSaved member when it is non-null, even if the file
+  	/// exists; the missing flag is set when the file does not exist.
   	/// </summary>
-  	public static void Write(XmlDocument document, XmlNode parent, string elementName, string fileName, UXZ fileReport) {
+  	public static void Write(XmlDocument document, XmlNode parent, string elementName, string fileName, SaveReport fileReport) {
       String Name = fileName;
       if ( Name != String.Empty ) {
 				Boolean fileMissing = false;
-				if ( !File.Exists(Name) && (object)fileReport.AZ != null ) {
+				if ( !File.Exists(Name) && (object)fileReport.FileSaved != null ) {
 					fileMissing = true;
 				}
 				
-				DXZ dataValue = new DXZ(Name);
-				dataValue.AZ = fileMissing;
-				if ( (object)fileReport.AZ != null ) {
-					fileReport.AZ(dataValue);
+				SavedFile dataValue = new SavedFile(Name);
+				dataValue.IsMissing = fileMissing;
+				if ( (object)fileReport.FileSaved != null ) {
+					fileReport.FileSaved(dataValue);
 				}
       }
       // Trimming to the short name happens only for existing files, so a missing file keeps its

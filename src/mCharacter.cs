@@ -391,7 +391,7 @@ namespace A
                 }
                 else if (model != null)
                 {
-                    backImage = new System.Drawing.Bitmap(model.AZ(this.backgroundImage));
+                    backImage = new System.Drawing.Bitmap(model.OpenRead(this.backgroundImage));
                 }
                 if (backImage != null)
                 {
@@ -415,7 +415,7 @@ namespace A
                 }
                 else if (model != null)
                 {
-                    mask = new System.Drawing.Bitmap(model.AZ(this.maskImage));
+                    mask = new System.Drawing.Bitmap(model.OpenRead(this.maskImage));
                 }
                 // The mask is anchored to the bottom-right corner, just left of the side column.
                 // For example, with a 200 by 300 box, a 16 px column and a 60 by 40 mask, it is
@@ -479,7 +479,7 @@ namespace A
                 }
                 else if (model != null)
                 {
-                    img = new Bitmap(model.AZ(columnTopImage));
+                    img = new Bitmap(model.OpenRead(columnTopImage));
                 }
 
                 Image img1 = null;
@@ -489,7 +489,7 @@ namespace A
                 }
                 else if (model != null)
                 {
-                    img1 = new Bitmap(model.AZ(this.columnBottomImage));
+                    img1 = new Bitmap(model.OpenRead(this.columnBottomImage));
                 }
 
                 Image img2 = null;
@@ -499,7 +499,7 @@ namespace A
                 }
                 else if (model != null)
                 {
-                    img2 = new Bitmap(model.AZ(this.columnImage));
+                    img2 = new Bitmap(model.OpenRead(this.columnImage));
                 }
                 if (img2 != null && img != null && img1 != null)
                 {
@@ -548,7 +548,7 @@ namespace A
                 }
                 else if (model != null)
                 {
-                    img2 = new Bitmap(model.AZ(headModel));
+                    img2 = new Bitmap(model.OpenRead(headModel));
                 }
                 if (img2 != null)
                 {
@@ -572,7 +572,7 @@ namespace A
                 }
                 else if (model != null)
                 {
-                    img2 = new Bitmap(model.AZ(lowerModel));
+                    img2 = new Bitmap(model.OpenRead(lowerModel));
                 }
                 if (img2 != null)
                 {
@@ -597,7 +597,7 @@ namespace A
                 }
                 else if (model != null)
                 {
-                    img2 = new Bitmap(model.AZ(purpleBarImage));
+                    img2 = new Bitmap(model.OpenRead(purpleBarImage));
                 }
 
                 if (img2 != null)
@@ -659,7 +659,7 @@ namespace A
                 }
                 else if (model != null)
                 {
-                    img2 = new Bitmap(model.AZ(headModel));
+                    img2 = new Bitmap(model.OpenRead(headModel));
                 }
                 if (img2 != null)
                 {
@@ -683,7 +683,7 @@ namespace A
                 }
                 else if (model != null)
                 {
-                    img2 = new Bitmap(model.AZ(this.lowerModel));
+                    img2 = new Bitmap(model.OpenRead(this.lowerModel));
                 }
                 if (img2 != null)
                 {
@@ -708,7 +708,7 @@ namespace A
                 }
                 else if (model != null)
                 {
-                    img2 = new Bitmap(model.AZ(this.purpleBarImage));
+                    img2 = new Bitmap(model.OpenRead(this.purpleBarImage));
                 }
                 if (img2 != null)
                 {
@@ -732,7 +732,7 @@ namespace A
                 }
                 else if (model != null)
                 {
-                    img2 = new Bitmap(model.AZ(this.columnImage));
+                    img2 = new Bitmap(model.OpenRead(this.columnImage));
                 }
                 if (img2 != null)
                 {
@@ -776,66 +776,66 @@ namespace A
         /// </summary>
         /// <param name="doc">XML文档</param>
         /// <param name="node">XML节点</param>
-        public override void Save(System.Xml.XmlDocument doc, System.Xml.XmlNode node, UXZ pool)
+        public override void Save(System.Xml.XmlDocument doc, System.Xml.XmlNode node, SaveReport report)
         {
 
-            base.Save(doc, node, pool);
+            base.Save(doc, node, report);
             XmlHelper.Write(doc, node, StringTable.Get(1093), this.BackgroundColor);
-            XmlHelper.Write(doc, node, StringTable.Get(10), this.BackgroundImage, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(1822), this.MaskImage, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(10), this.BackgroundImage, report);
+            XmlHelper.Write(doc, node, StringTable.Get(1822), this.MaskImage, report);
             XmlHelper.Write(doc, node, StringTable.Get(1841), this.NameFont);
             XmlHelper.Write(doc, node, StringTable.Get(1862), this.NameColor);
             XmlHelper.Write(doc, node, StringTable.Get(1893), this.TypeFont);
             XmlHelper.Write(doc, node, StringTable.Get(1910), this.TypeColor);
             XmlHelper.Write(doc, node, StringTable.Get(1937), this.TypeBackColor);
 
-            XmlHelper.Write(doc, node, StringTable.Get(1966), this.TypeText, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(2003), this.NameText, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(2042), this.Skill1, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(2059), this.Skill2, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(2094), this.HeadModel3D, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(2113), this.BodyModel3D, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(2150), this.LowerModel3D, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(2171), this.SideModel3D, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(2210), this.HeadModel, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(2225), this.SideModel, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(2250), this.BodyModel, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(2283), this.LowerModel, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(2302), this.Role2, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(2331), this.Role1, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(2368), this.PurpleBarImage, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(2379), this.BorderColor, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(2400), this.BorderImage, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(2429), this.ColumnImage, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(2462), this.ColumnTopImage, pool);
-            XmlHelper.Write(doc, node, StringTable.Get(2501), this.ColumnBottomImage, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(1966), this.TypeText, report);
+            XmlHelper.Write(doc, node, StringTable.Get(2003), this.NameText, report);
+            XmlHelper.Write(doc, node, StringTable.Get(2042), this.Skill1, report);
+            XmlHelper.Write(doc, node, StringTable.Get(2059), this.Skill2, report);
+            XmlHelper.Write(doc, node, StringTable.Get(2094), this.HeadModel3D, report);
+            XmlHelper.Write(doc, node, StringTable.Get(2113), this.BodyModel3D, report);
+            XmlHelper.Write(doc, node, StringTable.Get(2150), this.LowerModel3D, report);
+            XmlHelper.Write(doc, node, StringTable.Get(2171), this.SideModel3D, report);
+            XmlHelper.Write(doc, node, StringTable.Get(2210), this.HeadModel, report);
+            XmlHelper.Write(doc, node, StringTable.Get(2225), this.SideModel, report);
+            XmlHelper.Write(doc, node, StringTable.Get(2250), this.BodyModel, report);
+            XmlHelper.Write(doc, node, StringTable.Get(2283), this.LowerModel, report);
+            XmlHelper.Write(doc, node, StringTable.Get(2302), this.Role2, report);
+            XmlHelper.Write(doc, node, StringTable.Get(2331), this.Role1, report);
+            XmlHelper.Write(doc, node, StringTable.Get(2368), this.PurpleBarImage, report);
+            XmlHelper.Write(doc, node, StringTable.Get(2379), this.BorderColor, report);
+            XmlHelper.Write(doc, node, StringTable.Get(2400), this.BorderImage, report);
+            XmlHelper.Write(doc, node, StringTable.Get(2429), this.ColumnImage, report);
+            XmlHelper.Write(doc, node, StringTable.Get(2462), this.ColumnTopImage, report);
+            XmlHelper.Write(doc, node, StringTable.Get(2501), this.ColumnBottomImage, report);
         }
 
         /// <summary>
         /// 从指定XML节点中读取属性
         /// </summary>
         /// <param name="node">XML节点</param>
-        public override void Load(System.Xml.XmlNode node, EXZ context)
+        public override void Load(System.Xml.XmlNode node, ResourceArchive archive)
         {
             // Both overloads read the same property set. Only the base call differs: this one
-            // reads through a context, and ReadProperties gets an empty pool key.
-            base.Load(node, context);
+            // reads through an archive, and ReadProperties gets an empty directory.
+            base.Load(node, archive);
             this.ReadProperties(node, string.Empty);
         }
 
-        public override void Load(System.Xml.XmlNode node, string poolKey)
+        public override void Load(System.Xml.XmlNode node, string directory)
         {
-            base.Load(node, poolKey);
+            base.Load(node, directory);
 
-            this.ReadProperties(node, poolKey);
+            this.ReadProperties(node, directory);
         }
 
         /// <summary>
         /// 从指定XML节点中读取属性
         /// </summary>
         /// <param name="node">XML节点</param>
-        /// <param name="poolKey">常量池</param>
-        private void ReadProperties(System.Xml.XmlNode node, string poolKey)
+        /// <param name="directory">目录</param>
+        private void ReadProperties(System.Xml.XmlNode node, string directory)
         {
             this.BackgroundColor = XmlHelper.ReadColor(node, StringTable.Get(1093));
             this.BackgroundImage =XmlHelper.Read(node, StringTable.Get(10)) as string;

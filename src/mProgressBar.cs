@@ -110,7 +110,7 @@ namespace A
                     }
                     else if (model != null)
                     {
-                        image = new System.Drawing.Bitmap(model.AZ(this.barImage));
+                        image = new System.Drawing.Bitmap(model.OpenRead(this.barImage));
                     }
                     if (image != null)
                     {
@@ -159,7 +159,7 @@ namespace A
                     }
                     else if (model != null)
                     {
-                        image = new System.Drawing.Bitmap(model.AZ(this.barImage));
+                        image = new System.Drawing.Bitmap(model.OpenRead(this.barImage));
                     }
                     if (image != null)
                     {
@@ -206,7 +206,7 @@ namespace A
                     }
                     else if (model != null)
                     {
-                        image = new System.Drawing.Bitmap(model.AZ(this.barImage));
+                        image = new System.Drawing.Bitmap(model.OpenRead(this.barImage));
                     }
                     if (image != null)
                     {
@@ -252,7 +252,7 @@ namespace A
                     }
                     else if (model != null)
                     {
-                        image = new System.Drawing.Bitmap(model.AZ(this.barImage));
+                        image = new System.Drawing.Bitmap(model.OpenRead(this.barImage));
                     }
                     if (image != null)
                     {
@@ -319,11 +319,11 @@ namespace A
         /// </summary>
         /// <param name="doc">XML文档</param>
         /// <param name="node">XML节点</param>
-        public override void Save(XmlDocument doc, System.Xml.XmlNode node, UXZ pool)
+        public override void Save(XmlDocument doc, System.Xml.XmlNode node, SaveReport report)
         {
-            base.Save(doc, node, pool);
+            base.Save(doc, node, report);
 
-            XmlHelper.Write(doc, node, StringTable.Get(2546), this.BarImage, pool);
+            XmlHelper.Write(doc, node, StringTable.Get(2546), this.BarImage, report);
             XmlHelper.Write(doc, node, StringTable.Get(2561), this.BorderColor);
             XmlHelper.Write(doc, node, StringTable.Get(1629), (object)this.IsVertical);
         }
@@ -332,30 +332,30 @@ namespace A
         /// 从指定XML节点中读取属性
         /// </summary>
         /// <param name="node">XML节点</param>
-        public override void Load(System.Xml.XmlNode node, EXZ context)
+        public override void Load(System.Xml.XmlNode node, ResourceArchive archive)
         {
-            base.Load(node, context);
+            base.Load(node, archive);
 
             ReadProperties(node, string.Empty);
         }
 
-        public override void Load(System.Xml.XmlNode node, string poolKey)
+        public override void Load(System.Xml.XmlNode node, string directory)
         {
-            base.Load(node, poolKey);
+            base.Load(node, directory);
 
-            ReadProperties(node, poolKey);
+            ReadProperties(node, directory);
         }
 
         /// <summary>
         /// 从指定XML节点中读取属性
         /// </summary>
         /// <param name="node">XML节点</param>
-        /// <param name="poolKey">常量池</param>
-        private void ReadProperties(System.Xml.XmlNode node, string poolKey)
+        /// <param name="directory">目录</param>
+        private void ReadProperties(System.Xml.XmlNode node, string directory)
         {
-            // Only BarImage is resolved through the pool key. The other two values are read
+            // Only BarImage is resolved through the directory. The other two values are read
             // directly.
-            this.BarImage = XmlHelper.ReadPath(node, StringTable.Get(2546), poolKey);
+            this.BarImage = XmlHelper.ReadPath(node, StringTable.Get(2546), directory);
             this.BorderColor = XmlHelper.ReadColor(node, StringTable.Get(2561));
             string value = XmlHelper.Read(node, StringTable.Get(1629)) as string;
             // bool.Parse throws when the entry is missing or is not "True"/"False" in any case, so

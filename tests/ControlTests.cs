@@ -295,7 +295,7 @@ namespace A.Tests
             Assert.Equal("Hero", fromDir.NameText);
             Assert.Equal(Color.Teal.ToArgb(), fromDir.NameColor.ToArgb());
             mCharacter fromZip = new mCharacter();
-            fromZip.Load(node, new EXZ(H.Zip(dir, back, head, lower, strip)));
+            fromZip.Load(node, new ResourceArchive(H.Zip(dir, back, head, lower, strip)));
             fromZip.UpdateOutline();
             Bitmap loaded = H.Draw(fromZip);
             H.Pixel(Color.Red, loaded, 238, 55);
@@ -368,7 +368,7 @@ namespace A.Tests
             Assert.Equal(Guid.Empty, text.BindColumnID);
 
             TextObject loaded = new TextObject();
-            loaded.Load(node, new EXZ(H.Zip(dir)));
+            loaded.Load(node, new ResourceArchive(H.Zip(dir)));
             Assert.Equal(first, loaded.BindControlID);
             Assert.Equal("orders", loaded.BindControl);
 

@@ -25,7 +25,7 @@ namespace A.Tests
         }
 
         /// <summary>A header's XML: its own values, the controls' own Save, the guides' own Save.</summary>
-        XmlNode Header(string image, IEnumerable<BaseOleObject> controls, IEnumerable<ContactPoint> points, UXZ report)
+        XmlNode Header(string image, IEnumerable<BaseOleObject> controls, IEnumerable<ContactPoint> points, SaveReport report)
         {
             XmlDocument doc = new XmlDocument();
             XmlNode root = doc.AppendChild(doc.CreateElement("Header"));
@@ -103,7 +103,7 @@ namespace A.Tests
             XmlNode node = Header(image, controls, Guides(), H.Report());
 
             Header header = new Header();
-            header.Load(node, new EXZ(H.Zip(dir, image)));
+            header.Load(node, new ResourceArchive(H.Zip(dir, image)));
             Assert.Equal("pic.png", header.ImagePath);
             Assert.Equal(controls.Length, header.Elements.Count);
             PictureElement loaded = Assert.IsType<PictureElement>(header.Elements[0]);
@@ -185,8 +185,8 @@ namespace A.Tests
             picture.Mediathek = image;
             picture.StubImageName = missing;
             List<string> reported = new List<string>();
-            UXZ report = new UXZ();
-            report.AZ = delegate (DXZ file) { reported.Add(file.Name + "=" + file.AZ); };
+            SaveReport report = new SaveReport();
+            report.FileSaved = delegate (SavedFile file) { reported.Add(file.Name + "=" + file.IsMissing); };
 
             XmlDocument doc = new XmlDocument();
             XmlNode node = doc.AppendChild(doc.CreateElement(StringTable.Get(170)));
@@ -197,7 +197,7 @@ namespace A.Tests
             Assert.Equal(string.Empty, node.SelectSingleNode(StringTable.Get(458)).InnerText);
 
             XmlNode unreported = doc.CreateElement(StringTable.Get(170));
-            picture.Save(doc, unreported, new UXZ());
+            picture.Save(doc, unreported, new SaveReport());
             Assert.Equal("pic.png", unreported.SelectSingleNode(StringTable.Get(414)).InnerText);
         }
     }

@@ -48,10 +48,10 @@ namespace A.Tests
             return zip;
         }
 
-        public static UXZ Report()
+        public static SaveReport Report()
         {
-            UXZ report = new UXZ();
-            report.AZ = delegate (DXZ file) { };
+            SaveReport report = new SaveReport();
+            report.FileSaved = delegate (SavedFile file) { };
             return report;
         }
 
@@ -71,7 +71,7 @@ namespace A.Tests
             T fromDir = new T();
             fromDir.Load(node, dir);
             T fromZip = new T();
-            fromZip.Load(node, new EXZ(Zip(dir, files)));
+            fromZip.Load(node, new ResourceArchive(Zip(dir, files)));
             return new T[] { fromDir, fromZip };
         }
 

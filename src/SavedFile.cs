@@ -1,13 +1,13 @@
 namespace A
 {
 	/// <summary>
-	/// One file reported while saving. AZ is set when the file does not exist.
+	/// One file reported while saving. IsMissing is set when the file does not exist.
 	/// </summary>
-	public class DXZ
+	public class SavedFile
 	{
 		private string name;
-		public bool AZ;
-		public DXZ(string name)
+		public bool IsMissing;
+		public SavedFile(string name)
 		{
 			this.name = name;
 		}

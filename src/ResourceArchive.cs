@@ -5,17 +5,17 @@ namespace A
 	/// <summary>
 	/// Model that serves images from a zip archive when a name is not a file on disk.
 	/// </summary>
-	public class EXZ
+	public class ResourceArchive
 	{
 		private string archivePath;
-		public EXZ(string archivePath)
+		public ResourceArchive(string archivePath)
 		{
 			this.archivePath = archivePath;
 		}
 		/// <summary>
 		/// Returns the bytes of the entry called name, at position 0.
 		/// </summary>
-		public MemoryStream AZ(string name)
+		public MemoryStream OpenRead(string name)
 		{
 			using (ZipArchive archive = new ZipArchive(File.OpenRead(this.archivePath), ZipArchiveMode.Read))
 			{
