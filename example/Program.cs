@@ -47,8 +47,8 @@ static class Program
             control.Save(doc, elements.AppendChild(doc.CreateElement("Element")), report);
         XmlNode points = root.AppendChild(doc.CreateElement("ContactPoints"));
         Size size = new Bitmap(a).Size;
-        new ContactPoint(IF.AZ, 10, size).Save(doc, points, report);
-        new ContactPoint(IF.ZZ, 15, size).Save(doc, points, report);
+        new ContactPoint(ContactDirection.AZ, 10, size).Save(doc, points, report);
+        new ContactPoint(ContactDirection.ZZ, 15, size).Save(doc, points, report);
         string xml = Path.Combine(dir, "header.xml");
         doc.Save(xml);
 

@@ -8,7 +8,7 @@ namespace A
 	/// </summary>
 	public abstract class BaseOleObject
 	{
-		private KF kind;
+		private ObjectKind kind;
 		private ObjectPosition position;
 		protected System.Drawing.Drawing2D.GraphicsPath outline;
 		public abstract void UpdateOutline();
@@ -16,17 +16,17 @@ namespace A
 		public abstract void MoveTo(int iptX, int iptY);
 		public BaseOleObject()
 		{
-			this.kind = KF.AZ;
+			this.kind = ObjectKind.Object;
 			this.position = new ObjectPosition(0, 0, 0);
 			this.outline = new System.Drawing.Drawing2D.GraphicsPath();
 		}
-		public BaseOleObject(KF t)
+		public BaseOleObject(ObjectKind t)
 		{
 			this.kind = t;
 			this.position = new ObjectPosition(0, 0, 0);
 			this.outline = new System.Drawing.Drawing2D.GraphicsPath();
 		}
-		public KF Kind
+		public ObjectKind Kind
 		{
 			get
 			{

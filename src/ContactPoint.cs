@@ -7,13 +7,13 @@ namespace A
 	public class ContactPoint : BaseOleObject
 	{
 
-		private IF direction;
+		private ContactDirection direction;
 
 		private Size shapeSize;
 		private bool directConnection;
 
-		public ContactPoint(IF dir, int y, Size shape)
-			: base(KF.ZZ)
+		public ContactPoint(ContactDirection dir, int y, Size shape)
+			: base(ObjectKind.ContactPoint)
 		{
 			direction = dir;
 			directConnection = directConnect;
@@ -21,7 +21,7 @@ namespace A
 			Position.X = y;
 			UpdateOutline();
 		}
-		public IF Dir
+		public ContactDirection Dir
 		{
 			get
 			{
@@ -56,12 +56,12 @@ namespace A
 		}
 		public override void UpdateOutline()
 		{
-			IF d = Dir;
-			if (d == IF.AZ)
+			ContactDirection d = Dir;
+			if (d == ContactDirection.AZ)
 			{
 				MakeColumnBoundary();
 			}
-			else if (d == IF.ZZ)
+			else if (d == ContactDirection.ZZ)
 			{
 				MakeRowBoundary();
 			}
@@ -98,13 +98,13 @@ namespace A
 		{
 			switch (Dir)
 			{
-				case IF.AZ:
+				case ContactDirection.AZ:
 
 					DrawColumn(g, ofs, Position.X);
 
 					break;
 
-				case IF.ZZ:
+				case ContactDirection.ZZ:
 
 					DrawRow(g, ofs, Position.X);
 
@@ -153,14 +153,14 @@ namespace A
 		{
 			switch (Dir)
 			{
-				case IF.AZ:
+				case ContactDirection.AZ:
 
 					Position.X = x;
 					UpdateOutline();
 
 					break;
 
-				case IF.ZZ:
+				case ContactDirection.ZZ:
 
 					Position.X = y;
 					UpdateOutline();
@@ -183,7 +183,7 @@ namespace A
 			int y;
 			y = Position.X;
 			XmlNode nd5 = doc.CreateElement("AutoSideSetting");
-			if (direction == IF.AZ)
+			if (direction == ContactDirection.AZ)
 			{
 				if (Position.X < shapeSize.Width / 2)
 					nd5.InnerText = "UpperLeft";
@@ -208,13 +208,13 @@ namespace A
 		public override void Load(XmlNode node, string dir)
 		{
 			XmlNode nd1 = node.SelectSingleNode("Dir");
-			direction = nd1.InnerText == IF.AZ.ToString() ? IF.AZ : IF.ZZ;
+			direction = nd1.InnerText == ContactDirection.AZ.ToString() ? ContactDirection.AZ : ContactDirection.ZZ;
 			XmlNode nd2 = node.SelectSingleNode("Direct");
 			directConnection = bool.Parse(nd2.InnerText);
 			int setting;
 			setting = node.SelectSingleNode("AutoSideSetting").InnerText == "LowerRight" ? 1 : 0;
 			int y = int.Parse(node.SelectSingleNode("Distance").InnerText);
-			if (direction == IF.AZ)
+			if (direction == ContactDirection.AZ)
 			{
 				if (setting == 1)
 					y = shapeSize.Width - y;

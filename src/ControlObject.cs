@@ -30,7 +30,7 @@ namespace A
 		/// Strings start empty and IDs start as Guid.Empty, so Save can read BindControl.Length
 		/// without a null check. Aspect ratio and pic-in-cells default to on.
 		/// </summary>
-		public ControlObject(YF typevalue, string candidatetype):base(KF.FZ)
+		public ControlObject(YF typevalue, string candidatetype):base(ObjectKind.Control)
 		{
 			this.controlType = typevalue;
 			this.candidateType = candidatetype;

@@ -305,7 +305,7 @@ namespace A
 				foreach (XmlNode item in node.SelectSingleNode(StringTable.Get(362)).SelectNodes(StringTable.Get(389)))
 				{
 					// Every container is created with the full size of the header picture.
-					ContactPoint cont = new ContactPoint(IF.AZ, 0, image.Size);
+					ContactPoint cont = new ContactPoint(ContactDirection.AZ, 0, image.Size);
 					cont.Load(item, directory);
 					int index = this.ImageContainers.Add(cont);
 				}

@@ -230,15 +230,18 @@ namespace A {
   
 #region library formats
 
-  public enum IF {
+  /// <summary>
+  /// AZ is a column guide, ZZ a row guide. ContactPoint saves the member's name as its Dir.
+  /// </summary>
+  public enum ContactDirection {
     AZ,
     ZZ,
   }
 
-  public enum KF {
-    AZ,
-    ZZ,
-    FZ,
+  public enum ObjectKind {
+    Object,
+    ContactPoint,
+    Control,
   }
 
   public enum VF {

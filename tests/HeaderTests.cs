@@ -47,8 +47,8 @@ namespace A.Tests
 
         ContactPoint[] Guides()
         {
-            return new ContactPoint[] { new ContactPoint(IF.AZ, 20, Shape), new ContactPoint(IF.AZ, 70, Shape),
-                new ContactPoint(IF.ZZ, 10, Shape), new ContactPoint(IF.ZZ, 50, Shape) };
+            return new ContactPoint[] { new ContactPoint(ContactDirection.AZ, 20, Shape), new ContactPoint(ContactDirection.AZ, 70, Shape),
+                new ContactPoint(ContactDirection.ZZ, 10, Shape), new ContactPoint(ContactDirection.ZZ, 50, Shape) };
         }
 
         [Fact]
@@ -151,9 +151,9 @@ namespace A.Tests
         [Fact]
         public void ContactPointDrawsItsMarkerMovesAndSavesBothSides()
         {
-            ContactPoint column = new ContactPoint(IF.AZ, 20, Shape);
+            ContactPoint column = new ContactPoint(ContactDirection.AZ, 20, Shape);
             H.Pixel(Color.Yellow, H.Draw(column), 30, 2);
-            ContactPoint row = new ContactPoint(IF.ZZ, 20, Shape);
+            ContactPoint row = new ContactPoint(ContactDirection.ZZ, 20, Shape);
             H.Pixel(Color.Yellow, H.Draw(row), 2, 30);
             Assert.True(row.HitTest(new Point(2, 30)));
 
@@ -163,10 +163,10 @@ namespace A.Tests
             Assert.Equal(45, row.Position.X);
             Assert.True(column.HitTest(new Point(85, 2)));
 
-            foreach (ContactPoint point in new ContactPoint[] { column, row, new ContactPoint(IF.AZ, 20, Shape), new ContactPoint(IF.ZZ, 10, Shape) })
+            foreach (ContactPoint point in new ContactPoint[] { column, row, new ContactPoint(ContactDirection.AZ, 20, Shape), new ContactPoint(ContactDirection.ZZ, 10, Shape) })
             {
                 XmlNode node = H.Save(point);
-                ContactPoint loaded = new ContactPoint(IF.AZ, 0, Shape);
+                ContactPoint loaded = new ContactPoint(ContactDirection.AZ, 0, Shape);
                 loaded.Load(node.FirstChild, dir);
                 Assert.Equal(point.Dir, loaded.Dir);
                 Assert.Equal(point.Position.X, loaded.Position.X);
