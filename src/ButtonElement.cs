@@ -70,7 +70,7 @@ namespace A
         public ButtonElement()
             : base(YF.FZ, StringTable.Get(662))
         {
-            // Empty strings mean "not set". AZ compares these fields with "" to decide what to
+            // Empty strings mean "not set". Draw compares these fields with "" to decide what to
             // draw.
             backgroundImage = string.Empty;
             leftIcon = string.Empty;
@@ -78,8 +78,8 @@ namespace A
             eventName = string.Empty;
             eventParameter = string.Empty;
             mediathek = string.Empty;
-            // A 9-point font in the default system font family. SZ and GZ give the default 60x18
-            // button.
+            // A 9-point font in the default system font family. Width and Height give the default
+            // 60x18 button.
             textFont = new System.Drawing.Font(System.Drawing.SystemFonts.DefaultFont.FontFamily, 9);
             textColor = Color.Black;
             backColor = Color.White;
@@ -295,8 +295,8 @@ namespace A
                 Image right = null;
                 if (leftIcon != "")
                 {
-                    // An icon is loaded from an existing file first, then through at when at is
-                    // present. If neither works, the icon stays null.
+                    // An icon is loaded from an existing file first, then through the model when
+                    // the model is present. If neither works, the icon stays null.
                     if (System.IO.File.Exists(leftIcon))
                     {
                         left = new Bitmap(leftIcon);
@@ -326,9 +326,9 @@ namespace A
                 // drawn and the background fills the full width.
                 if (left != null && right != null)
                 {
-                    // The background fills the space between the icons. For example, SZ = 60 with
-                    // a 10-pixel left icon and a 12-pixel right icon gives a 38-pixel background
-                    // that starts at x + 10.
+                    // The background fills the space between the icons. For example, a width of 60
+                    // with a 10-pixel left icon and a 12-pixel right icon gives a 38-pixel
+                    // background that starts at x + 10.
                     width -= left.Width + right.Width;
                     width1 = left.Width;
                     graphics.DrawImage(left, x, y, left.Width, left.Height);
@@ -351,8 +351,8 @@ namespace A
 
                     if (image != null)
                     {
-                        // The background is stretched to the remaining width and the full height
-                        // GZ. Only the icons keep their own size.
+                        // The background is stretched to the remaining width and the full
+                        // Height. Only the icons keep their own size.
                         graphics.DrawImage(image, x + width1, y, width, this.Height);
                         image.Dispose();
                     }
@@ -380,8 +380,8 @@ namespace A
             int x = ((BaseOleObject)this).Position.X;
             int y = ((BaseOleObject)this).Position.Y;
 
-            // The hit area is always SZ by GZ at the button's position, no matter what icons or
-            // images it has.
+            // The hit area is always Width by Height at the button's position, no matter what
+            // icons or images it has.
             System.Drawing.RectangleF rectf = new RectangleF(0, 0, this.Width, this.Height);
             rectf.Offset(x, y);
 
@@ -482,7 +482,7 @@ namespace A
         public override BaseOleObject Clone()
         {
             ButtonElement button = new ButtonElement();
-            // LZ copies the base state before the button's own fields are set.
+            // CopyTo copies the base state before the button's own fields are set.
             CopyTo(button);
             button.BackgroundImage = backgroundImage;
             button.LeftIcon = leftIcon;

@@ -6,7 +6,7 @@ namespace A
 	public class ElementConstants
 	{
 		/// <summary>
-		/// Has no state. ElementOffset is static and is added when FZ centres an element.
+		/// Has no state. ElementOffset is static and is added when MoveTo centres an element.
 		/// </summary>
 		public ElementConstants()
 		{

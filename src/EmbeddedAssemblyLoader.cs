@@ -58,7 +58,7 @@ namespace A
             {
                 System.IO.Stream dllStream = assembly.GetManifestResourceStream(solidName);
 
-                // The resource bytes go through MX.AZ with 97 before they are loaded.
+                // The resource bytes go through EncryptReader.Read with 97 before they are loaded.
                 byte[] dll = EncryptReader.Read(97, dllStream);
                 return Assembly.Load(dll);
             }

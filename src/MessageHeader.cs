@@ -254,7 +254,7 @@ namespace A
 				}
 				if (ele != null)
 				{
-					// RZ must run before ZZ, so that the hit path is built from the position that
+					// Load must run before UpdateOutline, so that the hit path is built from the position that
 					// was just loaded.
 					ele.Load(item, resources);
 					ele.UpdateOutline();
@@ -377,7 +377,7 @@ namespace A
 		/// <param name="target">Объект, в который копируется заголовок.</param>
 		public void CopyTo(MessageHeader target)
 		{
-			// The target's lists are cleared first, then refilled with HZ copies, so the target
+			// The target's lists are cleared first, then refilled with Clone copies, so the target
 			// shares no element or container objects with this header.
 			target.Elements.Clear();
 			foreach (ControlObject ele in elements)

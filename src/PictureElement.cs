@@ -60,7 +60,7 @@ namespace A
             // Устанавливаем положение картинки и размеры 20 х 20 пикселей.
             ((BaseOleObject)this).Position.X = 100;
             ((BaseOleObject)this).Position.Y = 100;
-            // SZ and GZ are the width and height, 20 by 20. The position is set to (100, 100)
+            // The width and height are 20 by 20. The position is set to (100, 100)
             // above.
             this.Width = 20;
             this.Height = 20;
@@ -211,7 +211,7 @@ namespace A
             int y = offset.Y + ((BaseOleObject)this).Position.Y;
 
             // An existing file path is loaded directly; otherwise the name is looked up through
-            // at.AZ as a stream. The image is loaded again on every draw.
+            // model.OpenRead as a stream. The image is loaded again on every draw.
             if (Mediathek != string.Empty)
             {
                 if (!System.IO.File.Exists(Mediathek))
@@ -264,7 +264,7 @@ namespace A
 
                 outline = new System.Drawing.Drawing2D.GraphicsPath();
                 GraphicsUnit graphUnit = GraphicsUnit.Display;
-                // With an image, the hit area takes the image's own size, not SZ by GZ. For
+                // With an image, the hit area takes the image's own size, not Width by Height. For
                 // example, a 32x24 image at (100, 100) gives the rectangle from (100, 100) to
                 // (132, 124).
                 rectf = image.GetBounds(ref graphUnit);
@@ -289,9 +289,9 @@ namespace A
         {
             ((BaseOleObject)this).Position.X = x - this.Width / 2 + ElementConstants.ElementOffset;
             ((BaseOleObject)this).Position.Y = y - this.Height / 2 + ElementConstants.ElementOffset;
-            // FZ centres the element on (x, y) and then shifts it by ElementOffset. With SZ = 20,
-            // x = 50 and an offset of 10, the left edge is 50 - 10 + 10 = 50. ZZ is then called so
-            // the hit path follows the move.
+            // MoveTo centres the element on (x, y) and then shifts it by ElementOffset. With a
+            // width of 20, x = 50 and an offset of 10, the left edge is 50 - 10 + 10 = 50.
+            // UpdateOutline is then called so the hit path follows the move.
             UpdateOutline();
         }
 
@@ -361,8 +361,8 @@ namespace A
         /// <returns>Копия объекта.</returns>
         public override BaseOleObject Clone()
         {
-            // LZ copies the base state. The loaded image is not copied; the copy loads its own
-            // image on the next ZZ or AZ call.
+            // CopyTo copies the base state. The loaded image is not copied; the copy loads its own
+            // image on the next UpdateOutline or Draw call.
             PictureElement block = new PictureElement();
             CopyTo(block);
             block.StubImageName = stubImageName;

@@ -141,7 +141,7 @@ namespace A
 				}
 			}
 			// Centres the object on the point using the drawn size. For example, width 50 at point
-			// (100, 100) gives X = 75 + BF.AZ.
+			// (100, 100) gives X = 75 + ElementOffset.
 			base.Position.X = iptX - width / 2 + ElementConstants.ElementOffset;
 			base.Position.Y = iptY - height / 2 + ElementConstants.ElementOffset;
 			this.UpdateOutline();

@@ -98,8 +98,8 @@ namespace A
 		}
 		public override void MoveTo(int iptX, int iptY)
 		{
-			// Centres the label on the point. For example, 60×20 at (100, 50) gives X = 70 + BF.AZ
-			// and Y = 40 + BF.AZ.
+			// Centres the label on the point. For example, 60×20 at (100, 50) gives X = 70 +
+			// ElementOffset and Y = 40 + ElementOffset.
 			base.Position.X = iptX - base.Width / 2 + ElementConstants.ElementOffset;
 			base.Position.Y = iptY - base.Height / 2 + ElementConstants.ElementOffset;
 			this.UpdateOutline();

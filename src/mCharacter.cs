@@ -12,9 +12,9 @@ namespace A
     public class mCharacter : ControlObject
     {
         /// <summary>
-        /// Side column width in pixels. ZZ recalculates it from the model and bar images, and AZ
-        /// uses it to place the column, the mask and the type band. It stays 0 until ZZ has run at
-        /// least once.
+        /// Side column width in pixels. UpdateOutline recalculates it from the model and bar
+        /// images, and Draw uses it to place the column, the mask and the type band. It stays 0
+        /// until UpdateOutline has run at least once.
         /// </summary>
         private Color backgroundColor;
         private string backgroundImage;
@@ -50,8 +50,8 @@ namespace A
         /// <summary>
         /// Defaults: the card sits at 50,50 in a 200 by 300 box. It has a white background, 9 pt
         /// fonts in the default system font family, and a translucent blue type band with alpha
-        /// 100. Every image or model path starts as an empty string, which AZ and ZZ read as "no
-        /// image".
+        /// 100. Every image or model path starts as an empty string, which Draw and UpdateOutline
+        /// read as "no image".
         /// </summary>
         public mCharacter()
             : base(YF.SZ, StringTable.Get(662))
@@ -383,8 +383,8 @@ namespace A
             {
                 Image backImage = null;
                 // Each image is resolved the same way: a path that exists on disk is loaded
-                // directly, otherwise it goes through at.AZ. If at is null, the image stays null
-                // and is silently not drawn.
+                // directly, otherwise it goes through model.OpenRead. If the model is null, the
+                // image stays null and is silently not drawn.
                 if (System.IO.File.Exists(this.backgroundImage))
                 {
                     backImage = new Bitmap(this.backgroundImage);
