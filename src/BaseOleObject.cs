@@ -75,7 +75,7 @@ namespace A
 		/// </summary>
 		public virtual BaseOleObject Clone()
 		{
-			return (null as BaseOleObject);
+			return null;
 		}
 		/// <summary>
 		/// Position and outline are cloned, so moving or reshaping the copy does not affect the

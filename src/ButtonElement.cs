@@ -284,8 +284,8 @@ namespace A
         /// <param name="offset">Смещение области отображения.</param>
         public override void Draw(Graphics graphics, Point offset)
         {
-            int x = offset.X + ((BaseOleObject)this).Position.X;
-            int y = offset.Y + ((BaseOleObject)this).Position.Y;
+            int x = offset.X + this.Position.X;
+            int y = offset.Y + this.Position.Y;
 
             // Without a background image, the whole button is drawn as a red placeholder, and the
             // icons are ignored.
@@ -377,8 +377,8 @@ namespace A
         {
             this.outline = new System.Drawing.Drawing2D.GraphicsPath();
 
-            int x = ((BaseOleObject)this).Position.X;
-            int y = ((BaseOleObject)this).Position.Y;
+            int x = this.Position.X;
+            int y = this.Position.Y;
 
             // The hit area is always Width by Height at the button's position, no matter what
             // icons or images it has.
@@ -395,8 +395,8 @@ namespace A
         /// <param name="y">Координата по y (Верх).</param>
         public override void MoveTo(int x, int y)
         {
-            ((BaseOleObject)this).Position.X = x - this.Width / 2 + ElementConstants.ElementOffset;
-            ((BaseOleObject)this).Position.Y = y - this.Height / 2 + ElementConstants.ElementOffset;
+            this.Position.X = x - this.Width / 2 + ElementConstants.ElementOffset;
+            this.Position.Y = y - this.Height / 2 + ElementConstants.ElementOffset;
             this.UpdateOutline();
         }
 
@@ -419,8 +419,8 @@ namespace A
 
             // The offsets, font and colours are written through separate XmlHelper.Write overloads
             // that take no report argument.
-            XmlHelper.Write(document, parent, StringTable.Get(1010), (object)this.TextOffsetX);
-            XmlHelper.Write(document, parent, StringTable.Get(1019), (object)this.TextOffsetY);
+            XmlHelper.Write(document, parent, StringTable.Get(1010), this.TextOffsetX);
+            XmlHelper.Write(document, parent, StringTable.Get(1019), this.TextOffsetY);
             XmlHelper.Write(document, parent, StringTable.Get(1028), this.TextFont);
             XmlHelper.Write(document, parent, StringTable.Get(1037), this.TextColor);
             XmlHelper.Write(document, parent, StringTable.Get(1056), this.BackColor);
@@ -463,11 +463,8 @@ namespace A
 
             // Both offsets are required: int.Parse throws when the value is missing or not
             // numeric.
-            string x = XmlHelper.Read(node, StringTable.Get(1010)) as string;
-            TextOffsetX = int.Parse(x);
-
-            string y = XmlHelper.Read(node, StringTable.Get(1019)) as string;
-            TextOffsetY = int.Parse(y);
+            TextOffsetX = int.Parse(XmlHelper.Read(node, StringTable.Get(1010)) as string);
+            TextOffsetY = int.Parse(XmlHelper.Read(node, StringTable.Get(1019)) as string);
 
             TextFont = XmlHelper.ReadFont(node, StringTable.Get(1028));
             TextColor = XmlHelper.ReadColor(node, StringTable.Get(1037));

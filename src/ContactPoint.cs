@@ -56,12 +56,11 @@ namespace A
 		}
 		public override void UpdateOutline()
 		{
-			ContactDirection d = Dir;
-			if (d == ContactDirection.AZ)
+			if (Dir == ContactDirection.AZ)
 			{
 				MakeColumnBoundary();
 			}
-			else if (d == ContactDirection.ZZ)
+			else if (Dir == ContactDirection.ZZ)
 			{
 				MakeRowBoundary();
 			}
@@ -116,38 +115,38 @@ namespace A
 			int l = ofs.X;
 			int t = ofs.Y;
 
-			GraphicsPath gb = (GraphicsPath)outline.Clone();
-			Brush bd = new SolidBrush(Color.Yellow);
-			Pen be = new Pen(Color.FromArgb(70, 0xff, 80, 80), 1);
+			GraphicsPath path = (GraphicsPath)outline.Clone();
+			Brush brush = new SolidBrush(Color.Yellow);
+			Pen pen = new Pen(Color.FromArgb(70, 0xff, 80, 80), 1);
 
 			g.TranslateTransform(l, t);
 
-			g.DrawLine(be, Position.X + ElementConstants.ElementOffset, 0, Position.X + ElementConstants.ElementOffset, shapeSize.Height + ElementConstants.ElementOffset);
-			g.FillPath(bd, gb);
+			g.DrawLine(pen, Position.X + ElementConstants.ElementOffset, 0, Position.X + ElementConstants.ElementOffset, shapeSize.Height + ElementConstants.ElementOffset);
+			g.FillPath(brush, path);
 
 			g.ResetTransform();
-			gb.Dispose();
-			bd.Dispose();
-			be.Dispose();
+			path.Dispose();
+			brush.Dispose();
+			pen.Dispose();
 		}
 		private void DrawRow(Graphics g, Point ofs, int y)
 		{
 			int l = ofs.X;
 			int t = ofs.Y;
 
-			GraphicsPath gb = (GraphicsPath)outline.Clone();
-			Brush bd = new SolidBrush(Color.Yellow);
-			Pen be = new Pen(Color.FromArgb(70, 0xff, 80, 80), 1);
+			GraphicsPath path = (GraphicsPath)outline.Clone();
+			Brush brush = new SolidBrush(Color.Yellow);
+			Pen pen = new Pen(Color.FromArgb(70, 0xff, 80, 80), 1);
 
 			g.TranslateTransform(l, t);
 
-			g.DrawLine(be, 0, Position.X + ElementConstants.ElementOffset, shapeSize.Width + ElementConstants.ElementOffset, Position.X + ElementConstants.ElementOffset);
-			g.FillPath(bd, gb);
+			g.DrawLine(pen, 0, Position.X + ElementConstants.ElementOffset, shapeSize.Width + ElementConstants.ElementOffset, Position.X + ElementConstants.ElementOffset);
+			g.FillPath(brush, path);
 
 			g.ResetTransform();
-			gb.Dispose();
-			bd.Dispose();
-			be.Dispose();
+			path.Dispose();
+			brush.Dispose();
+			pen.Dispose();
 		}
 		public override void MoveTo(int x, int y)
 		{
@@ -171,48 +170,46 @@ namespace A
 
 		public override void Save(XmlDocument doc, XmlNode node, SaveReport report)
 		{
-			XmlNode nd1 = doc.CreateElement("ContactPoint");
-			node.AppendChild(nd1);
+			XmlNode pointNode = doc.CreateElement("ContactPoint");
+			node.AppendChild(pointNode);
 
-			XmlNode nd2 = doc.CreateElement("Dir");
-			nd2.InnerText = direction.ToString();
-			nd1.AppendChild(nd2);
-			XmlNode nd3 = doc.CreateElement("Direct");
-			nd3.InnerText = directConnection.ToString();
-			XmlNode nd4 = nd1.AppendChild(nd3);
-			int y;
-			y = Position.X;
-			XmlNode nd5 = doc.CreateElement("AutoSideSetting");
+			XmlNode dirNode = doc.CreateElement("Dir");
+			dirNode.InnerText = direction.ToString();
+			pointNode.AppendChild(dirNode);
+			XmlNode directNode = doc.CreateElement("Direct");
+			directNode.InnerText = directConnection.ToString();
+			pointNode.AppendChild(directNode);
+			int y = Position.X;
+			XmlNode sideNode = doc.CreateElement("AutoSideSetting");
 			if (direction == ContactDirection.AZ)
 			{
 				if (Position.X < shapeSize.Width / 2)
-					nd5.InnerText = "UpperLeft";
+					sideNode.InnerText = "UpperLeft";
 				else
 				{
-					nd5.InnerText = "LowerRight";
+					sideNode.InnerText = "LowerRight";
 					y = shapeSize.Width - Position.X;
 				}
 			}
 			else if (Position.X < shapeSize.Height / 2)
-				nd5.InnerText = "UpperLeft";
+				sideNode.InnerText = "UpperLeft";
 			else
 			{
-				nd5.InnerText = "LowerRight";
+				sideNode.InnerText = "LowerRight";
 				y = shapeSize.Height - Position.X;
 			}
-			XmlNode nd6 = nd1.AppendChild(nd5);
-			XmlNode nd7 = doc.CreateElement("Distance");
-			nd7.InnerText = y.ToString();
-			XmlNode nd8 = nd1.AppendChild(nd7);
+			pointNode.AppendChild(sideNode);
+			XmlNode distanceNode = doc.CreateElement("Distance");
+			distanceNode.InnerText = y.ToString();
+			pointNode.AppendChild(distanceNode);
 		}
 		public override void Load(XmlNode node, string dir)
 		{
-			XmlNode nd1 = node.SelectSingleNode("Dir");
-			direction = nd1.InnerText == ContactDirection.AZ.ToString() ? ContactDirection.AZ : ContactDirection.ZZ;
-			XmlNode nd2 = node.SelectSingleNode("Direct");
-			directConnection = bool.Parse(nd2.InnerText);
-			int setting;
-			setting = node.SelectSingleNode("AutoSideSetting").InnerText == "LowerRight" ? 1 : 0;
+			XmlNode dirNode = node.SelectSingleNode("Dir");
+			direction = dirNode.InnerText == ContactDirection.AZ.ToString() ? ContactDirection.AZ : ContactDirection.ZZ;
+			XmlNode directNode = node.SelectSingleNode("Direct");
+			directConnection = bool.Parse(directNode.InnerText);
+			int setting = node.SelectSingleNode("AutoSideSetting").InnerText == "LowerRight" ? 1 : 0;
 			int y = int.Parse(node.SelectSingleNode("Distance").InnerText);
 			if (direction == ContactDirection.AZ)
 			{

@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using System.Runtime.InteropServices;
 namespace A
 {
 	/// <summary>
@@ -47,7 +46,7 @@ namespace A
 			this.bindControlID = System.Guid.Empty;
 			this.bindColumnID = System.Guid.Empty;
 			this.isMarked = false;
-			this.model = (null as ResourceArchive);
+			this.model = null;
 		}
 		/// <summary>
 		/// Set only by the constructor. CopyTo leaves it alone, because each Clone builds its
@@ -244,23 +243,22 @@ namespace A
 		/// </summary>
 		public override void Save(XmlDocument doc, XmlNode node, SaveReport report)
 		{
-			XmlNode node2 = node;
-			base.Save(doc, node2, report);
-			XmlHelper.Write(doc, node2, StringTable.Get(185), this.ControlType);
-			XmlHelper.Write(doc, node2, StringTable.Get(1112), this.CandidateType);
-			XmlHelper.Write(doc, node2, StringTable.Get(1135), this.ControlName);
-			XmlHelper.Write(doc, node2, StringTable.Get(1162), this.Text);
-			XmlHelper.Write(doc, node2, StringTable.Get(1185), this.Width);
-			XmlHelper.Write(doc, node2, StringTable.Get(1210), this.Height);
-			XmlHelper.Write(doc, node2, StringTable.Get(1237), this.IsAspectRatio);
-			XmlHelper.Write(doc, node2, StringTable.Get(1256), this.IsPicInCells);
-			XmlHelper.Write(doc, node2, StringTable.Get(1277), this.IsImageMap);
-			XmlHelper.Write(doc, node2, StringTable.Get(1300), this.IsHide);
-			XmlHelper.Write(doc, node2, StringTable.Get(1325), this.BindControl, report);
-			XmlHelper.Write(doc, node2, StringTable.Get(1338), this.BindColumn, report);
+			base.Save(doc, node, report);
+			XmlHelper.Write(doc, node, StringTable.Get(185), this.ControlType);
+			XmlHelper.Write(doc, node, StringTable.Get(1112), this.CandidateType);
+			XmlHelper.Write(doc, node, StringTable.Get(1135), this.ControlName);
+			XmlHelper.Write(doc, node, StringTable.Get(1162), this.Text);
+			XmlHelper.Write(doc, node, StringTable.Get(1185), this.Width);
+			XmlHelper.Write(doc, node, StringTable.Get(1210), this.Height);
+			XmlHelper.Write(doc, node, StringTable.Get(1237), this.IsAspectRatio);
+			XmlHelper.Write(doc, node, StringTable.Get(1256), this.IsPicInCells);
+			XmlHelper.Write(doc, node, StringTable.Get(1277), this.IsImageMap);
+			XmlHelper.Write(doc, node, StringTable.Get(1300), this.IsHide);
+			XmlHelper.Write(doc, node, StringTable.Get(1325), this.BindControl, report);
+			XmlHelper.Write(doc, node, StringTable.Get(1338), this.BindColumn, report);
 			// A non-empty name gets a new Guid only if it has none yet, so the ID stays the same
 			// across repeated saves. An empty name clears the ID.
-			if (this.BindControl.Length > 0 == true)
+			if (this.BindControl.Length > 0)
 			{
 				if (this.BindControlID == System.Guid.Empty)
 				{
@@ -271,7 +269,7 @@ namespace A
 			{
 				this.BindControlID = System.Guid.Empty;
 			}
-			if (this.BindColumn.Length > 0 == true)
+			if (this.BindColumn.Length > 0)
 			{
 				if (this.BindColumnID == System.Guid.Empty)
 				{
@@ -282,8 +280,8 @@ namespace A
 			{
 				this.BindColumnID = System.Guid.Empty;
 			}
-			XmlHelper.Write(doc, node2, StringTable.Get(1351), this.BindControlID.ToString());
-			XmlHelper.Write(doc, node2, StringTable.Get(1368), this.BindColumnID.ToString());
+			XmlHelper.Write(doc, node, StringTable.Get(1351), this.BindControlID.ToString());
+			XmlHelper.Write(doc, node, StringTable.Get(1368), this.BindColumnID.ToString());
 		}
 		/// <summary>
 		/// The model is stored before anything is read, so later draws can resolve image names
@@ -306,43 +304,23 @@ namespace A
 		/// </summary>
 		private void LoadProperties(XmlNode node, string filePath)
 		{
-			object obj = null;
-			obj = XmlHelper.Read(node, StringTable.Get(1112));
-			this.CandidateType = (obj as string);
-			obj = XmlHelper.Read(node, StringTable.Get(1135));
-			this.ControlName = (obj as string);
-			obj = XmlHelper.Read(node, StringTable.Get(1162));
-			this.Text = (obj as string);
-			obj = XmlHelper.Read(node, StringTable.Get(1185));
-			string s_Width = obj as string;
-			this.Width = int.Parse(s_Width);
-			obj = XmlHelper.Read(node, StringTable.Get(1210));
-			string s_Height = obj as string;
-			this.Height = int.Parse(s_Height);
-			obj = XmlHelper.Read(node, StringTable.Get(1237));
-			string s_IsAspectRatio = obj as string;
-			this.IsAspectRatio = bool.Parse(s_IsAspectRatio);
-			obj = XmlHelper.Read(node, StringTable.Get(1256));
-			string s_IsPicINCells = obj as string;
-			this.IsPicInCells = bool.Parse(s_IsPicINCells);
-			obj = XmlHelper.Read(node, StringTable.Get(1277));
-			string s_IsImageMap = obj as string;
-			this.IsImageMap = bool.Parse(s_IsImageMap);
-			obj = XmlHelper.Read(node, StringTable.Get(1300));
-			string s_IsHide = obj as string;
-			this.IsHide = bool.Parse(s_IsHide);
+			this.CandidateType = XmlHelper.Read(node, StringTable.Get(1112)) as string;
+			this.ControlName = XmlHelper.Read(node, StringTable.Get(1135)) as string;
+			this.Text = XmlHelper.Read(node, StringTable.Get(1162)) as string;
+			this.Width = int.Parse(XmlHelper.Read(node, StringTable.Get(1185)) as string);
+			this.Height = int.Parse(XmlHelper.Read(node, StringTable.Get(1210)) as string);
+			this.IsAspectRatio = bool.Parse(XmlHelper.Read(node, StringTable.Get(1237)) as string);
+			this.IsPicInCells = bool.Parse(XmlHelper.Read(node, StringTable.Get(1256)) as string);
+			this.IsImageMap = bool.Parse(XmlHelper.Read(node, StringTable.Get(1277)) as string);
+			this.IsHide = bool.Parse(XmlHelper.Read(node, StringTable.Get(1300)) as string);
 			this.BindControl = XmlHelper.ReadPath(node, StringTable.Get(1325), filePath);
 			this.BindColumn = XmlHelper.ReadPath(node, StringTable.Get(1338), filePath);
 			// A missing or unparseable ID is swallowed. The first ID may be set before the second
 			// one fails.
 			try
 			{
-				obj = XmlHelper.Read(node, StringTable.Get(1351));
-				string s_BindControlID = obj as string;
-				this.BindControlID = new System.Guid(s_BindControlID);
-				obj = XmlHelper.Read(node, StringTable.Get(1368));
-				string s_BindColumnID = obj as string;
-				this.BindColumnID = new System.Guid(s_BindColumnID);
+				this.BindControlID = new System.Guid(XmlHelper.Read(node, StringTable.Get(1351)) as string);
+				this.BindColumnID = new System.Guid(XmlHelper.Read(node, StringTable.Get(1368)) as string);
 			}
 			catch
 			{

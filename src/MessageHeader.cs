@@ -258,7 +258,7 @@ namespace A
 					// was just loaded.
 					ele.Load(item, resources);
 					ele.UpdateOutline();
-					int index = elements.Add(ele);
+					elements.Add(ele);
 				}
 			}
 		}
@@ -307,7 +307,7 @@ namespace A
 					// Every container is created with the full size of the header picture.
 					ContactPoint cont = new ContactPoint(ContactDirection.AZ, 0, image.Size);
 					cont.Load(item, directory);
-					int index = this.ImageContainers.Add(cont);
+					this.ImageContainers.Add(cont);
 				}
 
 				foreach (XmlNode item in node.SelectSingleNode(StringTable.Get(153)).SelectNodes(StringTable.Get(170)))
@@ -382,7 +382,7 @@ namespace A
 			target.Elements.Clear();
 			foreach (ControlObject ele in elements)
 			{
-				int index = target.Elements.Add(ele.Clone());
+				target.Elements.Add(ele.Clone());
 			}
 
 			target.ImageContainers.Clear();

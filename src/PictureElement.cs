@@ -58,8 +58,8 @@ namespace A
             : base(YF.AZ, StringTable.Get(662))
         {
             // Устанавливаем положение картинки и размеры 20 х 20 пикселей.
-            ((BaseOleObject)this).Position.X = 100;
-            ((BaseOleObject)this).Position.Y = 100;
+            this.Position.X = 100;
+            this.Position.Y = 100;
             // The width and height are 20 by 20. The position is set to (100, 100)
             // above.
             this.Width = 20;
@@ -207,8 +207,8 @@ namespace A
         /// <param name="offset">Смещение области отображения.</param>
         public override void Draw(Graphics graphics, Point offset)
         {
-            int x = offset.X + ((BaseOleObject)this).Position.X;
-            int y = offset.Y + ((BaseOleObject)this).Position.Y;
+            int x = offset.X + this.Position.X;
+            int y = offset.Y + this.Position.Y;
 
             // An existing file path is loaded directly; otherwise the name is looked up through
             // model.OpenRead as a stream. The image is loaded again on every draw.
@@ -246,8 +246,8 @@ namespace A
             // earlier position or image.
             this.outline = new System.Drawing.Drawing2D.GraphicsPath();
 
-            int x = ((BaseOleObject)this).Position.X;
-            int y = ((BaseOleObject)this).Position.Y;
+            int x = this.Position.X;
+            int y = this.Position.Y;
 
             RectangleF rectf = RectangleF.Empty;
             if (Mediathek != string.Empty)
@@ -272,7 +272,7 @@ namespace A
             }
             else
             {
-                rectf = new RectangleF(0, 0, (float)this.Width, (float)this.Height);
+                rectf = new RectangleF(0, 0, this.Width, this.Height);
             }
 
             rectf.Offset(x, y);
@@ -287,8 +287,8 @@ namespace A
         /// <param name="y">Координата по y (Верх).</param>
         public override void MoveTo(int x, int y)
         {
-            ((BaseOleObject)this).Position.X = x - this.Width / 2 + ElementConstants.ElementOffset;
-            ((BaseOleObject)this).Position.Y = y - this.Height / 2 + ElementConstants.ElementOffset;
+            this.Position.X = x - this.Width / 2 + ElementConstants.ElementOffset;
+            this.Position.Y = y - this.Height / 2 + ElementConstants.ElementOffset;
             // MoveTo centres the element on (x, y) and then shifts it by ElementOffset. With a
             // width of 20, x = 50 and an offset of 10, the left edge is 50 - 10 + 10 = 50.
             // UpdateOutline is then called so the hit path follows the move.

@@ -2,8 +2,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Xml;
 using System.IO;
-using System.IO.Compression;
-using System.Security.Cryptography;
 
 namespace A
 {
@@ -32,10 +30,10 @@ namespace A
 				pictureFileName = value;
 			}
 		}
-		public override void Draw(Graphics g, Point test)
+		public override void Draw(Graphics g, Point offset)
 		{
-			int l = test.X + Position.X;
-			int t = test.Y + Position.Y;
+			int l = offset.X + Position.X;
+			int t = offset.Y + Position.Y;
 
 			if (pictureFileName != string.Empty)
 			{
@@ -49,8 +47,8 @@ namespace A
 				{
 					int w = Width;
 					int h = Height;
-					Rectangle filltov = new Rectangle(l, t, w, h);
-					g.DrawImage(bmp, filltov);
+					Rectangle bounds = new Rectangle(l, t, w, h);
+					g.DrawImage(bmp, bounds);
 					bmp.Dispose();
 					return;
 				}
@@ -64,7 +62,7 @@ namespace A
 		}
 		public override void UpdateOutline()
 		{
-			GraphicsPath gb = new GraphicsPath();
+			GraphicsPath path = new GraphicsPath();
 			int l = Position.X;
 			int t = Position.Y;
 			int w = Width;
@@ -72,8 +70,8 @@ namespace A
 
 			RectangleF rect = new RectangleF(0, 0, w, h);
 			rect.Offset(l, t);
-			gb.AddRectangle(rect);
-			outline = gb;
+			path.AddRectangle(rect);
+			outline = path;
 		}
 		public override void MoveTo(int x, int y)
 		{

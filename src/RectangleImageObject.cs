@@ -148,9 +148,8 @@ namespace A
 		}
 		public override void Save(XmlDocument doc, XmlNode node, SaveReport report)
 		{
-			XmlNode node2 = node;
-			base.Save(doc, node2, report);
-			XmlHelper.Write(doc, node2, StringTable.Get(1385), this.ImagePath, report);
+			base.Save(doc, node, report);
+			XmlHelper.Write(doc, node, StringTable.Get(1385), this.ImagePath, report);
 		}
 		public override void Load(XmlNode node, ResourceArchive archive)
 		{

@@ -245,13 +245,12 @@ namespace A
 		}
 		public override void Save(XmlDocument doc, XmlNode node, SaveReport report)
 		{
-			XmlNode node2 = node;
-			base.Save(doc, node2, report);
-			XmlHelper.Write(doc, node2, StringTable.Get(1550), this.TrackImage, report);
-			XmlHelper.Write(doc, node2, StringTable.Get(1569), this.ThumbImage, report);
+			base.Save(doc, node, report);
+			XmlHelper.Write(doc, node, StringTable.Get(1550), this.TrackImage, report);
+			XmlHelper.Write(doc, node, StringTable.Get(1569), this.ThumbImage, report);
 			// The arrow image is saved and loaded along with the rest, but Draw does not use it.
-			XmlHelper.Write(doc, node2, StringTable.Get(1590), this.ArrowImage, report);
-			XmlHelper.Write(doc, node2, StringTable.Get(1629), this.IsVertical);
+			XmlHelper.Write(doc, node, StringTable.Get(1590), this.ArrowImage, report);
+			XmlHelper.Write(doc, node, StringTable.Get(1629), this.IsVertical);
 		}
 		public override void Load(XmlNode node, ResourceArchive archive)
 		{
@@ -268,11 +267,9 @@ namespace A
 			this.TrackImage = XmlHelper.ReadPath(node, StringTable.Get(1550), filePath);
 			this.ThumbImage = XmlHelper.ReadPath(node, StringTable.Get(1569), filePath);
 			this.ArrowImage = XmlHelper.ReadPath(node, StringTable.Get(1590), filePath);
-			object obj = XmlHelper.Read(node, StringTable.Get(1629));
-			string s_Vertical = obj as string;
 			// bool.Parse throws if the stored value is missing or not "True" or "False", and that
 			// aborts the load.
-			this.IsVertical = bool.Parse(s_Vertical);
+			this.IsVertical = bool.Parse(XmlHelper.Read(node, StringTable.Get(1629)) as string);
 		}
 		public override BaseOleObject Clone()
 		{

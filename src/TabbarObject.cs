@@ -30,9 +30,9 @@ namespace A
 			this.highlightColor = System.Drawing.Color.FromArgb(100, 100, 200, 255);
 			this.inactiveColor = System.Drawing.Color.FromArgb(128, 128, 128);
 			this.titles = new ArrayList();
-			int d_res = this.titles.Add(StringTable.Get(1521));
-			d_res = this.titles.Add(StringTable.Get(1530));
-			d_res = this.titles.Add(StringTable.Get(1541));
+			this.titles.Add(StringTable.Get(1521));
+			this.titles.Add(StringTable.Get(1530));
+			this.titles.Add(StringTable.Get(1541));
 			this.backgroundImage = "";
 		}
 		public System.Drawing.Color BackColor
@@ -133,15 +133,15 @@ namespace A
 				using (System.Drawing.Brush backBrush = new System.Drawing.SolidBrush(this.backColor)) g.FillRectangle(backBrush, x, y, base.Width, base.Height);
 			}
 			// Titles start 3 px in, and each one advances by its measured width plus 3, truncated.
-			// For example, a width of 40.6 gives s_x = 3 + 43 = 46. Titles are not clipped at
+			// For example, a width of 40.6 gives titleX = 3 + 43 = 46. Titles are not clipped at
 			// Width.
-			int s_x = 3;
+			int titleX = 3;
 			System.Drawing.Brush fontBrush = new System.Drawing.SolidBrush(this.foreColor);
 			foreach (string titleName in this.titles)
 			{
-				g.DrawString(titleName, this.font, fontBrush, x + s_x, y + 3);
+				g.DrawString(titleName, this.font, fontBrush, x + titleX, y + 3);
 				System.Drawing.SizeF size = g.MeasureString(titleName, this.Font);
-				s_x += (int)(size.Width + 3);
+				titleX += (int)(size.Width + 3);
 			}
 			fontBrush.Dispose();
 		}
@@ -162,16 +162,15 @@ namespace A
 		}
 		public override void Save(XmlDocument doc, XmlNode node, SaveReport report)
 		{
-			XmlNode node2 = node;
-			base.Save(doc, node2, report);
-			XmlHelper.Write(doc, node2, StringTable.Get(1093), this.BackColor);
+			base.Save(doc, node, report);
+			XmlHelper.Write(doc, node, StringTable.Get(1093), this.BackColor);
 			// The font uses key 1028 here, while TextObject uses 1410. Load reads the same key
 			// back, so the round trip matches.
-			XmlHelper.Write(doc, node2, StringTable.Get(1028), this.Font);
-			XmlHelper.Write(doc, node2, StringTable.Get(1037), this.ForeColor);
-			XmlHelper.Write(doc, node2, StringTable.Get(1452), this.BackgroundImage, report);
-			XmlHelper.Write(doc, node2, StringTable.Get(1471), this.HighlightColor);
-			XmlHelper.Write(doc, node2, StringTable.Get(1500), this.InactiveColor);
+			XmlHelper.Write(doc, node, StringTable.Get(1028), this.Font);
+			XmlHelper.Write(doc, node, StringTable.Get(1037), this.ForeColor);
+			XmlHelper.Write(doc, node, StringTable.Get(1452), this.BackgroundImage, report);
+			XmlHelper.Write(doc, node, StringTable.Get(1471), this.HighlightColor);
+			XmlHelper.Write(doc, node, StringTable.Get(1500), this.InactiveColor);
 		}
 		public override void Load(XmlNode node, ResourceArchive archive)
 		{
@@ -197,15 +196,15 @@ namespace A
 		/// </summary>
 		public override BaseOleObject Clone()
 		{
-			TabbarObject TabbarObj = new TabbarObject();
-			base.CopyTo(TabbarObj);
-			TabbarObj.BackColor = this.backColor;
-			TabbarObj.Font = (this.font.Clone() as System.Drawing.Font);
-			TabbarObj.ForeColor = this.foreColor;
-			TabbarObj.BackgroundImage = this.backgroundImage;
-			TabbarObj.HighlightColor = this.highlightColor;
-			TabbarObj.InactiveColor = this.inactiveColor;
-			return TabbarObj;
+			TabbarObject tabbarObj = new TabbarObject();
+			base.CopyTo(tabbarObj);
+			tabbarObj.BackColor = this.backColor;
+			tabbarObj.Font = (this.font.Clone() as System.Drawing.Font);
+			tabbarObj.ForeColor = this.foreColor;
+			tabbarObj.BackgroundImage = this.backgroundImage;
+			tabbarObj.HighlightColor = this.highlightColor;
+			tabbarObj.InactiveColor = this.inactiveColor;
+			return tabbarObj;
 		}
 	}
 }

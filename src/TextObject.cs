@@ -106,12 +106,11 @@ namespace A
 		}
 		public override void Save(XmlDocument doc, XmlNode node, SaveReport report)
 		{
-			XmlNode node2 = node;
-			base.Save(doc, node2, report);
-			XmlHelper.Write(doc, node2, StringTable.Get(1037), this.ForeColor);
-			XmlHelper.Write(doc, node2, StringTable.Get(1410), this.Font);
-			XmlHelper.Write(doc, node2, StringTable.Get(1093), this.BackColor);
-			XmlHelper.Write(doc, node2, StringTable.Get(1433), this.Alignment);
+			base.Save(doc, node, report);
+			XmlHelper.Write(doc, node, StringTable.Get(1037), this.ForeColor);
+			XmlHelper.Write(doc, node, StringTable.Get(1410), this.Font);
+			XmlHelper.Write(doc, node, StringTable.Get(1093), this.BackColor);
+			XmlHelper.Write(doc, node, StringTable.Get(1433), this.Alignment);
 		}
 		public override void Load(XmlNode node, ResourceArchive archive)
 		{

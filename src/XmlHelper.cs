@@ -73,13 +73,13 @@ namespace A {
       String Name = fileName;
       if ( Name != String.Empty ) {
 				Boolean fileMissing = false;
-				if ( !File.Exists(Name) && (object)fileReport.FileSaved != null ) {
+				if ( !File.Exists(Name) && fileReport.FileSaved != null ) {
 					fileMissing = true;
 				}
 				
 				SavedFile dataValue = new SavedFile(Name);
 				dataValue.IsMissing = fileMissing;
-				if ( (object)fileReport.FileSaved != null ) {
+				if ( fileReport.FileSaved != null ) {
 					fileReport.FileSaved(dataValue);
 				}
       }
@@ -88,7 +88,7 @@ namespace A {
       if ( File.Exists(Name) ) {
         Name = new FileInfo(Name).Name;
       }
-      XmlHelper.Write(document, parent, elementName, (object)Name);
+      XmlHelper.Write(document, parent, elementName, Name);
     }
   	public static void Write(XmlDocument document, XmlNode parent, string elementName, object value) {
       XmlNode element = document.CreateElement(elementName);

@@ -56,8 +56,8 @@ namespace A
         public mCharacter()
             : base(YF.SZ, StringTable.Get(662))
         {
-            ((BaseOleObject)this).Position.X = 50;
-            ((BaseOleObject)this).Position.Y = 50;
+            this.Position.X = 50;
+            this.Position.Y = 50;
             base.Width = 200;
             base.Height = 300;
             this.columnWidth = 0;
@@ -374,8 +374,8 @@ namespace A
         public override void Draw(Graphics g, Point offset)
         {
             // Draw origin is the element's own position plus the caller's offset.
-            int X = offset.X + ((BaseOleObject)this).Position.X;
-            int Y = offset.Y + ((BaseOleObject)this).Position.Y;
+            int X = offset.X + this.Position.X;
+            int Y = offset.Y + this.Position.Y;
 
             #region 绘制背景
             //有图
@@ -636,8 +636,8 @@ namespace A
         {
             base.outline = new GraphicsPath();
 
-            int X = ((BaseOleObject)this).Position.X;
-            int Y = ((BaseOleObject)this).Position.Y;
+            int X = this.Position.X;
+            int Y = this.Position.Y;
 
             RectangleF rt = new RectangleF(0, 0, base.Width, base.Height);
 
@@ -766,8 +766,8 @@ namespace A
         /// <param name="yInScreen">中心点的Y</param>
         public override void MoveTo(int xInScreen, int yInScreen)
         {
-            ((BaseOleObject)this).Position.X = xInScreen - base.Width / 2 + ElementConstants.ElementOffset;
-            ((BaseOleObject)this).Position.Y = yInScreen - base.Height / 2 + ElementConstants.ElementOffset;
+            this.Position.X = xInScreen - base.Width / 2 + ElementConstants.ElementOffset;
+            this.Position.Y = yInScreen - base.Height / 2 + ElementConstants.ElementOffset;
             this.UpdateOutline();
         }
 

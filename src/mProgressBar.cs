@@ -22,8 +22,8 @@ namespace A
         {
             #region 为控件设置默认值
 
-            ((BaseOleObject)this).Position.X = 20;
-            ((BaseOleObject)this).Position.Y = 50;
+            this.Position.X = 20;
+            this.Position.Y = 50;
             base.Width = 200;
             base.Height = 40;
 
@@ -69,8 +69,8 @@ namespace A
         /// <param name="offset">偏移</param>
         public override void Draw(Graphics g, Point offset)
         {
-            int X = offset.X + ((BaseOleObject)this).Position.X;
-            int Y = offset.Y + ((BaseOleObject)this).Position.Y;
+            int X = offset.X + this.Position.X;
+            int Y = offset.Y + this.Position.Y;
             int height = 0;
 
             // The split runs along the height when vertical and along the width otherwise. The
@@ -292,8 +292,8 @@ namespace A
         {
             base.outline = new System.Drawing.Drawing2D.GraphicsPath();
 
-            int X = ((BaseOleObject)this).Position.X;
-            int Y = ((BaseOleObject)this).Position.Y;
+            int X = this.Position.X;
+            int Y = this.Position.Y;
 
             //添加矩形路径  
             System.Drawing.RectangleF rt = new System.Drawing.RectangleF(0, 0, base.Width, base.Height);
@@ -308,8 +308,8 @@ namespace A
         /// <param name="yInScreen">中心点的Y</param>
         public override void MoveTo(int xInScreen, int yInScreen)
         {
-            ((BaseOleObject)this).Position.X = xInScreen - base.Width / 2 + ElementConstants.ElementOffset;
-            ((BaseOleObject)this).Position.Y = yInScreen - base.Height / 2 + ElementConstants.ElementOffset;
+            this.Position.X = xInScreen - base.Width / 2 + ElementConstants.ElementOffset;
+            this.Position.Y = yInScreen - base.Height / 2 + ElementConstants.ElementOffset;
 
             this.UpdateOutline();
         }
@@ -325,7 +325,7 @@ namespace A
 
             XmlHelper.Write(doc, node, StringTable.Get(2546), this.BarImage, report);
             XmlHelper.Write(doc, node, StringTable.Get(2561), this.BorderColor);
-            XmlHelper.Write(doc, node, StringTable.Get(1629), (object)this.IsVertical);
+            XmlHelper.Write(doc, node, StringTable.Get(1629), this.IsVertical);
         }
 
         /// <summary>
