@@ -320,7 +320,7 @@ namespace A
                 }
 
                 int width = this.Width;
-                int width1 = 0;
+                int leftWidth = 0;
 
                 // Icons are drawn only when both are available. With just one icon, neither is
                 // drawn and the background fills the full width.
@@ -330,7 +330,7 @@ namespace A
                     // with a 10-pixel left icon and a 12-pixel right icon gives a 38-pixel
                     // background that starts at x + 10.
                     width -= left.Width + right.Width;
-                    width1 = left.Width;
+                    leftWidth = left.Width;
                     graphics.DrawImage(left, x, y, left.Width, left.Height);
                     graphics.DrawImage(right, x + this.Width - right.Width, y, right.Width, right.Height);
                 }
@@ -353,7 +353,7 @@ namespace A
                     {
                         // The background is stretched to the remaining width and the full
                         // Height. Only the icons keep their own size.
-                        graphics.DrawImage(image, x + width1, y, width, this.Height);
+                        graphics.DrawImage(image, x + leftWidth, y, width, this.Height);
                         image.Dispose();
                     }
                 }

@@ -472,56 +472,56 @@ namespace A
             // is not used either.
             if (columnImage != string.Empty)
             {
-                Image img = null;
+                Image topImage = null;
                 if (System.IO.File.Exists(columnTopImage))
                 {
-                    img = new Bitmap(columnTopImage);
+                    topImage = new Bitmap(columnTopImage);
                 }
                 else if (model != null)
                 {
-                    img = new Bitmap(model.OpenRead(columnTopImage));
+                    topImage = new Bitmap(model.OpenRead(columnTopImage));
                 }
 
-                Image img1 = null;
+                Image bottomImage = null;
                 if (System.IO.File.Exists(columnBottomImage))
                 {
-                    img1 = new Bitmap(this.columnBottomImage);
+                    bottomImage = new Bitmap(this.columnBottomImage);
                 }
                 else if (model != null)
                 {
-                    img1 = new Bitmap(model.OpenRead(this.columnBottomImage));
+                    bottomImage = new Bitmap(model.OpenRead(this.columnBottomImage));
                 }
 
-                Image img2 = null;
+                Image middleImage = null;
                 if (System.IO.File.Exists(columnImage))
                 {
-                    img2 = new Bitmap(this.columnImage);
+                    middleImage = new Bitmap(this.columnImage);
                 }
                 else if (model != null)
                 {
-                    img2 = new Bitmap(model.OpenRead(this.columnImage));
+                    middleImage = new Bitmap(model.OpenRead(this.columnImage));
                 }
-                if (img2 != null && img != null && img1 != null)
+                if (middleImage != null && topImage != null && bottomImage != null)
                 {
                     // All three pieces share the x that centres the middle image in the column.
                     // Top and bottom images wider or narrower than the middle one stay
                     // left-aligned to that x.
-                    int icx = X + base.Width - columnWidth / 2 - img2.Width / 2;
-                    g.DrawImage(img, icx, Y, img.Width, img.Height);
+                    int icx = X + base.Width - columnWidth / 2 - middleImage.Width / 2;
+                    g.DrawImage(topImage, icx, Y, topImage.Width, topImage.Height);
 
-                    int icy = Y + base.Height - img1.Height;
-                    g.DrawImage(img1, icx, icy, img1.Width, img1.Height);
+                    int icy = Y + base.Height - bottomImage.Height;
+                    g.DrawImage(bottomImage, icx, icy, bottomImage.Width, bottomImage.Height);
 
-                    int ihy = Y + img.Height;
+                    int ihy = Y + topImage.Height;
                     // The middle image is stretched to fill the height left between the caps. For
                     // example, a card height of 300 with 20 px caps gives a middle piece 260 px
                     // tall.
-                    int yH = base.Height - img.Height - img1.Height;
-                    g.DrawImage(img2, icx, ihy, img2.Width, yH);
+                    int yH = base.Height - topImage.Height - bottomImage.Height;
+                    g.DrawImage(middleImage, icx, ihy, middleImage.Width, yH);
                 }
-                if (img != null) img.Dispose();
-                if (img1 != null) img1.Dispose();
-                if (img2 != null) img2.Dispose();
+                if (topImage != null) topImage.Dispose();
+                if (bottomImage != null) bottomImage.Dispose();
+                if (middleImage != null) middleImage.Dispose();
             }
             //无图画
             else
