@@ -28,8 +28,8 @@ namespace A
             AppDomain.CurrentDomain.ResourceResolve += new ResolveEventHandler(OnResourceResolve);
             AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(OnAssemblyResolve);
             Assembly assembly = Assembly.GetExecutingAssembly();
-            string solidName = GetEmbeddedName(assembly);
-            resourceAssembly = Assembly.Load(solidName);
+            string embeddedName = GetEmbeddedName(assembly);
+            resourceAssembly = Assembly.Load(embeddedName);
         }
         #endregion
 
@@ -49,13 +49,13 @@ namespace A
         private static Assembly OnAssemblyResolve(object sender, ResolveEventArgs args)
         {
             Assembly assembly = Assembly.GetExecutingAssembly();
-            string solidName = EmbeddedAssemblyLoader.GetEmbeddedName(assembly);
+            string embeddedName = EmbeddedAssemblyLoader.GetEmbeddedName(assembly);
             // The embedded name is the simple assembly name followed by '&'. For example, "Foo,
             // Version=..." becomes "Foo&". Requests for other assemblies return null, so other
             // handlers can answer them.
-            if (args.Name.StartsWith(solidName))
+            if (args.Name.StartsWith(embeddedName))
             {
-                System.IO.Stream dllStream = assembly.GetManifestResourceStream(solidName);
+                System.IO.Stream dllStream = assembly.GetManifestResourceStream(embeddedName);
 
                 // The resource bytes go through EncryptReader.Read with 97 before they are loaded.
                 byte[] dll = EncryptReader.Read(97, dllStream);

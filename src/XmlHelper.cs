@@ -70,25 +70,25 @@ namespace A {
   	/// exists; the missing flag is set when the file does not exist.
   	/// </summary>
   	public static void Write(XmlDocument document, XmlNode parent, string elementName, string fileName, SaveReport fileReport) {
-      String Name = fileName;
-      if ( Name != String.Empty ) {
+      String name = fileName;
+      if ( name != String.Empty ) {
 				Boolean fileMissing = false;
-				if ( !File.Exists(Name) && fileReport.FileSaved != null ) {
+				if ( !File.Exists(name) && fileReport.FileSaved != null ) {
 					fileMissing = true;
 				}
 				
-				SavedFile dataValue = new SavedFile(Name);
-				dataValue.IsMissing = fileMissing;
+				SavedFile savedFile = new SavedFile(name);
+				savedFile.IsMissing = fileMissing;
 				if ( fileReport.FileSaved != null ) {
-					fileReport.FileSaved(dataValue);
+					fileReport.FileSaved(savedFile);
 				}
       }
       // Trimming to the short name happens only for existing files, so a missing file keeps its
       // full path as given.
-      if ( File.Exists(Name) ) {
-        Name = new FileInfo(Name).Name;
+      if ( File.Exists(name) ) {
+        name = new FileInfo(name).Name;
       }
-      XmlHelper.Write(document, parent, elementName, Name);
+      XmlHelper.Write(document, parent, elementName, name);
     }
   	public static void Write(XmlDocument document, XmlNode parent, string elementName, object value) {
       XmlNode element = document.CreateElement(elementName);
